@@ -1,6 +1,5 @@
 using AForge.Imaging.Filters;
 using AForge.Video.DirectShow;
-using EasyROBOT;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -10,12 +9,6 @@ namespace IxneRio
 {
 	public partial class frmMain : System.Windows.Forms.Form
 	{
-		private System.Drawing.Brush mTextureBrush1;
-		private System.Drawing.Bitmap mTextureBitmap;
-		public int FontStyle = 0;
-		private string mstrCurrentTextureFileSpec;
-		private string[] mstrGUIControlTextureFileSpec;
-		private int[, ,] mintColor;
 		//*take the GCode location that is entered by the operator and redraw a ButtonUpper
 		//*to indicate that this location is being converted/translated in the
 		//*movement control panel into a CNC machine GCode Meters command button

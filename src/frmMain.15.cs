@@ -5,15 +5,12 @@ using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using System.Management;              
 
-using IxneRio.Properties;
 
 using Array = System.Array;
 using AForge.Video;
 using AForge.Video.DirectShow;
 using AForge.Controls;
 using AForge.Imaging;
-using nsDrawing;
-using nsToolPath;
 using WMPLib;
 
 namespace IxneRio

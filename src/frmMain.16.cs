@@ -278,7 +278,7 @@ namespace IxneRio
                         // must hold at least mintAutoLevelMapDotCount entries.
                         mdblAutoLevelMapOfZHeights[mintAutoLevelMapDotIndex] = mdblZ; //capture the current Z height
                         mintAutoLevelMapDotIndex++;
-                        DrawBackground(picAutoLevelZHeightMap, (uint)Claimnumber.Auto_Level_Z_Height_Map);
+                        DrawBackground(picAutoLevelZHeightMap, (int)Claimnumber.Auto_Level_Z_Height_Map);
                         // When the last point is stored, the map is saved and auto-level is
                         // switched on. Before that, each point runs the next macro line.
                         if (mintAutoLevelMapDotIndex < mintAutoLevelMapDotCount)
@@ -290,9 +290,9 @@ namespace IxneRio
                         {
                             SaveAutoLevelZHeightMap();
                             mintCaptureAutoLevelMode = 0;
-                            DrawButton(picCaptureAutoLevel, 0, 0, 0, (uint)Colors.olive, 0, 1, (uint)Claimnumber.Capture_AutoLevel);
+                            DrawButton(picCaptureAutoLevel, 0, 0, 0, (int)Colors.olive, 0, 1, (int)Claimnumber.Capture_AutoLevel);
                             mintAutoLevelOnOff = 1;
-                            DrawButton(picChkAutoLevelOnOff, 0, 0, 0, (uint)Colors.olive, 0, 1, (uint)Claimnumber.Auto_Level_On_Off);
+                            DrawButton(picChkAutoLevelOnOff, 0, 0, 0, (int)Colors.olive, 0, 1, (int)Claimnumber.Auto_Level_On_Off);
                         }
                     }
                     // A status-like line that did not parse is echoed and ends processing here

@@ -10,8 +10,6 @@ using System.Text.RegularExpressions;
 using System.Security.Cryptography;
 using AForge.Video;
 using AForge.Video.DirectShow;  // webcam related
-using IxneRio.Class;
-using IxneRio.AFMotor;
 
 namespace IxneRio
 {

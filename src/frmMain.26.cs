@@ -7,7 +7,6 @@ using AForge.Video.DirectShow;
 using AForge.Controls;
 using AForge.Imaging;
 using AForge.Imaging.Filters;
-using AForge.Imaging.Textures;
 using System.Media;
 using WMPLib;
 using System.Management;

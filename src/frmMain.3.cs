@@ -4,12 +4,9 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using System.IO;
 
-using AForge;
 using AForge.Controls;
 using AForge.Video;
 using AForge.Video.DirectShow;
-using AForge.Video.FFMPEG;
-using AForge.Video.VFW;
 using AForge.Imaging.Filters;
 
 using WMPLib;

@@ -711,7 +711,7 @@ namespace IxneRio
             string response = "";
             for (int i = 0; i < lstDrawingFiles.SelectedItems.Count; i++)
             {
-                fileSpec = this.mstrDrawingFilesDir + "\\" + lstDrawingFiles.SelectedItems[i].ToString() + ".txt";
+                fileSpec = mstrDrawingFilesDir + "\\" + lstDrawingFiles.SelectedItems[i].ToString() + ".txt";
                 if (File.Exists(fileSpec))
                 {
                     newFilename = lstDrawingFiles.SelectedItems[i].ToString();
@@ -967,7 +967,7 @@ namespace IxneRio
             {
                 return;
             }
-            this.mstrDrawingFileSpec = this.mstrDrawingFilesDir + "\\" + lstDrawingFiles.SelectedItem.ToString() + ".txt";
+            this.mstrDrawingFileSpec = mstrDrawingFilesDir + "\\" + lstDrawingFiles.SelectedItem.ToString() + ".txt";
             txtDrawingFilename.Text = lstDrawingFiles.SelectedItem.ToString();
         }
 
@@ -1137,7 +1137,7 @@ namespace IxneRio
                 ProcessGCodeCommandThenSend(txtCommand.Text);
                 wait(20); //dont know if necessary
                 this.mintRequestedPositionManually = 1;
-                this.ProcessGCodeCommandThenSend(this.mstrQMark);
+                this.ProcessGCodeCommandThenSend(mstrQMark);
             }
         }
 

@@ -432,7 +432,7 @@ namespace IxneRio
 			   s3[0] = "Nitro";
 			   // If no font named "FIGHTT3_" is installed, GDI+ substitutes another font and does
 			   // not throw.
-			   f5 = new Font("FIGHTT3_", 16 , FontStyle.Italic);
+			   f5 = new Font("FIGHTT3_", 16 , System.Drawing.FontStyle.Italic);
 			   int h = 20;
 			   int y = 23;
 			   i = 0;

@@ -6,7 +6,6 @@ using System.IO.Ports;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using AForge;
 using AForge.Controls;
 using AForge.Imaging;
 using AForge.Video.DirectShow;

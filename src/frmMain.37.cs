@@ -5,7 +5,6 @@ using System.Management;
 using System.Media;
 using AForge.Video;
 using AForge.Video.DirectShow;
-using AForge;
 using AForge.Controls;
 using AForge.Imaging;
 

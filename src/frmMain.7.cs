@@ -321,7 +321,7 @@ namespace IxneRio
                 {
                     // The label shows the action the button will perform, "Close" while the port
                     // is open and "Open" otherwise.
-                    if (this.mintIsSerialPortOpen == 1)
+                    if (mintIsSerialPortOpen == 1)
                     {
                         gphicPic.DrawString(Convert.ToString("Close"), fnt, brushTexptForeColor, btnTopRect, StringFormat.GenericTypographic);
                     }

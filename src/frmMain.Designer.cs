@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.Linq;
 using System.Management;
 using System.Windows.Forms;
-using IxneRio.Properties;
 
 namespace IxneRio
 {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using System.Net.NetworkInformation;
 
-using AForge;
 using AForge.Video;
 using AForge.Video.DirectShow;
 

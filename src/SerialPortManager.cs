@@ -1,0 +1,123 @@
+using System;
+using System.ComponentModel;
+using System.IO.Ports;
+using System.Threading;
+
+namespace IxneRio
+{
+    /// <summary>
+    /// Port name and baud rate of the serial link. The baud rate combo box is data-bound to
+    /// BaudRate, so both are properties that report their changes.
+    /// </summary>
+    public class SerialSettings : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+        string mstrPortName = "";
+        int mintBaudRate = 115200;
+
+        public SerialSettings()
+        {
+            // The first port found is the default, until the operator picks another.
+            if (PortNameCollection.Length > 0) { mstrPortName = PortNameCollection[0]; }
+        }
+
+        public string PortName
+        {
+            get { return mstrPortName; }
+            set { mstrPortName = value; SendPropertyChangedEvent("PortName"); }
+        }
+
+        public int BaudRate
+        {
+            get { return mintBaudRate; }
+            set { mintBaudRate = value; SendPropertyChangedEvent("BaudRate"); }
+        }
+
+        /// <summary>The serial ports this machine has now.</summary>
+        public string[] PortNameCollection
+        {
+            get { return SerialPort.GetPortNames(); }
+        }
+
+        private void SendPropertyChangedEvent(string strPropertyName)
+        {
+            if (PropertyChanged != null) { PropertyChanged(this, new PropertyChangedEventArgs(strPropertyName)); }
+        }
+    }
+
+    /// <summary>The raw bytes of one read from the serial port.</summary>
+    public class SerialDataEventArgs : EventArgs
+    {
+        public byte[] Data;
+
+        public SerialDataEventArgs(byte[] dataInByteArray)
+        {
+            Data = dataInByteArray;
+        }
+    }
+
+    /// <summary>
+    /// Opens the port named in CurrentSerialSettings, raises NewSerialDataRecieved with every
+    /// block of bytes that arrives and writes the commands, one line each.
+    /// </summary>
+    public class SerialPortManager
+    {
+        public SerialPort _serialPort = new SerialPort();
+        public SerialSettings CurrentSerialSettings = new SerialSettings();
+        public event EventHandler<SerialDataEventArgs> NewSerialDataRecieved;
+        Thread mthrRead;
+
+        public void StartListening()
+        {
+            if (_serialPort.IsOpen) { StopListening(); }
+            try
+            {
+                _serialPort = new SerialPort(CurrentSerialSettings.PortName, CurrentSerialSettings.BaudRate, Parity.None, 8, StopBits.One);
+                _serialPort.Open();
+            }
+            catch (Exception ex)
+            {
+                System.Windows.Forms.MessageBox.Show("Could not open serial port " + CurrentSerialSettings.PortName + ": " + ex.Message);
+                return;
+            }
+            // DataReceived is not raised everywhere (Mono), so the port is read on a thread of its own.
+            SerialPort serialPort = _serialPort;
+            mthrRead = new Thread(() => ReadSerialPort(serialPort));
+            mthrRead.IsBackground = true;
+            mthrRead.Start();
+        }
+
+        private void ReadSerialPort(SerialPort serialPort)
+        {
+            byte[] bytarrBuffer = new byte[4096];
+            while (serialPort.IsOpen)
+            {
+                int intCount;
+                try
+                {
+                    intCount = serialPort.BaseStream.Read(bytarrBuffer, 0, bytarrBuffer.Length);
+                }
+                catch
+                {
+                    return;
+                }
+                if (intCount <= 0) { continue; }
+                byte[] bytarrData = new byte[intCount];
+                Array.Copy(bytarrBuffer, bytarrData, intCount);
+                if (NewSerialDataRecieved != null) { NewSerialDataRecieved(this, new SerialDataEventArgs(bytarrData)); }
+            }
+        }
+
+        public void StopListening()
+        {
+            if (_serialPort.IsOpen) { _serialPort.Close(); }
+        }
+
+        /// <summary>Writes one command line; the controller answers each line.</summary>
+        public void SendCommandToSerialPort(string strCommand)
+        {
+            if (!_serialPort.IsOpen) { return; }
+            _serialPort.Write(strCommand + "\n");
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// SKELETON
+namespace WMPLib
+{
+    public class WindowsMediaPlayer { }
+}
