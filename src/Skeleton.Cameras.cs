@@ -1,0 +1,11 @@
+// TEMPORARY SKELETON (Cameras): each member moves to its real file when written; delete this file when empty.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+namespace IxneRio
+{
+    public partial class frmMain
+    {
+        private void picShowCameras_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e) { throw new NotImplementedException(); }
+    }
+}
