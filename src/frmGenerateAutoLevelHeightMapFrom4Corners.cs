@@ -174,15 +174,15 @@ double dblUpperRightZ = Convert.ToDouble(GetVar(txt4CornerZHeights.Text, "UpperR
                 return;
             }
 
-            // A non-empty file needs at least eight lines of whole numbers, or the lines below
-            // throw.
+            // A non-empty file needs at least eight lines of numbers (whole numbers except the
+            // offsets and the slow-down height), or the lines below throw.
             frmMain.mintAutoLevelMapWidthInGCode = Convert.ToInt32(strText[0]);
             frmMain.mintAutoLevelMapHeightInGCode = Convert.ToInt32(strText[1]);
             frmMain.mintNumberOfAutoLevelPointsX = Convert.ToInt32(strText[2]);
             frmMain.mintNumberOfAutoLevelPointsY = Convert.ToInt32(strText[3]);
-            frmMain.mdblAutoLevelXOffset = Convert.ToInt32(strText[4]);
-            frmMain.mdblAutoLevelYOffset = Convert.ToInt32(strText[5]);
-            frmMain.mdblZStartSlowingDownAtHeight = Convert.ToInt32(strText[6]);
+            frmMain.mdblAutoLevelXOffset = Convert.ToDouble(strText[4]);
+            frmMain.mdblAutoLevelYOffset = Convert.ToDouble(strText[5]);
+            frmMain.mdblZStartSlowingDownAtHeight = Convert.ToDouble(strText[6]);
             frmMain.mintZDownProbeFeedRate = Convert.ToInt32(strText[7]);
 
              frmMain.mintAutoLevelMapDotCount = frmMain.mintNumberOfAutoLevelPointsX * frmMain.mintNumberOfAutoLevelPointsY;

@@ -684,6 +684,7 @@ namespace IxneRio
                 {
                     mintUseInches = 0;
                     DrawBackground(picMMsorInches, 5);
+                    DrawT1Transport();
                     UseMMs();
                 }
 
@@ -694,6 +695,7 @@ namespace IxneRio
                 {
                     mintUseInches = 1;
                     DrawBackground(picMMsorInches, 5);
+                    DrawT1Transport();
                     UseInches();
                 }
             }
@@ -815,6 +817,7 @@ namespace IxneRio
                                     "Setup",
                                     "Machine Profile Settings",
                                     "Camera Scene Setup",
+                                    "Create Auto-Level Height Map Using 4 Corner Method",
                                     "GRBL Documentation",
                                     "Camotics.org to Download Camotics for GCode Visualizer",
                                     "github.com to Download GRBL",

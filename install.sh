@@ -1,0 +1,26 @@
+#!/bin/bash
+# Builds IxneRio and puts what it reads where it looks:
+#   data/      -> the data folder (CommonApplicationData/IxneRio = /usr/share/IxneRio under Mono);
+#                 files already there are kept, so the user's own settings survive
+#   graphics/  -> graphics/ beside the exe, and fonts/ beside the exe from Debian's font packages
+#   GDI+ (Image.FromFile) takes the program's backslash paths literally, so each shipped image is
+#   also linked under that literal name
+#   stubs/ptyfix -> libptyfix.so, which lets Mono open a serial pseudo-terminal
+# Usage: ./install.sh [extra app folder ...]   (the test output folder is passed by the tests)
+set -e
+cd "$(dirname "$0")"
+gcc -shared -fPIC -o stubs/ptyfix/libptyfix.so stubs/ptyfix/ptyfix.c -ldl
+dotnet build src/IxneRio.csproj -v q -nologo
+DATADIR=/usr/share/IxneRio
+mkdir -p "$DATADIR"
+cp -rn data/. "$DATADIR/"
+(cd data && find . -type f \( -name '*.jpg' -o -name '*.png' -o -name '*.bmp' \)) | while read -r F; do
+    ln -sfn "$DATADIR/${F#./}" "/usr/share/IxneRio\\$(echo "${F#./}" | tr / '\\')"
+done
+for APPDIR in src/bin/Debug/net48 "$@"; do
+    mkdir -p "$APPDIR/fonts" "$APPDIR/graphics"
+    cp -n graphics/* "$APPDIR/graphics/"
+    for F in graphics/*; do ln -sfn "$PWD/$APPDIR/$F" "$APPDIR/\\graphics\\${F#graphics/}"; done
+    ln -sfn fonts "$APPDIR/\\fonts"
+    cp -n /usr/share/fonts/truetype/dejavu/*.ttf /usr/share/fonts/truetype/liberation/*.ttf /usr/share/fonts/truetype/freefont/*.ttf "$APPDIR/fonts/"
+done
