@@ -40,6 +40,7 @@ namespace IxneRio
                 {
                     // auto open serial port
                     _spManager.StartListening();
+                    mintIsSerialPortOpen = _spManager._serialPort.IsOpen ? 1 : 0;
                     DrawButton(picOpen, 0, 0, 0, 3, 0, 1, 0);
                     mintStartUpCommandMode = 1;
 

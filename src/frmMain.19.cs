@@ -666,7 +666,7 @@ public partial class frmMain: Form
     /// 2–3 the Marlin ones. Line 4 holds the GRBL choice and line 5 the Marlin choice, where 0
     /// means default and 1 or 2 picks a custom line. Fewer than six lines throws.
     /// </summary>
-    private void GetGCodeFilesDir()
+    public static void GetGCodeFilesDir()
     {
         var mintarrTempData = new int[2];
 

@@ -768,7 +768,7 @@ namespace IxneRio
         /// <summary>
         /// Listening stops whenever the combo text differs from the current port, whether or not
         /// that text is a valid port. The stored port name is only replaced when the text starts
-        /// with "COM".
+        /// with "COM" or is one of the listed ports (/dev/ttyUSB0 and the like).
         /// </summary>
         private void CloseSerialPort()
         {
@@ -776,7 +776,7 @@ namespace IxneRio
             if (_spManager.CurrentSerialSettings.PortName != cboCOMPort.Text)
             {
                 _spManager.StopListening();
-                if (cboCOMPort.Text.StartsWith("COM"))
+                if (cboCOMPort.Text.StartsWith("COM") || cboCOMPort.Items.Contains(cboCOMPort.Text))
                 {
                     _spManager.CurrentSerialSettings.PortName = cboCOMPort.Text;
                 }

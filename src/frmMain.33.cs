@@ -114,9 +114,10 @@ namespace IxneRio
             if (mintIsSerialPortOpen == 0)
             {
                 mintStartUpCommandMode = 0;
-                // Opening goes through the manager. The flag is not set here; tmrAfterStartup
-                // fires 100 ms later to carry on with the startup work.
+                // Opening goes through the manager, and the flag follows whether the port opened;
+                // tmrAfterStartup fires 100 ms later to carry on with the startup work.
                 _spManager.StartListening();
+                mintIsSerialPortOpen = _spManager._serialPort.IsOpen ? 1 : 0;
                 tmrAfterStartup.Interval = 100;
                 tmrAfterStartup.Enabled = true;
             }
@@ -133,6 +134,7 @@ namespace IxneRio
         private void cboCOMPort_SelectedIndexChanged(object sender, EventArgs e)
         {
             mstrCOMPort = cboCOMPort.Text;
+            CloseSerialPort();
         }
 
         /// <summary>
@@ -818,7 +820,9 @@ namespace IxneRio
                                     "Machine Profile Settings",
                                     "Camera Scene Setup",
                                     "Create Auto-Level Height Map Using 4 Corner Method",
-                                    "GRBL Documentation",
+                                    "Real-Time Draw to GCode Run Mode",
+                                    "Generate Optical Encoder Strip",
+                                    "GRBL Configuration Documentation",
                                     "Camotics.org to Download Camotics for GCode Visualizer",
                                     "github.com to Download GRBL",
                                     "DrareDex CNC Website at draredex.com"

@@ -337,6 +337,7 @@ namespace IxneRio
             this.cboCOMPort.Name = "cboCOMPort";
             this.cboCOMPort.Size = new System.Drawing.Size(110, 33);
             this.cboCOMPort.TabIndex = 91;
+            this.cboCOMPort.SelectedIndexChanged += new System.EventHandler(this.cboCOMPort_SelectedIndexChanged);
             // 
             // picOpen
             // 

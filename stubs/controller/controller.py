@@ -350,6 +350,7 @@ class Marlin:
     EOL = '\n'
     SD_FILES = [('PART1.GCO', 1520), ('LOGO.GCO', 8874), ('TESTCUBE.GCO', 3120)]
     MAX_FEED = 'X300.00 Y300.00 Z5.00 E25.00'       # mm/s, as M203 reports them
+    HOMING_FEED = 3000.0                             # mm/min
 
     def __init__(self):
         self.m = Motion()
@@ -418,10 +419,10 @@ class Marlin:
             if 'E' in values:
                 self.e = values['E'] + (0 if self.absolute else self.e)
             self.feed = values.get('F', self.feed)
-            seconds = math.dist(end, target) / (self.feed * unit) * 60
             if code == 'G28':
-                self.m.add(target, seconds, self.feed, ok)
+                self.m.add(target, math.dist(end, target) / self.HOMING_FEED * 60, self.HOMING_FEED, ok)
                 return None
+            seconds = math.dist(end, target) / (self.feed * unit) * 60
             self.m.add(target, seconds, self.feed)
         elif code in ('G90', 'G91'):
             self.absolute = code == 'G90'

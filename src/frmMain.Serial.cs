@@ -1,0 +1,218 @@
+using System;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace IxneRio
+{
+    public partial class frmMain
+    {
+        /// <summary>
+        /// Sends one command line to the controller. The command is kept in mstrLastCommandSent,
+        /// since the reply handling (ProcessMsgLineRecd, ProcessMarlinCommandsReceived and the
+        /// M120/M503 checks in _spManager_NewSerialDataRecieved) decides from it what the next
+        /// "ok" or report leads to. On Marlin the heater and fan commands are first mirrored into
+        /// their on/off state and buttons.
+        /// </summary>
+        private void ProcessGCodeCommandThenSend(string strCommand)
+        {
+            if (mintFirmware == 1)
+            {
+                ProcessMarlinCommandsSent(strCommand);
+            }
+            mstrLastCommandSent = strCommand;
+            _spManager.SendCommandToSerialPort(strCommand);
+        }
+
+        /// <summary>
+        /// Waits intMilliseconds while the form goes on handling its events, so serial replies,
+        /// timers and clicks are processed during the wait (3.cs polls mstrGRBLStatus this way).
+        /// </summary>
+        private void wait(int intMilliseconds)
+        {
+            Stopwatch stwWait = Stopwatch.StartNew();
+            while (stwWait.ElapsedMilliseconds < intMilliseconds)
+            {
+                Application.DoEvents();
+                Thread.Sleep(1);
+            }
+        }
+
+        /// <summary>
+        /// Mode 0 starts the start-up commands of the machine profile: they are split into
+        /// mstrarrStartUpCommands, and ProcessMsgLineRecd sends the next one on each "ok". The
+        /// firmware's info request goes first: $I on GRBL, whose [VER:] line sets mstrGRBLVersion
+        /// while mintSendRequestForGRBLVersion is 1, and M115 on Marlin. Modes 2 and 3 are the
+        /// later Marlin steps of tmrAfterStartup: the temperatures (M105), then the settings (M503).
+        /// </summary>
+        private void SendStartUpCommands()
+        {
+            if (mintStartUpCommandMode == 0)
+            {
+                mintStartUpCommandCount = 0;
+                foreach (string strLine in mstrGCodeStartUpCommands.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    // Blank lines are skipped, and the list holds at most as many commands as the
+                    // array has slots.
+                    if (strLine.Trim() != "" && mintStartUpCommandCount < mstrarrStartUpCommands.Length)
+                    {
+                        mstrarrStartUpCommands[mintStartUpCommandCount] = strLine.Trim();
+                        mintStartUpCommandCount++;
+                    }
+                }
+                // The index starts at -1, so the "ok" of the info request sends entry 0.
+                mintStartUpCommandIndex = -1;
+                mintSendStartUpCommands = 1;
+                if (mintFirmware == 0)
+                {
+                    mintSendRequestForGRBLVersion = 1;
+                    ProcessGCodeCommandThenSend(mstrInfoCmd);
+                }
+                else if (mintFirmware == 1)
+                {
+                    ProcessGCodeCommandThenSend(mstrFirmwareInfoCmd);
+                }
+            }
+            else if (mintStartUpCommandMode == 2)
+            {
+                ProcessGCodeCommandThenSend("M105");
+            }
+            else if (mintStartUpCommandMode == 3)
+            {
+                ProcessGCodeCommandThenSend(mstrSettingsCmd);
+            }
+        }
+
+        /// <summary>
+        /// Polls the position: "?" on GRBL, M114_REALTIME on Marlin (with its own line end, as
+        /// the other Marlin status requests). While a program runs, the "ok" chain polls by
+        /// itself, so the timer sends nothing then.
+        /// </summary>
+        private void tmrPosition_Tick(object sender, EventArgs e)
+        {
+            if (mintRunningGCode == 1)
+            {
+                return;
+            }
+            mstrLastCommandSent = mstrQMark;
+            if (mintFirmware == 0)
+            {
+                _spManager.SendCommandToSerialPort(mstrQMark);
+            }
+            else if (mintFirmware == 1)
+            {
+                _spManager.SendCommandToSerialPort(mstrQMark + "\r\n");
+            }
+        }
+
+        // Enter in the command box sends the command, as the Send button does.
+        private void txtCommand_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                e.SuppressKeyPress = true;
+                picSend_MouseDown(sender, null);
+            }
+        }
+
+        /// <summary>
+        /// Makes the Feed Hold caption pulse while a feed hold is on: its red channel climbs by 15
+        /// a tick up to 255, falls back to 60 and climbs again. mintRedForeColorDirNeg is 0 while
+        /// climbing and 1 while falling.
+        /// </summary>
+        private void tmrGlowButton_Tick(object sender, EventArgs e)
+        {
+            if (mintRedForeColorDirNeg == 0)
+            {
+                mintRedForeColorbtnFeedHold = mintRedForeColorbtnFeedHold + 15;
+                if (mintRedForeColorbtnFeedHold >= 255)
+                {
+                    mintRedForeColorbtnFeedHold = 255;
+                    mintRedForeColorDirNeg = 1;
+                }
+            }
+            else
+            {
+                mintRedForeColorbtnFeedHold = mintRedForeColorbtnFeedHold - 15;
+                if (mintRedForeColorbtnFeedHold <= 60)
+                {
+                    mintRedForeColorbtnFeedHold = 60;
+                    mintRedForeColorDirNeg = 0;
+                }
+            }
+            DrawStartFeedHoldReset(picStartFeedHoldReset, 5, 1, 0, 3, 1);
+        }
+
+        // Off (left half) and On (right half, at the temperature in txtMarlinHotEndTemp), as
+        // DrawButton draws them with text set 25. ProcessMarlinCommandsSent sets the LED.
+        private void picMarlinHotEndButtons_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.X < picMarlinHotEndButtons.Width / 2)
+            {
+                ProcessGCodeCommandThenSend("M104 S0");
+            }
+            else
+            {
+                ProcessGCodeCommandThenSend("M104 S" + txtMarlinHotEndTemp.Text.Trim());
+            }
+        }
+
+        // Off (left half) and On (right half, at the temperature in txtMarlinHotBedTemp).
+        private void picMarlinHotBedButtons_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.X < picMarlinHotBedButtons.Width / 2)
+            {
+                ProcessGCodeCommandThenSend("M140 S0");
+            }
+            else
+            {
+                ProcessGCodeCommandThenSend("M140 S" + txtMarlinHotBedTemp.Text.Trim());
+            }
+        }
+
+        // Off (left half) and On (right half, at the speed in txtMarlinFanSpeed, 0 to 255).
+        private void picMarlinFanButtons_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (e.X < picMarlinFanButtons.Width / 2)
+            {
+                ProcessGCodeCommandThenSend("M107");
+            }
+            else
+            {
+                ProcessGCodeCommandThenSend("M106 S" + txtMarlinFanSpeed.Text.Trim());
+            }
+        }
+
+        /// <summary>
+        /// The four SD card buttons of text set 28: View lists the card (M20; while M20 is the
+        /// last command, ProcessMarlinCommandsReceived adds each file line to lstMarlinSDFiles),
+        /// Select opens the file picked in the list (M23; Marlin reads the name up to the first
+        /// space, so the size after it does no harm), Run starts or resumes it (M24) and Pause
+        /// pauses it (M25).
+        /// </summary>
+        private void picMarlinSDCardButtons_MouseDown(object sender, MouseEventArgs e)
+        {
+            int intButton = e.X / (picMarlinSDCardButtons.Width / 4);
+            if (intButton == 0)
+            {
+                lstMarlinSDFiles.Items.Clear();
+                ProcessGCodeCommandThenSend("M20");
+            }
+            else if (intButton == 1)
+            {
+                if (lstMarlinSDFiles.SelectedItem != null)
+                {
+                    ProcessGCodeCommandThenSend("M23 " + lstMarlinSDFiles.SelectedItem.ToString());
+                }
+            }
+            else if (intButton == 2)
+            {
+                ProcessGCodeCommandThenSend("M24");
+            }
+            else if (intButton == 3)
+            {
+                ProcessGCodeCommandThenSend("M25");
+            }
+        }
+    }
+}
