@@ -259,9 +259,13 @@ namespace IxneRio
         private Bitmap LoadBitmapUnlocked(string strFileSpec)
         {
             Bitmap bmpUnlocked;
-            using (Bitmap bmpFile = new Bitmap(strFileSpec))
+            // The file is read whole and closed first; the copy no longer needs the stream.
+            using (MemoryStream objStream = new MemoryStream(File.ReadAllBytes(strFileSpec)))
             {
-                bmpUnlocked = new Bitmap(bmpFile);
+                using (Bitmap bmpFile = new Bitmap(objStream))
+                {
+                    bmpUnlocked = new Bitmap(bmpFile);
+                }
             }
             return bmpUnlocked;
         }

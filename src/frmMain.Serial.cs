@@ -16,6 +16,7 @@ namespace IxneRio
         /// </summary>
         private void ProcessGCodeCommandThenSend(string strCommand)
         {
+            if (mintAutoLevelOnOff == 1) { strCommand = GetAutoLevelledGCodeLine(strCommand); }
             if (mintFirmware == 1)
             {
                 ProcessMarlinCommandsSent(strCommand);
@@ -40,10 +41,12 @@ namespace IxneRio
 
         /// <summary>
         /// Mode 0 starts the start-up commands of the machine profile: they are split into
-        /// mstrarrStartUpCommands, and ProcessMsgLineRecd sends the next one on each "ok". The
-        /// firmware's info request goes first: $I on GRBL, whose [VER:] line sets mstrGRBLVersion
-        /// while mintSendRequestForGRBLVersion is 1, and M115 on Marlin. Modes 2 and 3 are the
-        /// later Marlin steps of tmrAfterStartup: the temperatures (M105), then the settings (M503).
+        /// mstrarrStartUpCommands, and ProcessMsgLineRecd sends the next one on each "ok". On GRBL
+        /// the version request ($I) goes first, and its [VER:] line sets mstrGRBLVersion while
+        /// mintSendRequestForGRBLVersion is 1; Marlin is asked for its version (M115) on its first
+        /// reply, in _spManager_NewSerialDataRecieved. The position polling of tmrPosition starts
+        /// with them. Modes 2 and 3 are the later Marlin steps of tmrAfterStartup: the
+        /// temperatures (M105), then the settings (M503).
         /// </summary>
         private void SendStartUpCommands()
         {
@@ -60,7 +63,7 @@ namespace IxneRio
                         mintStartUpCommandCount++;
                     }
                 }
-                // The index starts at -1, so the "ok" of the info request sends entry 0.
+                // On GRBL the index starts at -1, so the "ok" of the version request sends entry 0.
                 mintStartUpCommandIndex = -1;
                 mintSendStartUpCommands = 1;
                 if (mintFirmware == 0)
@@ -68,10 +71,12 @@ namespace IxneRio
                     mintSendRequestForGRBLVersion = 1;
                     ProcessGCodeCommandThenSend(mstrInfoCmd);
                 }
-                else if (mintFirmware == 1)
+                else if (mintFirmware == 1 && mintStartUpCommandCount > 0)
                 {
-                    ProcessGCodeCommandThenSend(mstrFirmwareInfoCmd);
+                    mintStartUpCommandIndex = 0;
+                    ProcessGCodeCommandThenSend(mstrarrStartUpCommands[0]);
                 }
+                tmrPosition.Enabled = true;
             }
             else if (mintStartUpCommandMode == 2)
             {
@@ -84,12 +89,18 @@ namespace IxneRio
         }
 
         /// <summary>
-        /// Polls the position: "?" on GRBL, M114_REALTIME on Marlin (with its own line end, as
-        /// the other Marlin status requests). While a program runs, the "ok" chain polls by
-        /// itself, so the timer sends nothing then.
+        /// Polls the position for the meters: "?" on GRBL, M114_REALTIME on Marlin (with its own
+        /// line end, as the other Marlin status requests). While a program runs, the "ok" chain
+        /// polls by itself, so the timer sends nothing then; once the port is closed the timer
+        /// stops until the next start-up.
         /// </summary>
         private void tmrPosition_Tick(object sender, EventArgs e)
         {
+            if (mintIsSerialPortOpen == 0)
+            {
+                tmrPosition.Enabled = false;
+                return;
+            }
             if (mintRunningGCode == 1)
             {
                 return;

@@ -504,7 +504,7 @@ def serve(fw, master, verbose):
             reply = fw.line(pending[0])
             if reply is WAIT:
                 break
-            if verbose:
+            if verbose and (pending[0] or reply):
                 print('> %r  < %r' % (pending[0], reply), flush=True)
             pending.pop(0)
             out += reply or ''
