@@ -15,7 +15,7 @@ DATADIR=/usr/share/IxneRio
 mkdir -p "$DATADIR"
 cp -rn data/. "$DATADIR/"
 (cd data && find . -type f \( -name '*.jpg' -o -name '*.png' -o -name '*.bmp' \)) | while read -r F; do
-    ln -sfn "$DATADIR/${F#./}" "/usr/share/IxneRio\\$(echo "${F#./}" | tr / '\\')"
+    ln -sfn "$DATADIR/${F#./}" "/usr/share\\IxneRio\\$(echo "${F#./}" | tr / '\\')"
 done
 for APPDIR in src/bin/Debug/net48 "$@"; do
     mkdir -p "$APPDIR/fonts" "$APPDIR/graphics"
