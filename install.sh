@@ -6,10 +6,14 @@
 #   GDI+ (Image.FromFile) takes the program's backslash paths literally, so each shipped image is
 #   also linked under that literal name
 #   stubs/ptyfix -> libptyfix.so, which lets Mono open a serial pseudo-terminal
+#   stubs/gdiplusfix -> libgdiplusfix.so, which makes the fonts of the private font collection
+#                 usable, and mono.config (the system's Mono config with gdiplus mapped to it)
 # Usage: ./install.sh [extra app folder ...]   (the test output folder is passed by the tests)
 set -e
 cd "$(dirname "$0")"
 gcc -shared -fPIC -o stubs/ptyfix/libptyfix.so stubs/ptyfix/ptyfix.c -ldl
+gcc -shared -fPIC -o stubs/gdiplusfix/libgdiplusfix.so stubs/gdiplusfix/gdiplusfix.c -ldl -Wl,--no-as-needed -l:libgdiplus.so.0 -l:libpangoft2-1.0.so.0
+sed "s|\"libgdiplus.so.0\"|\"$PWD/stubs/gdiplusfix/libgdiplusfix.so\"|" /etc/mono/config > stubs/gdiplusfix/mono.config
 dotnet build src/IxneRio.csproj -v q -nologo
 DATADIR=/usr/share/IxneRio
 mkdir -p "$DATADIR"
