@@ -24,7 +24,7 @@ done
 for APPDIR in src/bin/Debug/net48 "$@"; do
     mkdir -p "$APPDIR/fonts" "$APPDIR/graphics"
     cp -n graphics/* "$APPDIR/graphics/"
-    for F in graphics/*; do ln -sfn "$PWD/$APPDIR/$F" "$APPDIR/\\graphics\\${F#graphics/}"; done
     ln -sfn fonts "$APPDIR/\\fonts"
+    ln -sfn "$(basename "$APPDIR")/fonts" "$APPDIR\\fonts"
     cp -n /usr/share/fonts/truetype/dejavu/*.ttf /usr/share/fonts/truetype/liberation/*.ttf /usr/share/fonts/truetype/freefont/*.ttf "$APPDIR/fonts/"
 done

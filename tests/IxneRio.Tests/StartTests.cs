@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using Xunit;
 
 namespace IxneRio.Tests
@@ -5,10 +6,12 @@ namespace IxneRio.Tests
     public class StartTests
     {
         [Fact]
-        public void MainWindowLoadsOnTheCncTab()
+        public void MainWindowLoadsWithItsDataAndSkin()
         {
-            Assert.True(App.Main.Visible);
-            Assert.Equal(1920, App.Main.Width);
+            Assert.True(App.Do(() => App.Main.Visible));
+            Assert.Equal(0, App.Get<int>("mintFirmware"));
+            Assert.Contains("Sample.ngc", App.Do(() => App.Get<ListBox>("lstGCodeFiles").Items.Contains("Sample.ngc") ? "Sample.ngc" : ""));
+            Assert.EndsWith(".jpg", App.Get<string[]>("mstrGUIControlTextureFileSpec")[0]);
         }
     }
 }
