@@ -107,7 +107,7 @@ namespace IxneRio.Tests
                 mProcess = Process.Start(new ProcessStartInfo("python3", "\"" + strScript + "\" --port " + PortName + (blnMarlin ? " --marlin" : "")) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
                 mProcess.BeginOutputReadLine();
                 mProcess.BeginErrorReadLine();
-                AppDomain.CurrentDomain.ProcessExit += (s, e) => { if (!mProcess.HasExited) mProcess.Kill(); };
+                AppDomain.CurrentDomain.DomainUnload += (s, e) => { if (!mProcess.HasExited) mProcess.Kill(); };
                 DateTime dtmEnd = DateTime.Now.AddSeconds(10);
                 while (!File.Exists(PortName) && DateTime.Now < dtmEnd) { Thread.Sleep(50); }
             }
