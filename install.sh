@@ -6,6 +6,8 @@
 #   GDI+ (Image.FromFile) takes the program's backslash paths literally, so each shipped image is
 #   also linked under that literal name
 #   stubs/ptyfix -> libptyfix.so, which lets Mono open a serial pseudo-terminal
+#   stubs/fonts -> Times New Roman, the Windows font the code names, as Liberation Serif renamed by
+#                 a fontconfig rule
 #   stubs/gdiplusfix -> libgdiplusfix.so, which makes the fonts of the private font collection
 #                 usable, and mono.config (the system's Mono config with gdiplus mapped to it)
 # Usage: ./install.sh [extra app folder ...]   (the test output folder is passed by the tests)
@@ -15,6 +17,10 @@ gcc -shared -fPIC -o stubs/ptyfix/libptyfix.so stubs/ptyfix/ptyfix.c -ldl
 gcc -shared -fPIC -o stubs/gdiplusfix/libgdiplusfix.so stubs/gdiplusfix/gdiplusfix.c -ldl -Wl,--no-as-needed -l:libgdiplus.so.0 -l:libpangoft2-1.0.so.0
 sed "s|\"libgdiplus.so.0\"|\"$PWD/stubs/gdiplusfix/libgdiplusfix.so\"|" /etc/mono/config > stubs/gdiplusfix/mono.config
 dotnet build src/IxneRio.csproj -v q -nologo
+mkdir -p /usr/local/share/fonts/IxneRio
+cp /usr/share/fonts/truetype/liberation/LiberationSerif-*.ttf /usr/local/share/fonts/IxneRio/
+cp stubs/fonts/30-ixnerio-times-new-roman.conf /etc/fonts/conf.d/
+fc-cache -f /usr/local/share/fonts
 DATADIR=/usr/share/IxneRio
 mkdir -p "$DATADIR"
 cp -rn data/. "$DATADIR/"

@@ -1108,22 +1108,22 @@ namespace IxneRio
                         // Y and Z have textboxes. E is stored only.
                         if (X > 0)
                         {
-                            mintarrMotorSpeed[1] = Convert.ToInt32(X);
-                            txtMotorSpeedX.Text = mintarrMotorSpeed[1].ToString();
+                            mintarrMotorSpeed[0] = Convert.ToInt32(X);
+                            txtMotorSpeedX.Text = mintarrMotorSpeed[0].ToString();
                         }
                         if (Y > 0)
                         {
-                            mintarrMotorSpeed[2] = Convert.ToInt32(Y);
-                            txtMotorSpeedY.Text = mintarrMotorSpeed[2].ToString();
+                            mintarrMotorSpeed[1] = Convert.ToInt32(Y);
+                            txtMotorSpeedY.Text = mintarrMotorSpeed[1].ToString();
                         }
                         if (Z > 0)
                         {
-                            mintarrMotorSpeed[3] = Convert.ToInt32(Z);
-                            txtMotorSpeedZ.Text = mintarrMotorSpeed[3].ToString();
+                            mintarrMotorSpeed[2] = Convert.ToInt32(Z);
+                            txtMotorSpeedZ.Text = mintarrMotorSpeed[2].ToString();
                         }
                         if (E > 0)
                         {
-                            mintarrMotorSpeed[4] = Convert.ToInt32(E);
+                            mintarrMotorSpeed[3] = Convert.ToInt32(E);
                         }
 
                         DrawSliders();

@@ -461,6 +461,10 @@ namespace IxneRio
             // shapes.
             if (mintDrawingLoading == 1) return;
             if (cboFont1.SelectedIndex == -1) return;
+            if (cboFont1.SelectedIndex < mintNumberOfAppFonts)
+                mFontFamily[1] = mAppFonts.Families[cboFont1.SelectedIndex];
+            else
+                mFontFamily[1] = new FontFamily(cboFont1.Text);
             Int32 u;
             Int32 v;
             for (u = 0; u < mintSelectedObjectCount; u++)

@@ -683,7 +683,7 @@ namespace IxneRio
                             // on one file line. Gears text is written without this replacement.
                             strParmData[intParmLineIndex] = mstrObjectText[intObjInd].Replace("\r\n", "#R#N");
                             intParmLineIndex++;
-                            strParmData[intParmLineIndex] = mstrObjectForeColor[intObjInd].ToString();
+                            strParmData[intParmLineIndex] = mstrObjectForeColor[intObjInd].Name;
                             intParmLineIndex++;
                             strParmData[intParmLineIndex] = mintObjectFontSize[intObjInd].ToString();
                             intParmLineIndex++;
@@ -714,7 +714,7 @@ namespace IxneRio
                             intParmLineIndex++;
                             strParmData[intParmLineIndex] = mstrObjectText[intObjInd].ToString();
                             intParmLineIndex++;
-                            strParmData[intParmLineIndex] = mstrObjectForeColor[intObjInd].ToString();
+                            strParmData[intParmLineIndex] = mstrObjectForeColor[intObjInd].Name;
                             intParmLineIndex++;
                             strParmData[intParmLineIndex] = mintObjectFontSize[intObjInd].ToString();
                             intParmLineIndex++;

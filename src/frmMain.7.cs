@@ -584,11 +584,11 @@ namespace IxneRio
                 }
                 else if (intTextIndex == 16)
                 {
-                    // This set draws both labels in one pass. The break leaves the whole button
-                    // loop after the first button, so buttons after index 0 get no face or border.
-                    if (i > 0)
+                    // This set draws both labels in one pass, the last, so that the second button's
+                    // face does not cover the "S. Fine" label.
+                    if (i < intCount - 1)
                     {
-                        break;
+                        continue;
                     }
 
                     fnt = new Font("Microsoft Sans Serif", 9);

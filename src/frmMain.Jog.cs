@@ -90,7 +90,10 @@ namespace IxneRio
                 intUnitsRow = 1;
             }
             Font fontAxis = new Font(mstrFN[intIndex], mintFS[intIndex]);
-            Font fontStep = new Font(mstrFN[intIndex], 9);
+            Font fontStep = new Font(mstrFN[intIndex], 8);
+            // The height of the caption font above its baseline, in pixels.
+            float fltAxisAscent = fontAxis.GetHeight(mgrX) * fontAxis.FontFamily.GetCellAscent(fontAxis.Style)
+                / fontAxis.FontFamily.GetLineSpacing(fontAxis.Style);
 
             for (int i = 0; i < 16; i++)
             {
@@ -149,16 +152,17 @@ namespace IxneRio
                 string strCaption = strarrAxis[i / 4] + strDir;
                 string strStep = mdblT1Amt[intUnitsRow, intSpeedCase].ToString();
 
-                // The axis and sign are centred in the upper part of the button and the step in
-                // the lower part, each with its shadow 1 px down and right.
-                SizeF sizeX = mgrX.MeasureString(strCaption, fontAxis);
+                // The axis and sign sit above the step, whose line starts 2 px below the
+                // caption's baseline (the captions have no descenders); the two are centred
+                // together in the button, each with its shadow 1 px down and right.
+                SizeF sizeX = mgrX.MeasureString(strCaption, fontAxis, rectButton.Width, StringFormat.GenericTypographic);
+                SizeF sizeStep = mgrX.MeasureString(strStep, fontStep, rectButton.Width, StringFormat.GenericTypographic);
                 float fltX = rectButton.X + (rectButton.Width - sizeX.Width) / 2;
-                float fltY = rectButton.Y + intBevel + 1;
+                float fltY = rectButton.Y + (rectButton.Height - fltAxisAscent - 2 - sizeStep.Height) / 2;
                 mgrX.DrawString(strCaption, fontAxis, brushTextShadow, fltX + 1, fltY + 1, StringFormat.GenericTypographic);
                 mgrX.DrawString(strCaption, fontAxis, brushText, fltX, fltY, StringFormat.GenericTypographic);
-                sizeX = mgrX.MeasureString(strStep, fontStep);
-                fltX = rectButton.X + (rectButton.Width - sizeX.Width) / 2;
-                fltY = rectButton.Bottom - intBevel - 2 - sizeX.Height;
+                fltX = rectButton.X + (rectButton.Width - sizeStep.Width) / 2;
+                fltY = fltY + fltAxisAscent + 2;
                 mgrX.DrawString(strStep, fontStep, brushTextShadow, fltX + 1, fltY + 1, StringFormat.GenericTypographic);
                 mgrX.DrawString(strStep, fontStep, brushText, fltX, fltY, StringFormat.GenericTypographic);
             }
@@ -223,10 +227,15 @@ namespace IxneRio
             var p = new Point[4];
             for (int i = 0; i < 2; i++)
             {
-                // The 12 by 12 boxes start at the left edge and the middle of the plane, centred
-                // in the strip above it, each with its caption 4 px to its right.
-                SizeF sizeX = mgrX.MeasureString(strarrCaption[i], fontOto);
-                Rectangle rectBox = new Rectangle(picXYPlane.Left + i * (picXYPlane.Width / 2), (picXYPlane.Top - 12) / 2, 12, 12);
+                // The 12 by 12 boxes sit in the strip above the plane, each with its caption 4 px
+                // to its right: Absolute at the plane's left edge and Relative ending at its right
+                // edge.
+                SizeF sizeX = mgrX.MeasureString(strarrCaption[i], fontOto, picXYPlane.Width, StringFormat.GenericTypographic);
+                Rectangle rectBox = new Rectangle(picXYPlane.Left, (picXYPlane.Top - 12) / 2, 12, 12);
+                if (i == 1)
+                {
+                    rectBox.X = picXYPlane.Right - 16 - (int)sizeX.Width;
+                }
                 Rectangle rectCaption = new Rectangle(rectBox.Right + 4, rectBox.Y + (rectBox.Height - (int)sizeX.Height) / 2,
                     (int)sizeX.Width, (int)sizeX.Height);
                 mgrX.DrawRectangle(penBox, rectBox);

@@ -195,17 +195,25 @@ namespace IxneRio
         }
 
         /// <summary>
-        /// The four SD card buttons of text set 28: View lists the card (M20; while M20 is the
-        /// last command, ProcessMarlinCommandsReceived adds each file line to lstMarlinSDFiles),
-        /// Select opens the file picked in the list (M23; Marlin reads the name up to the first
-        /// space, so the size after it does no harm), Run starts or resumes it (M24) and Pause
-        /// pauses it (M25).
+        /// The four SD card buttons of text set 28: View shows the card's file list over the
+        /// G-code files and lists the card (M20; while M20 is the last command,
+        /// ProcessMarlinCommandsReceived adds each file line to lstMarlinSDFiles), and a second
+        /// View hides it again. Select opens the file picked in the list (M23; Marlin reads the
+        /// name up to the first space, so the size after it does no harm), Run starts or resumes
+        /// it (M24) and Pause pauses it (M25).
         /// </summary>
         private void picMarlinSDCardButtons_MouseDown(object sender, MouseEventArgs e)
         {
             int intButton = e.X / (picMarlinSDCardButtons.Width / 4);
             if (intButton == 0)
             {
+                if (pnlMarlinSDFiles.Visible)
+                {
+                    pnlMarlinSDFiles.Visible = false;
+                    return;
+                }
+                pnlMarlinSDFiles.Visible = true;
+                pnlMarlinSDFiles.BringToFront();
                 lstMarlinSDFiles.Items.Clear();
                 ProcessGCodeCommandThenSend("M20");
             }

@@ -349,7 +349,7 @@ class Grbl:
 class Marlin:
     EOL = '\n'
     SD_FILES = [('PART1.GCO', 1520), ('LOGO.GCO', 8874), ('TESTCUBE.GCO', 3120)]
-    MAX_FEED = 'X300.00 Y300.00 Z5.00 E25.00'       # mm/s, as M203 reports them
+    MAX_FEED = 'X300.00 Y250.00 Z5.00 E25.00'       # mm/s, as M203 reports them
     HOMING_FEED = 3000.0                             # mm/min
 
     def __init__(self):
@@ -485,12 +485,18 @@ def serve(fw, master, verbose):
                 if ch == '\x18' and isinstance(fw, Grbl):
                     pending, partial, after_cr = [], '', False
                     out += fw.soft_reset()
+                    if verbose:
+                        print('> ctrl-x  < %r' % out, flush=True)
                     break                               # a reset drops what is still in the buffer
                 answer = fw.realtime(ch)
+                if verbose and answer is not None and ch != '?':
+                    print('> %r  < %r' % (ch, answer), flush=True)
                 if answer is not None:
                     out += answer
                 elif ch == '\n' and after_cr:
                     after_cr = False                    # CR LF ends one line, not two
+                elif isinstance(fw, Grbl) and sum(len(l) + 1 for l in pending) + len(partial) >= 127:
+                    pass                                # GRBL's 128-byte receive buffer is full: the character is lost
                 elif ch in '\r\n':
                     pending.append(partial)
                     partial, after_cr = '', ch == '\r'

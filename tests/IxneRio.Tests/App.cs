@@ -84,6 +84,17 @@ namespace IxneRio.Tests
             return Do(condition);
         }
 
+        /// <summary>
+        /// Makes the helpers reach another window (one started later, e.g. after a firmware
+        /// switch) and returns the window they reached before.
+        /// </summary>
+        public static frmMain Use(frmMain frmWindow)
+        {
+            frmMain frmBefore = Main;
+            Do(() => mfrmMain = frmWindow);
+            return frmBefore;
+        }
+
         public static MouseEventArgs Click(int x, int y)
         {
             return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
@@ -97,12 +108,24 @@ namespace IxneRio.Tests
     static class Controller
     {
         static Process mProcess;
+        static bool mblnMarlin;
         const string PortName = "/dev/ttyUSB8";
 
+        /// <summary>
+        /// Starts the stand-in (as Marlin with blnMarlin; one running as the other firmware is
+        /// stopped first, so the window must have closed the port) and opens it in the window.
+        /// </summary>
         public static void Connect(bool blnMarlin = false)
         {
+            if (mProcess != null && !mProcess.HasExited && mblnMarlin != blnMarlin)
+            {
+                mProcess.Kill();
+                mProcess.WaitForExit();
+            }
             if (mProcess == null || mProcess.HasExited)
             {
+                mblnMarlin = blnMarlin;
+                if (File.Exists(PortName)) { File.Delete(PortName); }
                 string strScript = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/controller/controller.py"));
                 mProcess = Process.Start(new ProcessStartInfo("python3", "\"" + strScript + "\" --port " + PortName + (blnMarlin ? " --marlin" : "")) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
                 mProcess.BeginOutputReadLine();

@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static IxneRio.Tests.GCodeRunTests;
+
+namespace IxneRio.Tests
+{
+    /// <summary>
+    /// Macros, probing and batch jobs against the controller stand-in. The stand-in's work
+    /// offsets start at zero; the probe tests put them back there, the batch tests put the work
+    /// zero back where it was.
+    /// </summary>
+    public class MacroBatchTests
+    {
+        static double Meter(string strLabel)
+        {
+            return double.Parse(App.Get<Label>(strLabel).Text, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Types a rapid move and waits until the meters show its end, the machine idle.</summary>
+        static void MoveTo(string strX, string strY, string strZ)
+        {
+            Type("G0 X" + strX + " Y" + strY + " Z" + strZ);
+            App.WaitFor(() => App.Get<Label>("lblXPos").Text == strX && App.Get<Label>("lblYPos").Text == strY && App.Get<Label>("lblZPos").Text == strZ && App.Get<string>("mstrGRBLStatus") == "Idle", 30000);
+        }
+
+        static string[] BatchBoxes()
+        {
+            return App.Do(() => new[] { "txtBatchCount", "txtBatchJobRows", "txtBatchJobCols", "txtBatchJobWidth", "txtBatchJobHeight" }.Select(s => App.Get<TextBox>(s).Text).ToArray());
+        }
+
+        static void SetBatchBoxes(params string[] strarrValues)
+        {
+            string[] strarrBoxes = { "txtBatchCount", "txtBatchJobRows", "txtBatchJobCols", "txtBatchJobWidth", "txtBatchJobHeight" };
+            App.Do(() => { for (int i = 0; i < 5; i++) { App.Get<TextBox>(strarrBoxes[i]).Text = strarrValues[i]; } });
+        }
+
+        [Fact]
+        public void MacroListOpensAMacroAndADoubleClickRunsIt()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            ShowView(1);
+            ListBox lstMacroFiles = App.Get<ListBox>("lstMacroFiles");
+            Assert.True(App.Do(() => new[] { "Homing.txt", "M1.txt", "ProbeZ.txt", "ProbeXYZ.txt" }.All(s => lstMacroFiles.Items.Contains(s))));
+            App.Do(() => { lstMacroFiles.SelectedIndex = -1; lstMacroFiles.SelectedItem = "M2.txt"; });
+            string strText = File.ReadAllText(DataDir + "Macros/M2.txt");
+            Assert.Equal(strText, App.Get<TextBox>("txtMCode").Text);
+            Assert.Equal(4, App.Do(() => App.Get<ListBox>("lstMCode").Items.Count));
+
+            double dblZ = Meter("lblZPos");
+            App.Call("lstMacroFiles_DoubleClick", null, EventArgs.Empty);
+            Assert.True(WaitForIdleMachine(30000));
+            Assert.Equal(3, App.Do(() => App.Get<ListBox>("lstMCode").SelectedIndex));
+            Assert.Equal(dblZ + 5, Meter("lblZPos"), 3);
+            ShowView(0);
+        }
+
+        [Fact]
+        public void MacroButtonAndHomingRunTheirMacros()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            App.Call("picMacros_MouseDown", null, Button("picMacros", 3, 0));
+            Assert.True(WaitForIdleMachine(30000));
+            Assert.Equal("M1.txt", App.Do(() => App.Get<ListBox>("lstMacroFiles").SelectedItem));
+            Assert.Equal(new[] { 0.0, 0.0, 5.0 }, new[] { Meter("lblXPos"), Meter("lblYPos"), Meter("lblZPos") });
+
+            App.Call("picQuickCommandsToolbar_MouseDown", null, Button("picQuickCommandsToolbar", 12, 8));
+            Assert.True(WaitForIdleMachine(30000));
+            Assert.Equal("Homing.txt", App.Do(() => App.Get<ListBox>("lstMacroFiles").SelectedItem));
+            Assert.Equal(new[] { 0.0, 0.0, 0.0 }, new[] { Meter("lblXPos"), Meter("lblYPos"), Meter("lblZPos") });
+            ShowView(0);
+        }
+
+        [Fact]
+        public void ProbeZStopsOnTheSurfaceAndSetsZZeroThere()
+        {
+            Controller.Connect();
+            MoveTo("10.000", "10.000", "5.000");
+            App.Call("picProbeOneAxisToZero_MouseDown", null, Button("picProbeOneAxisToZero", 4, 2));
+            Assert.Equal("ProbeZ.txt", App.Do(() => App.Get<ListBox>("lstMacroFiles").SelectedItem));
+            Assert.True(App.WaitFor(() => App.Get<int>("mintRunningGCode") == 0 && App.Get<int>("mintProbingMode") == 0 && App.Get<string>("mstrGRBLStatus") == "Idle", 90000));
+            Assert.True(App.WaitFor(() => App.Get<Label>("lblZPos").Text == "0.000", 3000));
+
+            // Back to the stand-in's own zero: the surface under X10 Y10 is at Z -0.85.
+            Type("G10 L2 P1 Z0");
+            Assert.True(App.WaitFor(() => App.Get<Label>("lblZPos").Text == "-0.850", 5000));
+            ShowView(0);
+        }
+
+        [Fact]
+        public void ProbeAllXYZSetsTheWorkZeroOnTheSurface()
+        {
+            Controller.Connect();
+            MoveTo("10.000", "10.000", "5.000");
+            App.Call("picProbeAllXYZToZero_MouseDown", null, App.Click(5, 5));
+            Assert.True(App.WaitFor(() => App.Get<int>("mintRunningGCode") == 0 && App.Get<int>("mintProbingMode") == 0 && App.Get<string>("mstrGRBLStatus") == "Idle", 90000));
+            Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text == "0.000" && App.Get<Label>("lblYPos").Text == "0.000" && App.Get<Label>("lblZPos").Text == "0.000", 3000));
+
+            Type("G10 L2 P1 X0 Y0 Z0");
+            Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text == "10.000" && App.Get<Label>("lblZPos").Text == "-0.850", 5000));
+            ShowView(0);
+        }
+
+        [Fact]
+        public void ProbeTypedByHandShowsItsResult()
+        {
+            Controller.Connect();
+            MoveTo("10.000", "10.000", "5.000");
+            App.Call("picQuickCommandsToolbar_MouseDown", null, Button("picQuickCommandsToolbar", 12, 6));
+            Type("G38.2 Z-20 F500");
+            Assert.True(App.WaitFor(() => App.Get<TextBox>("txtDataRecd").Text.Contains("[PRB:10.000,10.000,-0.850:1]"), 10000));
+            Type("G0 Z5");
+            WaitForIdleMachine(30000);
+        }
+
+        [Fact]
+        public void BatchPanelSavesAndReopensItsSettings()
+        {
+            string strFile = DataDir + "BatchJobs/BatchJob.txt";
+            string strSaved = File.Exists(strFile) ? File.ReadAllText(strFile) : null;
+            string[] strarrBoxes = BatchBoxes();
+            try
+            {
+                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
+                Assert.True(App.Get<Panel>("pnlBatchJob").Visible);
+                SetBatchBoxes("4", "2", "2", "25", "35");
+                App.Call("picSaveBatchJob_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "Batch Count = 4", "Rows = 2", "Columns = 2", "X Spacing = 25", "Y Spacing = 35" }, File.ReadAllLines(strFile));
+                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
+                Assert.False(App.Get<Panel>("pnlBatchJob").Visible);
+
+                SetBatchBoxes("1", "1", "1", "1", "1");
+                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "4", "2", "2", "25", "35" }, BatchBoxes());
+            }
+            finally
+            {
+                App.Call("picCloseBatchJoblPanel_Click", null, EventArgs.Empty);
+                SetBatchBoxes(strarrBoxes);
+                if (strSaved == null) { File.Delete(strFile); } else { File.WriteAllText(strFile, strSaved); }
+            }
+        }
+
+        [Fact]
+        public void TwoByTwoBatchRunsTheFileAtFourPlaces()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", "G90\r\nG00 Z1\r\nG01 X5 Y0 F3000\r\nG01 X5 Y5\r\nG01 X0 Y5\r\n");
+            string[] strarrBoxes = BatchBoxes();
+            List<string> lstSent = new List<string>();
+            Action stopRecording = RecordLinesSent(lstSent, new List<string>());
+            // Each time a part ends the batch block queues the move to the next place.
+            List<string> lstMoves = new List<string>();
+            ListBox lstGCode = App.Get<ListBox>("lstGCode");
+            EventHandler handler = (s, e) =>
+            {
+                string strMove = App.Get<string[]>("mstrarrExtraCommands")[1];
+                if (App.Get<int>("mintSendExtraCommands") == 1 && !lstMoves.Contains(strMove)) { lstMoves.Add(strMove); }
+            };
+            App.Do(() => lstGCode.SelectedIndexChanged += handler);
+            try
+            {
+                OpenGCodeFile("zzBatch.ngc");
+                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
+                SetBatchBoxes("4", "2", "2", "30", "30");
+                App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
+                Assert.True(App.WaitFor(() => App.Get<int>("mintBatchMode") == 0 && App.Get<int>("mintRunningGCode") == 0 && App.Get<string>("mstrGRBLStatus") == "Idle", 120000));
+
+                Assert.Equal(20, lstSent.Count);
+                Assert.Equal(new[] { "G01 X30 Y0 ", "G01 X0 Y30 ", "G01 X30 Y30 " }, lstMoves.Select(s => s.Substring(0, s.IndexOf("F"))));
+                // The work zero is back on the first place: the last part ended at its X0 Y5.
+                Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text == "30.000" && App.Get<Label>("lblYPos").Text == "35.000", 3000));
+            }
+            finally
+            {
+                stopRecording();
+                App.Do(() => lstGCode.SelectedIndexChanged -= handler);
+                App.Call("picCloseBatchJoblPanel_Click", null, EventArgs.Empty);
+                SetBatchBoxes(strarrBoxes);
+                File.Delete(DataDir + "GCodeFiles/zzBatch.ngc");
+                OpenGCodeFile("Sample.ngc");
+            }
+        }
+
+        [Fact]
+        public void StopBatchEndsTheBatchInItsSecondPart()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", "G90\r\nG00 Z1\r\nG01 X5 Y0 F3000\r\nG01 X5 Y5\r\nG01 X0 Y5\r\n");
+            string[] strarrBoxes = BatchBoxes();
+            List<string> lstSent = new List<string>();
+            Action stopRecording = RecordLinesSent(lstSent, new List<string>());
+            try
+            {
+                OpenGCodeFile("zzBatch.ngc");
+                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
+                SetBatchBoxes("4", "2", "2", "30", "30");
+                WhenRunShows(() => App.Get<int>("mintBatchPrintedCount") == 1 && App.Get<int>("mintGCodeRunLineIndex") >= 2, () => App.Call("picStopBatchJob_Click", null, EventArgs.Empty));
+                App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
+                Assert.True(WaitForIdleMachine(60000));
+                App.WaitFor(() => false, 1000);
+
+                Assert.Equal(8, lstSent.Count);
+                Assert.Equal(0, App.Get<int>("mintBatchMode"));
+                Assert.Equal("Stopped", App.Get<TextBox>("txtControllerState").Text);
+            }
+            finally
+            {
+                stopRecording();
+                App.Call("picCloseBatchJoblPanel_Click", null, EventArgs.Empty);
+                SetBatchBoxes(strarrBoxes);
+                File.Delete(DataDir + "GCodeFiles/zzBatch.ngc");
+                OpenGCodeFile("Sample.ngc");
+            }
+
+            // The work zero stayed on the second place, X30 Y0 from where it was: put it back.
+            Type("G10 L20 P1 X" + (Meter("lblXPos") + 30).ToString(CultureInfo.InvariantCulture) + " Y" + App.Get<Label>("lblYPos").Text);
+            WaitForIdleMachine(5000);
+        }
+
+        [Fact]
+        public void BatchPlacesFillRowByRowUpToTheCountFromTheFilesLastXY()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            string[] strarrBoxes = BatchBoxes();
+            try
+            {
+                ShowView(0);
+                App.Do(() => App.Get<TextBox>("txtGCode").Text = "G90\r\nG01 X7 F3000\r\nG01 Y9\r\n");
+                App.Call("picGCodeTextListClear_MouseDown", null, Button("picCNCDrawNet", 4, 3));
+                SetBatchBoxes("3", "2", "2", "10", "20");
+                App.Do(() =>
+                {
+                    App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
+                    App.Call("picStopBatchJob_Click", null, EventArgs.Empty);
+                });
+                Assert.Equal(3, App.Get<int>("mintBatchCount"));
+                Assert.Equal(new[] { new PointF(0, 0), new PointF(10, 0), new PointF(0, 20) }, App.Get<PointF[]>("mfltarrBatchPrintLocation").Take(3));
+                Assert.Equal(7, App.Get<double>("mdblLastXInGcode"));
+                Assert.Equal(9, App.Get<double>("mdblLastYInGcode"));
+            }
+            finally
+            {
+                SetBatchBoxes(strarrBoxes);
+                WaitForIdleMachine(5000);
+                OpenGCodeFile("Sample.ngc");
+            }
+        }
+    }
+}
