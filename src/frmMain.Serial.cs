@@ -90,9 +90,10 @@ namespace IxneRio
 
         /// <summary>
         /// Polls the position for the meters: "?" on GRBL, M114_REALTIME on Marlin (with its own
-        /// line end, as the other Marlin status requests). While a program runs, the "ok" chain
-        /// polls by itself, so the timer sends nothing then; once the port is closed the timer
-        /// stops until the next start-up.
+        /// line end, as the other Marlin status requests). While a program runs or GRBL reports
+        /// Run, the "ok" and status chain of ProcessMsgLineRecd polls by itself, so the
+        /// timer sends nothing then (a second chain would nest in the first one's waits); once
+        /// the port is closed the timer stops until the next start-up.
         /// </summary>
         private void tmrPosition_Tick(object sender, EventArgs e)
         {
@@ -101,7 +102,7 @@ namespace IxneRio
                 tmrPosition.Enabled = false;
                 return;
             }
-            if (mintRunningGCode == 1)
+            if (mintRunningGCode == 1 || (mintFirmware == 0 && mstrGRBLStatus == "Run"))
             {
                 return;
             }
