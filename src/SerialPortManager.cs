@@ -74,6 +74,9 @@ namespace IxneRio
             {
                 _serialPort = new SerialPort(CurrentSerialSettings.PortName, CurrentSerialSettings.BaudRate, Parity.None, 8, StopBits.One);
                 _serialPort.Open();
+                // Replies still on their way from before the port was last closed are not this
+                // connection's.
+                _serialPort.DiscardInBuffer();
             }
             catch (Exception ex)
             {

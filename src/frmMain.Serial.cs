@@ -22,8 +22,12 @@ namespace IxneRio
                 ProcessMarlinCommandsSent(strCommand);
             }
             mstrLastCommandSent = strCommand;
+            mdtmLastCommandSent = DateTime.Now;
             _spManager.SendCommandToSerialPort(strCommand);
         }
+
+        // When ProcessGCodeCommandThenSend last sent a command (tmrPosition_Tick).
+        private DateTime mdtmLastCommandSent;
 
         /// <summary>
         /// Waits intMilliseconds while the form goes on handling its events, so serial replies,
@@ -90,10 +94,11 @@ namespace IxneRio
 
         /// <summary>
         /// Polls the position for the meters: "?" on GRBL, M114_REALTIME on Marlin (with its own
-        /// line end, as the other Marlin status requests). While a program runs or GRBL reports
-        /// Run, the "ok" and status chain of ProcessMsgLineRecd polls by itself, so the
-        /// timer sends nothing then (a second chain would nest in the first one's waits); once
-        /// the port is closed the timer stops until the next start-up.
+        /// line end, as the other Marlin status requests). While a program runs, or GRBL reports
+        /// Run and the status chain of ProcessMsgLineRecd has its "?" out, that chain polls by
+        /// itself, so the timer sends nothing then (a second chain would nest in the first one's
+        /// waits). A chain cut off by another command or a reset leaves the polling to the timer
+        /// again. Once the port is closed the timer stops until the next start-up.
         /// </summary>
         private void tmrPosition_Tick(object sender, EventArgs e)
         {
@@ -102,7 +107,13 @@ namespace IxneRio
                 tmrPosition.Enabled = false;
                 return;
             }
-            if (mintRunningGCode == 1 || (mintFirmware == 0 && mstrGRBLStatus == "Run"))
+            if (mintRunningGCode == 1 || (mintFirmware == 0 && mstrGRBLStatus == "Run" && mstrLastCommandSent == mstrQMark))
+            {
+                return;
+            }
+            // The reply to a command is read by the command's name in mstrLastCommandSent ($I,
+            // $G, M503...), so no poll takes that name over within a tick of the command.
+            if (DateTime.Now < mdtmLastCommandSent.AddMilliseconds(tmrPosition.Interval))
             {
                 return;
             }

@@ -145,6 +145,8 @@ namespace IxneRio.Tests
             });
             App.Call("picOpen_MouseDown", null, App.Click(1, 1));
             App.WaitFor(() => App.Get<int>("mintIsSerialPortOpen") == 1);
+            // The user goes on once the controller has told its version and answered the start-up commands.
+            App.WaitFor(() => App.Get<string>(blnMarlin ? "mstrMarlinVersion" : "mstrGRBLVersion") != "" && App.Get<int>("mintSendStartUpCommands") == 0);
         }
     }
 }

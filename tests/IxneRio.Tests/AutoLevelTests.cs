@@ -1,0 +1,259 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace IxneRio.Tests
+{
+    /// <summary>
+    /// Keeps what the auto-level jobs change (the settings, map and probe program files, the map
+    /// in memory, the panel, the G-code and macro text, auto-level on/off) and puts it back.
+    /// </summary>
+    sealed class AutoLevelState : IDisposable
+    {
+        readonly string[] mstrarrFiles = { App.Get<string>("mstrAutoLevelSettingsFileSpec"), App.Get<string>("mstrCurrentAutoLevelZMapHeightsFileSpec"), App.Get<string>("mstrAutoLevel4CornersSettingsFileSpec"), App.Get<string>("mstrMacrosFilesDir") + "\\AutoLevelProcedure.ngc" };
+        readonly byte[][] mbytarrFiles;
+        readonly string mstrGCode = App.Get<TextBox>("txtGCode").Text;
+        readonly string mstrMCode = App.Get<TextBox>("txtMCode").Text;
+        readonly int mintUseMCode = App.Get<int>("mintUseMCode");
+        readonly Size mszMapPanel = App.Get<Panel>("pnlAutoLevelZHeightMap").Size;
+        readonly Size mszMap = App.Get<PictureBox>("picAutoLevelZHeightMap").Size;
+        readonly int mintSquareWidthOnScreen = App.Get<int>("mintAutoLevelGridSquareWidthOnScreen");
+        readonly int mintSquareHeightOnScreen = App.Get<int>("mintAutoLevelGridSquareHeightOnScreen");
+
+        public AutoLevelState()
+        {
+            mbytarrFiles = mstrarrFiles.Select(f => File.Exists(f) ? File.ReadAllBytes(f) : null).ToArray();
+        }
+
+        public void Dispose()
+        {
+            for (int i = 0; i < mstrarrFiles.Length; i++)
+            {
+                if (mbytarrFiles[i] != null) { File.WriteAllBytes(mstrarrFiles[i], mbytarrFiles[i]); } else { File.Delete(mstrarrFiles[i]); }
+            }
+            App.Do(() =>
+            {
+                App.Call("LoadAutoLevelSettings");
+                App.Call("LoadAutoLevelZHeightMap");
+                App.Set("mintCaptureAutoLevelMode", 0);
+                App.Set("mintAutoLevelOnOff", 0);
+                App.Get<Panel>("pnlAutoLevel").Visible = false;
+                App.Get<Panel>("pnlAutoLevelZHeightMap").Visible = false;
+                App.Get<Panel>("pnlAutoLevelZHeightMap").Size = mszMapPanel;
+                App.Get<PictureBox>("picAutoLevelZHeightMap").Size = mszMap;
+                App.Set("mintAutoLevelGridSquareWidthOnScreen", mintSquareWidthOnScreen);
+                App.Set("mintAutoLevelGridSquareHeightOnScreen", mintSquareHeightOnScreen);
+                App.Call("DrawButton", App.Get<PictureBox>("picChkAutoLevelOnOff"), 0, 0, 0, 7, 0, 1, 15);
+                App.Call("DrawButton", App.Get<PictureBox>("picCaptureAutoLevel"), 0, 0, 0, 7, 0, 1, 14);
+                App.Get<TextBox>("txtGCode").Text = mstrGCode;
+                App.Call("Text2List", mstrGCode, 0);
+                App.Get<TextBox>("txtMCode").Text = mstrMCode;
+                App.Call("Text2List", mstrMCode, 1);
+                App.Set("mintUseMCode", mintUseMCode);
+                App.Call("RefreshView");
+            });
+        }
+
+        /// <summary>Types the values into the auto-level panel, as the user does.</summary>
+        public static void Enter(string strWidth, string strHeight, string strPointsX, string strPointsY, string strXOffset, string strYOffset, string strSlowDown, string strProbeFeed)
+        {
+            App.Do(() =>
+            {
+                App.Get<TextBox>("txtAutoLevelMapWidth").Text = strWidth;
+                App.Get<TextBox>("txtAutoLevelMapHeight").Text = strHeight;
+                App.Get<TextBox>("txtNumberOfAutoLevelPointsX").Text = strPointsX;
+                App.Get<TextBox>("txtNumberOfAutoLevelPointsY").Text = strPointsY;
+                App.Get<TextBox>("txtAutoLevelXOffset").Text = strXOffset;
+                App.Get<TextBox>("txtAutoLevelYOffset").Text = strYOffset;
+                App.Get<TextBox>("txtZStartSlowingDownAtHeight").Text = strSlowDown;
+                App.Get<TextBox>("txtZDownProbeFeedRate").Text = strProbeFeed;
+            });
+        }
+
+        /// <summary>Writes a map file of the given size and heights and loads it, as the start does.</summary>
+        public static void LoadMap(int intWidth, int intHeight, int intPointsX, int intPointsY, params double[] dblarrHeights)
+        {
+            string strMap = intWidth + "\r\n" + intHeight + "\r\n" + intPointsX + "\r\n" + intPointsY + "\r\n0\r\n0\r\n1\r\n50\r\n" + string.Join("", dblarrHeights.Select(d => d + "\r\n"));
+            File.WriteAllText(App.Get<string>("mstrCurrentAutoLevelZMapHeightsFileSpec"), strMap);
+            App.Call("LoadAutoLevelZHeightMap");
+        }
+    }
+
+    public class AutoLevelTests
+    {
+        static void Type(string strCommand)
+        {
+            App.Do(() => App.Get<TextBox>("txtCommand").Text = strCommand);
+            App.Call("txtCommand_KeyDown", null, new KeyEventArgs(Keys.Enter));
+        }
+
+        static double[] MapFileHeights()
+        {
+            return File.ReadAllLines(App.Get<string>("mstrCurrentAutoLevelZMapHeightsFileSpec")).Skip(8).Select(s => Convert.ToDouble(s)).ToArray();
+        }
+
+        [Fact]
+        public void PanelSettingsAreSavedWithTheProbeProgramAndLoadedAtStart()
+        {
+            using (new AutoLevelState())
+            {
+                App.Call("picAutoLevel_Click", null, EventArgs.Empty);
+                Assert.True(App.Do(() => App.Get<Panel>("pnlAutoLevel").Visible));
+                AutoLevelState.Enter("60", "40", "4", "3", "5.5", "7", "1.5", "80");
+                App.Call("picGenAutoLevelGCode_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "60", "40", "4", "3", "5.5", "7", "1.5", "80" }, File.ReadAllLines(App.Get<string>("mstrAutoLevelSettingsFileSpec")));
+
+                AutoLevelState.Enter("", "", "", "", "", "", "", "");
+                App.Call("LoadAutoLevelSettings");
+                Assert.Equal("5.5", App.Do(() => App.Get<TextBox>("txtAutoLevelXOffset").Text));
+                Assert.Equal("80", App.Do(() => App.Get<TextBox>("txtZDownProbeFeedRate").Text));
+                Assert.Equal(20, App.Get<int>("mintAutoLevelGridSquareWidthInGCode"));
+                App.Call("picAutoLevel_Click", null, EventArgs.Empty);
+                Assert.False(App.Do(() => App.Get<Panel>("pnlAutoLevel").Visible));
+            }
+        }
+
+        [Fact]
+        public void ProbeProgramVisitsAndProbesEveryGridPointRowByRow()
+        {
+            using (new AutoLevelState())
+            {
+                AutoLevelState.Enter("40", "20", "3", "2", "0", "0", "1", "100");
+                App.Call("picGenAutoLevelGCode_Click", null, EventArgs.Empty);
+                string[] strarrLines = File.ReadAllLines(App.Get<string>("mstrMacrosFilesDir") + "\\AutoLevelProcedure.ngc");
+                string[] strarrPoints = strarrLines.Where(s => s.Contains("(Probe Point")).Select(s => s.Split(' ')[1] + " " + s.Split(' ')[2]).ToArray();
+                Assert.Equal(new[] { "X0 Y0", "X20 Y0", "X40 Y0", "X0 Y20", "X20 Y20", "X40 Y20" }, strarrPoints);
+                // Each point is followed by the fall to the slow-down height and the probe.
+                Assert.Equal(6, strarrLines.Count(s => s == "G38.2 Z-0.7 F100"));
+                Assert.StartsWith("G01 Z1 F", strarrLines[Array.FindIndex(strarrLines, s => s.StartsWith("G38.2")) - 1]);
+                // The program is what the macro list now shows, ready to run.
+                Assert.Equal(1, App.Get<int>("mintUseMCode"));
+                Assert.Equal(strarrLines.Length, App.Do(() => App.Get<ListBox>("lstMCode").Items.Count));
+            }
+        }
+
+        [Fact]
+        public void HeightMapShowsWithThePanelAndClosesWithItsButton()
+        {
+            using (new AutoLevelState())
+            {
+                App.Call("picAutoLevel_Click", null, EventArgs.Empty);
+                Assert.True(App.Do(() => App.Get<Panel>("pnlAutoLevelZHeightMap").Visible));
+                // The red probe dot of the lower left point sits in the middle of its square.
+                Color clrDot = App.Do(() =>
+                {
+                    PictureBox picMap = App.Get<PictureBox>("picAutoLevelZHeightMap");
+                    int intW = App.Get<int>("mintAutoLevelGridSquareWidthOnScreen");
+                    int intH = App.Get<int>("mintAutoLevelGridSquareHeightOnScreen");
+                    return ((Bitmap)(picMap.Image ?? picMap.BackgroundImage)).GetPixel(intW / 2 - 1, picMap.Height - intH + intH / 2 - 1);
+                });
+                Assert.Equal(Color.Red.ToArgb(), clrDot.ToArgb());
+                App.Call("picCloseAutoLevelZHeightMapPanel_Click", null, EventArgs.Empty);
+                Assert.False(App.Do(() => App.Get<Panel>("pnlAutoLevelZHeightMap").Visible));
+                Assert.True(App.Do(() => App.Get<Panel>("pnlAutoLevel").Visible));
+            }
+        }
+
+        [Fact]
+        public void FourCornerFormOpensFromTheMenuAndBuildsTheMap()
+        {
+            using (new AutoLevelState())
+            {
+                App.Do(() =>
+                {
+                    int intControls = App.Main.Controls.Count;
+                    App.Call("picMenu_Click", null, EventArgs.Empty);
+                    ToolStrip tlsMenu = (ToolStrip)App.Main.Controls[intControls];
+                    ToolStripItem tsiFourCorners = ((ToolStripMenuItem)tlsMenu.Items[0]).DropDownItems.Cast<ToolStripItem>().First(t => t.Text == "Create Auto-Level Height Map Using 4 Corner Method");
+                    // The form is modal: a timer on this thread fills it in and closes it.
+                    Timer tmrUser = new Timer { Interval = 200 };
+                    tmrUser.Tick += (s, e) =>
+                    {
+                        Form frmFourCorners = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmGenerateAutoLevelHeightMapFrom4Corners);
+                        if (frmFourCorners == null) { return; }
+                        tmrUser.Stop();
+                        frmFourCorners.Controls.Find("txt4CornerZHeights", false)[0].Text = "LowerLeftZ = 0\r\nLowerRightZ = .3\r\nUpperLeftZ = .6\r\nUpperRightZ = .9\r\n";
+                        ((Button)frmFourCorners.Controls.Find("btnGenerate4CornerAutoLevelHeightMap", false)[0]).PerformClick();
+                        frmFourCorners.Close();
+                    };
+                    tmrUser.Start();
+                    tsiFourCorners.PerformClick();
+                    tmrUser.Dispose();
+                    ((ToolStripMenuItem)tlsMenu.Items[0]).HideDropDown();
+                    App.Main.Controls.Remove(tlsMenu);
+                    tlsMenu.Dispose();
+                });
+
+                // The map has the grid of the saved settings; its upper right point is the upper
+                // right corner's height, and the heights are the ones in use.
+                string[] strarrMap = File.ReadAllLines(App.Get<string>("mstrCurrentAutoLevelZMapHeightsFileSpec"));
+                Assert.Equal(File.ReadAllLines(App.Get<string>("mstrAutoLevelSettingsFileSpec")).Take(4), strarrMap.Take(4));
+                double[] dblarrHeights = MapFileHeights();
+                Assert.Equal(Convert.ToInt32(strarrMap[2]) * Convert.ToInt32(strarrMap[3]), dblarrHeights.Length);
+                Assert.Equal(0.9, dblarrHeights.Last());
+                Assert.Equal(dblarrHeights, App.Get<double[]>("mdblAutoLevelMapOfZHeights").Take(dblarrHeights.Length));
+            }
+        }
+
+        [Fact]
+        public void LevelledZBlendsTheFourPointsAroundXYAndLeavesOtherLinesAlone()
+        {
+            using (new AutoLevelState())
+            {
+                double dblLastX = App.Get<double>("mdblLastGCodeX"), dblLastY = App.Get<double>("mdblLastGCodeY"), dblLastZ = App.Get<double>("mdblLastGCodeZ");
+                try
+                {
+                    // 3 points in X 50 apart, 2 in Y 40 apart; point index is row * 3 + column.
+                    AutoLevelState.LoadMap(100, 40, 3, 2, 0.1, 0.2, 0.3, 0.4, 0.5, 0.6);
+                    Func<string, string> Level = s => (string)App.Call("GetAutoLevelledGCodeLine", s);
+                    Assert.Equal("G01 X0 Y0 Z1.1 F100", Level("G01 X0 Y0 Z1 F100"));
+                    Assert.Equal("G01 X100 Y0 Z0.3", Level("G01 X100 Y0 Z0"));
+                    Assert.Equal("G01 X0 Y40 Z0.4", Level("G01 X0 Y40 Z0"));
+                    Assert.Equal("G00 X25 Y20 Z-0.7", Level("G00 X25 Y20 Z-1"));
+                    // Outside the map the nearest edge counts; a move without Z keeps the last Z.
+                    Assert.Equal("G01 X300 Y-10 Z-0.7 F500", Level("G01 X300 Y-10 F500"));
+                    Assert.Equal("G01 Y40 Z-0.4", Level("G01 Y40"));
+                    // Relative moves, probes and other commands go out as they are.
+                    Assert.Equal("G91 G00 X5", Level("G91 G00 X5"));
+                    Assert.Equal("G38.2 Z-0.7 F100", Level("G38.2 Z-0.7 F100"));
+                    Assert.Equal("M3 S1000", Level("M3 S1000"));
+                }
+                finally
+                {
+                    App.Set("mdblLastGCodeX", dblLastX);
+                    App.Set("mdblLastGCodeY", dblLastY);
+                    App.Set("mdblLastGCodeZ", dblLastZ);
+                }
+            }
+        }
+
+        [Fact]
+        public void MapAndSettingsFilesReadBackWhatIsWritten()
+        {
+            using (new AutoLevelState())
+            {
+                AutoLevelState.LoadMap(90, 60, 4, 3, 0, 0.05, 0.1, 0.15, 0.2, 0.25, 0.3, 0.35, 0.4, 0.45, 0.5, -0.125);
+                Assert.Equal(30, App.Get<int>("mintAutoLevelGridSquareWidthInGCode"));
+                Assert.Equal(12, App.Get<int>("mintAutoLevelMapDotCount"));
+                Assert.Equal(-0.125, App.Get<double[]>("mdblAutoLevelMapOfZHeights")[11]);
+
+                string strMapFile = App.Get<string>("mstrCurrentAutoLevelZMapHeightsFileSpec");
+                string strBefore = File.ReadAllText(strMapFile);
+                App.Call("SaveAutoLevelZHeightMap");
+                Assert.Equal(strBefore, File.ReadAllText(strMapFile));
+
+                AutoLevelState.Enter("90", "60", "4", "3", "2.5", "-3", "0.8", "60");
+                App.Call("SaveAutoLevelSettings");
+                Assert.Equal("90\r\n60\r\n4\r\n3\r\n2.5\r\n-3\r\n0.8\r\n60\r\n", File.ReadAllText(App.Get<string>("mstrAutoLevelSettingsFileSpec")));
+                AutoLevelState.Enter("", "", "", "", "", "", "", "");
+                App.Set("mdblAutoLevelYOffset", 0.0);
+                App.Call("LoadAutoLevelSettings");
+                Assert.Equal(-3, App.Get<double>("mdblAutoLevelYOffset"));
+                Assert.Equal("0.8", App.Do(() => App.Get<TextBox>("txtZStartSlowingDownAtHeight").Text));
+            }
+        }
+    }
+}
