@@ -84,12 +84,6 @@ namespace IxneRio.Tests
 
     public class AutoLevelTests
     {
-        static void Type(string strCommand)
-        {
-            App.Do(() => App.Get<TextBox>("txtCommand").Text = strCommand);
-            App.Call("txtCommand_KeyDown", null, new KeyEventArgs(Keys.Enter));
-        }
-
         static double[] MapFileHeights()
         {
             return File.ReadAllLines(App.Get<string>("mstrCurrentAutoLevelZMapHeightsFileSpec")).Skip(8).Select(s => Convert.ToDouble(s)).ToArray();

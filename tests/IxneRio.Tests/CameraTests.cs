@@ -12,8 +12,7 @@ using Xunit;
 namespace IxneRio.Tests
 {
     /// <summary>
-    /// The camera strips (scenes, CV bypass, CV panel; camera control; calibration) over the
-    /// stand-in cameras. The shipped scenes: 1 camera 1, 2 camera 1 with CV, 3 cameras 1 and 2 with
+    /// The camera strips (scenes, CV bypass, CV panel) over the stand-in cameras. The shipped scenes: 1 camera 1, 2 camera 1 with CV, 3 cameras 1 and 2 with
     /// CV, 4 cameras 1 and 2, 5 camera 2. Each test leaves the cameras stopped, the strips hidden,
     /// the CV bypass and the files and centres as it found them.
     /// </summary>
@@ -272,20 +271,6 @@ namespace IxneRio.Tests
                 for (int intX = rect.Left; intX < rect.Right; intX++)
                     if (bmpImage.GetPixel(intX, intY).ToArgb() == color.ToArgb()) intCount++;
             return intCount;
-        }
-
-        static void Send(string strCommand)
-        {
-            App.Do(() => App.Get<TextBox>("txtCommand").Text = strCommand);
-            App.Call("txtCommand_KeyDown", null, new KeyEventArgs(Keys.Enter));
-        }
-
-        /// <summary>Waits for the controller to stand still and gives its X.</summary>
-        static double Idle()
-        {
-            App.WaitFor(() => false, 400);
-            App.WaitFor(() => App.Get<string>("mstrGRBLStatus") == "Idle");
-            return App.Get<double>("mdblX");
         }
     }
 }

@@ -9,9 +9,7 @@ using Xunit;
 namespace IxneRio.Tests
 {
     /// <summary>
-    /// G-code files and runs: the file list, the views, a run of Sample.ngc against the controller
-    /// stand-in with pause, resume and stop, search and object stepping, and the rules of what a
-    /// run sends and when.
+    /// G-code files: the file list, the views, search and object stepping.
     /// </summary>
     public class GCodeRunTests
     {
@@ -48,46 +46,6 @@ namespace IxneRio.Tests
         {
             App.Do(() => App.Get<TextBox>("txtCommand").Text = strCommand);
             App.Call("txtCommand_KeyDown", null, new KeyEventArgs(Keys.Enter));
-        }
-
-        internal static bool WaitForIdleMachine(int intMilliseconds)
-        {
-            return App.WaitFor(() => App.Get<int>("mintRunningGCode") == 0 && App.Get<string>("mstrGRBLStatus") == "Idle", intMilliseconds);
-        }
-
-        /// <summary>
-        /// Keeps each line a run sends (RunNextGCodeLine shows it in the command box as it sends
-        /// it) and the command sent just before it, until the returned action stops recording.
-        /// </summary>
-        internal static Action RecordLinesSent(List<string> lstSent, List<string> lstSentBefore)
-        {
-            TextBox txtCommand = App.Get<TextBox>("txtCommand");
-            EventHandler handler = (s, e) =>
-            {
-                if (txtCommand.Text == "") { return; }
-                lstSent.Add(txtCommand.Text);
-                lstSentBefore.Add(App.Get<string>("mstrLastCommandSent"));
-            };
-            App.Do(() => { txtCommand.Text = ""; txtCommand.TextChanged += handler; });
-            return () => App.Do(() => txtCommand.TextChanged -= handler);
-        }
-
-        /// <summary>
-        /// Runs act once, on the window's thread, when the run shows a line and the condition holds.
-        /// A user's click lands there between two replies; the test thread can't get in while the
-        /// run goes, since the replies are handled inside the run's own waits.
-        /// </summary>
-        internal static void WhenRunShows(Func<bool> condition, Action act)
-        {
-            ListBox lstGCode = App.Get<ListBox>("lstGCode");
-            EventHandler handler = null;
-            handler = (s, e) =>
-            {
-                if (!condition()) { return; }
-                lstGCode.SelectedIndexChanged -= handler;
-                act();
-            };
-            App.Do(() => lstGCode.SelectedIndexChanged += handler);
         }
 
         [Fact]

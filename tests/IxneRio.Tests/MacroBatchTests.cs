@@ -1,10 +1,6 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 using static IxneRio.Tests.GCodeRunTests;
@@ -12,39 +8,20 @@ using static IxneRio.Tests.GCodeRunTests;
 namespace IxneRio.Tests
 {
     /// <summary>
-    /// Macros, probing and batch jobs against the controller stand-in. The stand-in's work
-    /// offsets start at zero; the probe tests put them back there, the batch tests put the work
-    /// zero back where it was.
+    /// The batch job panel: what it saves and shows again.
     /// </summary>
     public class MacroBatchTests
     {
-        static double Meter(string strLabel)
-        {
-            return double.Parse(App.Get<Label>(strLabel).Text, CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>Waits until the meters read X, Y and Z with the machine idle and no run going.</summary>
-        static bool WaitForMeters(string strX, string strY, string strZ)
-        {
-            return App.WaitFor(() => App.Get<Label>("lblXPos").Text == strX && App.Get<Label>("lblYPos").Text == strY && App.Get<Label>("lblZPos").Text == strZ
-                && App.Get<string>("mstrGRBLStatus") == "Idle" && App.Get<int>("mintRunningGCode") == 0, 30000);
-        }
-
-        static void MoveTo(string strX, string strY, string strZ)
-        {
-            Type("G0 X" + strX + " Y" + strY + " Z" + strZ);
-            WaitForMeters(strX, strY, strZ);
-        }
+        static readonly string[] mstrarrBatchBoxes = { "txtBatchCount", "txtBatchJobRows", "txtBatchJobCols", "txtBatchJobWidth", "txtBatchJobHeight" };
 
         static string[] BatchBoxes()
         {
-            return App.Do(() => new[] { "txtBatchCount", "txtBatchJobRows", "txtBatchJobCols", "txtBatchJobWidth", "txtBatchJobHeight" }.Select(s => App.Get<TextBox>(s).Text).ToArray());
+            return App.Do(() => mstrarrBatchBoxes.Select(s => App.Get<TextBox>(s).Text).ToArray());
         }
 
         static void SetBatchBoxes(params string[] strarrValues)
         {
-            string[] strarrBoxes = { "txtBatchCount", "txtBatchJobRows", "txtBatchJobCols", "txtBatchJobWidth", "txtBatchJobHeight" };
-            App.Do(() => { for (int i = 0; i < 5; i++) { App.Get<TextBox>(strarrBoxes[i]).Text = strarrValues[i]; } });
+            App.Do(() => { for (int i = 0; i < 5; i++) { App.Get<TextBox>(mstrarrBatchBoxes[i]).Text = strarrValues[i]; } });
         }
 
         [Fact]

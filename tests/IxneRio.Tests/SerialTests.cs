@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
 
@@ -11,71 +10,11 @@ namespace IxneRio.Tests
         public void TypedMoveReachesTheControllerAndTheMeters()
         {
             Controller.Connect();
-            App.Do(() => App.Get<TextBox>("txtCommand").Text = "G0 X10 Y5");
-            App.Call("txtCommand_KeyDown", null, new KeyEventArgs(Keys.Enter));
+            GCodeRunTests.Type("G0 X10 Y5");
             Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text.StartsWith("10.0") && App.Get<Label>("lblYPos").Text.StartsWith("5.0")));
         }
 
-        // What the user types in the command box, sent with Enter.
-        static void Type(string strCommand)
-        {
-            App.Do(() => App.Get<TextBox>("txtCommand").Text = strCommand);
-            App.Call("txtCommand_KeyDown", null, new KeyEventArgs(Keys.Enter));
-        }
-
         static string X() { return App.Get<Label>("lblXPos").Text; }
-        static string Y() { return App.Get<Label>("lblYPos").Text; }
-        static string DataRecd() { return App.Get<TextBox>("txtDataRecd").Text; }
-
-        // Button n of the twelve on the quick-command toolbar.
-        static void ClickQuickCommand(int intButton)
-        {
-            int intWidth = App.Do(() => App.Get<PictureBox>("picQuickCommandsToolbar").Width) / 12;
-            App.Call("picQuickCommandsToolbar_MouseDown", null, App.Click(intButton * intWidth + intWidth / 2, 5));
-        }
-
-        static void ClickCentre(string strHandler, Rectangle rect)
-        {
-            App.Call(strHandler, null, App.Click(rect.X + rect.Width / 2, rect.Y + rect.Height / 2));
-        }
-
-        // Resume, Feed Hold and Reset are the three rows of picStartFeedHoldReset.
-        static void ClickStartHoldReset(int intRow)
-        {
-            int intHeight = App.Do(() => App.Get<PictureBox>("picStartFeedHoldReset").Height) / 3;
-            App.Call("picStartFeedHoldReset_MouseDown", null, App.Click(10, intRow * intHeight + intHeight / 2));
-        }
-
-        static void PressKey(Keys key)
-        {
-            App.Do(() =>
-            {
-                App.Get<TextBox>("txtGRBLBufferCount").Focus();
-                Message msg = new Message();
-                App.Call("ProcessCmdKey", msg, key);
-            });
-        }
-
-        // Runs the action on the window's thread after a while, as a user acting while a move's
-        // status polling keeps the window busy.
-        static void After(int intMilliseconds, Action action)
-        {
-            App.Do(() =>
-            {
-                Timer tmrOnce = new Timer();
-                tmrOnce.Interval = intMilliseconds;
-                tmrOnce.Tick += (s, e) => { tmrOnce.Stop(); action(); };
-                tmrOnce.Start();
-            });
-        }
-
-        // Homes the machine (machine position 0,0,0) and sets the work position there to 5,5.
-        static void HomeAndSetWorkPositionTo5()
-        {
-            Type("$H");
-            Type("G10 L20 P1 X5 Y5");
-            Assert.True(App.WaitFor(() => X() == "5.000" && Y() == "5.000", 20000));
-        }
 
         [Fact]
         public void StatusReportsOfBothFormsFillTheMeters()

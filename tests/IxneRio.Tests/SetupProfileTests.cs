@@ -91,20 +91,6 @@ namespace IxneRio.Tests
                 "mstrTempGCodeSettingsFileSpec" }.Select(s => App.Get<string>(s)).Concat(strarrMore).ToArray());
         }
 
-        static void Type(string strCommand)
-        {
-            App.Do(() => App.Get<TextBox>("txtCommand").Text = strCommand);
-            App.Call("txtCommand_KeyDown", null, new KeyEventArgs(Keys.Enter));
-        }
-
-        /// <summary>Types $$ and waits for the settings list the program gathers.</summary>
-        static string[] GetControllerSettings()
-        {
-            Type("$$");
-            Assert.True(App.WaitFor(() => App.Get<int>("mintSendRequestForGRBLSettings") == 0));
-            return App.Get<string[]>("mstrGRBLSettingsRecd").Where(s => s != null).ToArray();
-        }
-
         [Fact]
         public void SetupFolderChoiceRefreshesTheGCodeListAndSurvivesARestart()
         {
