@@ -84,6 +84,17 @@ namespace IxneRio.Tests
             return Do(condition);
         }
 
+        /// <summary>
+        /// Makes the helpers reach another window (one started later, e.g. after a firmware
+        /// switch) and returns the window they reached before.
+        /// </summary>
+        public static frmMain Use(frmMain frmWindow)
+        {
+            frmMain frmBefore = Main;
+            Do(() => mfrmMain = frmWindow);
+            return frmBefore;
+        }
+
         public static MouseEventArgs Click(int x, int y)
         {
             return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
