@@ -70,9 +70,14 @@ namespace IxneRio
         public void StartListening()
         {
             if (_serialPort.IsOpen) { StopListening(); }
+            // The last connection's reading thread ends first: a read still waiting on its closed
+            // port would take this connection's data.
+            if (mthrRead != null) { mthrRead.Join(1000); }
             try
             {
                 _serialPort = new SerialPort(CurrentSerialSettings.PortName, CurrentSerialSettings.BaudRate, Parity.None, 8, StopBits.One);
+                // The reading thread wakes this often to see whether the port was closed.
+                _serialPort.ReadTimeout = 100;
                 _serialPort.Open();
                 // Replies still on their way from before the port was last closed are not this
                 // connection's.
@@ -99,6 +104,10 @@ namespace IxneRio
                 try
                 {
                     intCount = serialPort.BaseStream.Read(bytarrBuffer, 0, bytarrBuffer.Length);
+                }
+                catch (TimeoutException)
+                {
+                    continue;
                 }
                 catch
                 {

@@ -390,6 +390,38 @@ namespace IxneRio.Tests
         }
 
         [Fact]
+        public void CtrlClickOnTheDrawTabSavesAScreenShotOfTheWindow()
+        {
+            string strDir = DataDir + "/GUI/ScreenShots";
+            string[] strarrBefore = Directory.GetFiles(strDir);
+            App.Call("frmMain_KeyDown", null, new KeyEventArgs(Keys.ControlKey));
+            try
+            {
+                OpenDrawTab();
+            }
+            finally
+            {
+                App.Call("frmMain_KeyUp", null, new KeyEventArgs(Keys.ControlKey));
+                CloseDrawTab();
+            }
+            string[] strarrNew = Directory.GetFiles(strDir).Except(strarrBefore).ToArray();
+            try
+            {
+                Assert.Single(strarrNew);
+                using (Bitmap bmpShot = new Bitmap(strarrNew[0]))
+                {
+                    Assert.Equal(App.Do(() => App.Main.Size), bmpShot.Size);
+                    // The window is on it, not a blank grab.
+                    Assert.True(Enumerable.Range(0, 50).Select(i => bmpShot.GetPixel(i * bmpShot.Width / 50, i * bmpShot.Height / 50)).Distinct().Count() > 1);
+                }
+            }
+            finally
+            {
+                foreach (string strFile in strarrNew) { File.Delete(strFile); }
+            }
+        }
+
+        [Fact]
         public void MenuGeneratesTheOpticalEncoderStrip()
         {
             OpenDrawTab();

@@ -113,20 +113,12 @@ namespace IxneRio.Tests
             App.WaitFor(() => App.Get<string>("mstrMarlinVersion") != "" && App.Get<string>("mstrHotBedTemp") != "");
         }
 
-        static string DataRecd() { return App.Get<TextBox>("txtDataRecd").Text; }
-
-        static void ClickQuickCommand(int intButton)
-        {
-            int intWidth = App.Do(() => App.Get<PictureBox>("picQuickCommandsToolbar").Width) / 12;
-            App.Call("picQuickCommandsToolbar_MouseDown", null, App.Click(intButton * intWidth + intWidth / 2, 5));
-        }
-
         // The M105 button of the quick commands, pressed until the condition holds.
         static bool ReadTemperaturesUntil(Func<bool> condition)
         {
             for (int i = 0; i < 20; i++)
             {
-                ClickQuickCommand(8);
+                SerialTests.ClickQuickCommand(8);
                 if (App.WaitFor(condition, 500)) { return true; }
             }
             return false;
@@ -155,7 +147,7 @@ namespace IxneRio.Tests
         [Fact]
         public void SettingsButtonReadsTheMaximumFeedRates()
         {
-            ClickQuickCommand(4);
+            SerialTests.ClickQuickCommand(4);
             Assert.True(App.WaitFor(() => App.Get<TextBox>("txtMotorSpeedY").Text == "250"));
             Assert.Equal("300", App.Get<TextBox>("txtMotorSpeedX").Text);
             Assert.Equal("5", App.Get<TextBox>("txtMotorSpeedZ").Text);
@@ -228,7 +220,7 @@ namespace IxneRio.Tests
                 Assert.Equal("LOGO.GCO 8874", App.Do(() => lstFiles.Items[1].ToString()));
                 App.Do(() => lstFiles.SelectedIndex = 1);
                 ClickSDCard(1);
-                Assert.True(App.WaitFor(() => DataRecd().Contains("File opened: LOGO.GCO")));
+                Assert.True(App.WaitFor(() => SerialTests.DataRecd().Contains("File opened: LOGO.GCO")));
                 string strX = App.Get<Label>("lblXPos").Text;
                 ClickSDCard(2);
                 Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text != strX));
