@@ -82,6 +82,8 @@ namespace IxneRio.Tests
             // What was still on its way is handled before the port is closed.
             App.Call("wait", 1000);
             App.Call("picOpen_MouseDown", null, App.Click(1, 1));
+            // The user opens it again a while later: the position polling has stopped by then.
+            App.WaitFor(() => !App.Get<Timer>("tmrPosition").Enabled, 2000);
             Assert.Equal(0, App.Get<int>("mintIsSerialPortOpen"));
             Assert.False(App.Do(() => App.Get<SerialPortManager>("_spManager")._serialPort.IsOpen));
             App.Set("mstrGRBLVersion", "");
@@ -319,6 +321,8 @@ namespace IxneRio.Tests
             // What was still on its way is handled before the port is closed.
             App.Call("wait", 1000);
             App.Call("picOpen_MouseDown", null, App.Click(1, 1));
+            // The user opens it again a while later: the position polling has stopped by then.
+            App.WaitFor(() => !App.Get<Timer>("tmrPosition").Enabled, 2000);
             Rectangle rectBox = App.Get<Rectangle>("mRectChkAutoBox");
             ClickCentre("picAutoOpenSerialPort_MouseDown", rectBox);
             try
