@@ -12,7 +12,8 @@ using Xunit;
 namespace IxneRio.Tests
 {
     /// <summary>
-    /// The camera strips (scenes, CV bypass, CV panel) over the stand-in cameras. The shipped scenes: 1 camera 1, 2 camera 1 with CV, 3 cameras 1 and 2 with
+    /// The camera strips (scenes, CV bypass, CV panel; camera control; calibration) over the
+    /// stand-in cameras. The shipped scenes: 1 camera 1, 2 camera 1 with CV, 3 cameras 1 and 2 with
     /// CV, 4 cameras 1 and 2, 5 camera 2. Each test leaves the cameras stopped, the strips hidden,
     /// the CV bypass and the files and centres as it found them.
     /// </summary>
@@ -126,6 +127,88 @@ namespace IxneRio.Tests
                 while (cboCamera.Items.Count > intItems) cboCamera.Items.RemoveAt(intItems);
                 for (int intI = 0; intI < 6; intI++) txtarrLevels[intI].Text = strarrLevels[intI];
                 App.Get<Panel>("pnlComputerVisionAdjustments").Visible = false;
+            });
+        }
+
+        [Fact]
+        public void CalibrationSavesPixelsPerMmFromBeginAndEndClicks()
+        {
+            Controller.Connect();
+            Run(() =>
+            {
+                Strip("picCameras", 7, 0);
+                Strip("picCameraControl", 8, 5);
+                Assert.True(App.Do(() => App.Get<PictureBox>("picCalibrateXYZBegEnd").Visible));
+                double dblX0 = Idle();
+                try
+                {
+                    // Zero X, mark the begin, move 10 mm, mark the end 150 viewer pixels (100
+                    // frame pixels) to the right: 10 px per mm.
+                    Strip("picCalibrateXYZBegEnd", 5, 0);
+                    Assert.True(App.WaitFor(() => App.Get<double>("mdblX") == 0));
+                    Strip("picCalibrateXYZBegEnd", 5, 3);
+                    App.Call("videoSourcePlayer_MouseDown", Viewer(0), App.Click(300, 260));
+                    GCodeRunTests.Type("G90 G0 X10");
+                    Assert.True(App.WaitFor(() => App.Get<double>("mdblX") == 10 && App.Get<string>("mstrGRBLStatus") == "Idle"));
+                    Strip("picCalibrateXYZBegEnd", 5, 4);
+                    App.Call("videoSourcePlayer_MouseDown", Viewer(0), App.Click(450, 260));
+
+                    Assert.Equal(10, App.Get<double[,]>("mdblCalibrationRatioPermmX")[0, 0]);
+                    Assert.Equal(0, App.Get<double[,]>("mdblCalibrationRatioPermmY")[0, 0]);
+                    Assert.Equal(new[] { "10", "0" }, File.ReadAllLines(SettingsDir + "CVCalibrationSettings.txt").Take(2));
+                }
+                finally
+                {
+                    GCodeRunTests.Type("G90 G0 X0");
+                    Idle();
+                    GCodeRunTests.Type("G10 L20 P1 X" + dblX0);
+                    App.WaitFor(() => App.Get<double>("mdblX") == dblX0);
+                    App.Do(() => App.Get<PictureBox>("picCalibrateXYZBegEnd").Visible = false);
+                }
+            }, "CVCalibrationSettings.txt");
+        }
+
+        [Fact]
+        public void AutoLocateSendsRelativeMovesUntilStopped()
+        {
+            Controller.Connect();
+            Run(() =>
+            {
+                Strip("picCameras", 7, 3);
+                // Camera 1 sees the hole 30 px off the drill at 12.5 px per mm (X 2.4 mm), camera
+                // 2 sees it 20 px off at 10 px per mm (Y 2 mm).
+                App.Do(() =>
+                {
+                    App.Get<int[]>("mintCameraDrillCenterX")[0] = 330;
+                    App.Get<int[]>("mintCameraHoleCenterX")[0] = 300;
+                    App.Get<int[]>("mintCameraDrillCenterX")[1] = 320;
+                    App.Get<int[]>("mintCameraHoleCenterX")[1] = 300;
+                    App.Get<double[,]>("mdblCalibrationRatioPermmX")[0, 0] = 12.5;
+                    App.Get<double[,]>("mdblCalibrationRatioPermmX")[1, 1] = 10;
+                });
+                double dblX0 = Idle();
+                double dblY0 = App.Get<double>("mdblY");
+                try
+                {
+                    // The user stops it once the Y move is under way (or after 20 s).
+                    bool blnStopped = false;
+                    DateTime dtmGiveUp = DateTime.Now.AddSeconds(20);
+                    Modal.Run(() => Strip("picCameraControl", 8, 6), null, () =>
+                    {
+                        if (!blnStopped && (App.Get<double>("mdblY") != dblY0 || DateTime.Now > dtmGiveUp))
+                        {
+                            blnStopped = true;
+                            Strip("picCameraControl", 8, 7);
+                        }
+                    });
+                    Assert.Equal(0, App.Get<int>("mintAutoLocateHoleMode"));
+                    Assert.True(App.WaitFor(() => Math.Abs(App.Get<double>("mdblX") - dblX0 - 2.4) < 0.001 && Math.Abs(App.Get<double>("mdblY") - dblY0 - 2) < 0.001 && App.Get<string>("mstrGRBLStatus") == "Idle"));
+                }
+                finally
+                {
+                    GCodeRunTests.Type("G90 G0 X" + dblX0 + " Y" + dblY0);
+                    Idle();
+                }
             });
         }
 
@@ -271,6 +354,14 @@ namespace IxneRio.Tests
                 for (int intX = rect.Left; intX < rect.Right; intX++)
                     if (bmpImage.GetPixel(intX, intY).ToArgb() == color.ToArgb()) intCount++;
             return intCount;
+        }
+
+        /// <summary>Waits for the controller to stand still and gives its X.</summary>
+        static double Idle()
+        {
+            App.WaitFor(() => false, 700);
+            App.WaitFor(() => App.Get<string>("mstrGRBLStatus") == "Idle");
+            return App.Get<double>("mdblX");
         }
     }
 }

@@ -9,7 +9,9 @@ using Xunit;
 namespace IxneRio.Tests
 {
     /// <summary>
-    /// G-code files: the file list, the views, search and object stepping.
+    /// G-code files and runs: the file list, the views, a run of Sample.ngc against the controller
+    /// stand-in with pause, resume and stop, search and object stepping, and the rules of what a
+    /// run sends and when.
     /// </summary>
     public class GCodeRunTests
     {
@@ -46,6 +48,46 @@ namespace IxneRio.Tests
         {
             App.Do(() => App.Get<TextBox>("txtCommand").Text = strCommand);
             App.Call("txtCommand_KeyDown", null, new KeyEventArgs(Keys.Enter));
+        }
+
+        internal static bool WaitForIdleMachine(int intMilliseconds)
+        {
+            return App.WaitFor(() => App.Get<int>("mintRunningGCode") == 0 && App.Get<string>("mstrGRBLStatus") == "Idle", intMilliseconds);
+        }
+
+        /// <summary>
+        /// Keeps each line a run sends (RunNextGCodeLine shows it in the command box as it sends
+        /// it) and the command sent just before it, until the returned action stops recording.
+        /// </summary>
+        internal static Action RecordLinesSent(List<string> lstSent, List<string> lstSentBefore)
+        {
+            TextBox txtCommand = App.Get<TextBox>("txtCommand");
+            EventHandler handler = (s, e) =>
+            {
+                if (txtCommand.Text == "") { return; }
+                lstSent.Add(txtCommand.Text);
+                lstSentBefore.Add(App.Get<string>("mstrLastCommandSent"));
+            };
+            App.Do(() => { txtCommand.Text = ""; txtCommand.TextChanged += handler; });
+            return () => App.Do(() => txtCommand.TextChanged -= handler);
+        }
+
+        /// <summary>
+        /// Runs act once, on the window's thread, when the run shows a line and the condition holds.
+        /// A user's click lands there between two replies; the test thread can't get in while the
+        /// run goes, since the replies are handled inside the run's own waits.
+        /// </summary>
+        internal static void WhenRunShows(Func<bool> condition, Action act)
+        {
+            ListBox lstGCode = App.Get<ListBox>("lstGCode");
+            EventHandler handler = null;
+            handler = (s, e) =>
+            {
+                if (!condition()) { return; }
+                lstGCode.SelectedIndexChanged -= handler;
+                act();
+            };
+            App.Do(() => lstGCode.SelectedIndexChanged += handler);
         }
 
         [Fact]
@@ -117,6 +159,94 @@ namespace IxneRio.Tests
         }
 
         [Fact]
+        public void SampleRunsToItsLastPointWithTheFeedOverride()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            OpenGCodeFile("Sample.ngc");
+            App.Call("picFeedRateAdjust_MouseDown", null, App.Click(App.Get<PictureBox>("picFeedRateAdjust").Width / 2, 5));
+            double dblRate = App.Get<double>("mdblFeedRateAdjustmentRate");
+            List<string> lstSent = new List<string>();
+            Action stopRecording = RecordLinesSent(lstSent, new List<string>());
+            try
+            {
+                App.Call("picPlayPauseStopToolbar_MouseDown", null, Button("picPlayPauseStopToolbar", 4, 0));
+                Assert.True(WaitForIdleMachine(120000));
+            }
+            finally
+            {
+                stopRecording();
+                App.Set("mdblFeedRateAdjustmentRate", 1.0);
+            }
+
+            // Every line but the comment went out, XY moves at the overridden feed.
+            string strFeed = " F" + Math.Round(600 * dblRate);
+            Assert.Equal(34, lstSent.Count);
+            Assert.Equal("G21", lstSent[0]);
+            Assert.Equal("G01 X0 Y5" + strFeed, lstSent[4]);
+            Assert.Equal("G01 X0 Y25" + strFeed, lstSent[6]);
+            Assert.Equal("G01 X50 Y40" + strFeed, lstSent[33]);
+            Assert.Equal("Stopped", App.Get<TextBox>("txtControllerState").Text);
+            Assert.Equal("GCode: 35 / 35", App.Get<Label>("lblGCodeLineIndexAndCount").Text);
+            Assert.Equal(34, App.Get<ProgressBar>("progressBarRunGCode").Value);
+            Assert.Equal("50.000", App.Get<Label>("lblXPos").Text);
+            Assert.Equal("40.000", App.Get<Label>("lblYPos").Text);
+            Assert.Equal("5.000", App.Get<Label>("lblZPos").Text);
+
+            // A command typed after the run sends no program line with it.
+            Type("G90");
+            App.WaitFor(() => false, 1500);
+            Assert.Equal("G90", App.Get<TextBox>("txtCommand").Text);
+            Assert.Equal(34, App.Get<int>("mintGCodeRunLineIndex"));
+        }
+
+        [Fact]
+        public void PauseHoldsTheRunResumeGoesOnAndStopEndsIt()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            OpenGCodeFile("Sample.ngc");
+            string[] strarrLines = App.Do(() => App.Get<ListBox>("lstGCode").Items.Cast<string>().ToArray());
+            List<string> lstSent = new List<string>();
+            Action stopRecording = RecordLinesSent(lstSent, new List<string>());
+            try
+            {
+                WhenRunShows(() => App.Get<ListBox>("lstGCode").SelectedIndex >= 8, () => App.Call("picPlayPauseStopToolbar_MouseDown", null, Button("picPlayPauseStopToolbar", 4, 2)));
+                App.Call("picPlayPauseStopToolbar_MouseDown", null, Button("picPlayPauseStopToolbar", 4, 0));
+                Assert.True(WaitForIdleMachine(60000));
+                int intSentBeforePause = lstSent.Count;
+                App.WaitFor(() => false, 1000);
+                Assert.Equal("Paused", App.Get<TextBox>("txtControllerState").Text);
+                Assert.Equal(intSentBeforePause, lstSent.Count);
+                // The click lands while line 8 or the one after it goes out; the run holds there.
+                int intPausedAt = App.Get<ListBox>("lstGCode").SelectedIndex;
+                Assert.InRange(intPausedAt, 8, 9);
+                Assert.StartsWith(strarrLines[intPausedAt], lstSent.Last());
+
+                WhenRunShows(() => App.Get<ListBox>("lstGCode").SelectedIndex >= 12, () => App.Call("picPlayPauseStopToolbar_MouseDown", null, Button("picPlayPauseStopToolbar", 4, 3)));
+                App.Call("picPlayPauseStopToolbar_MouseDown", null, Button("picPlayPauseStopToolbar", 4, 1));
+                Assert.True(WaitForIdleMachine(60000));
+                Assert.StartsWith(strarrLines[intPausedAt + 1], lstSent[intSentBeforePause]);
+                Assert.StartsWith(strarrLines[12], lstSent.Last());
+                int intSentBeforeStop = lstSent.Count;
+                App.WaitFor(() => false, 1000);
+                Assert.Equal(intSentBeforeStop, lstSent.Count);
+                Assert.Equal("Stopped", App.Get<TextBox>("txtControllerState").Text);
+                Assert.Equal(0, App.Get<int>("mintRunningGCode"));
+
+                // A command typed after the stop sends no program line with it.
+                Type("G90");
+                App.WaitFor(() => false, 1500);
+                Assert.Equal("G90", App.Get<TextBox>("txtCommand").Text);
+                Assert.Equal(intSentBeforeStop + 1, lstSent.Count);
+            }
+            finally
+            {
+                stopRecording();
+            }
+        }
+
+        [Fact]
         public void SearchLineJumpObjectSteppingAndPositionToMeters()
         {
             OpenGCodeFile("Sample.ngc");
@@ -149,6 +279,36 @@ namespace IxneRio.Tests
             App.Call("picGCodeLocationToMeters_MouseDown", null, App.Click(5, 5));
             Assert.Equal(strSlot + " Z5", App.Get<TextBox>("txtCommand").Text);
             App.Do(() => App.Get<TextBox>("txtCommand").Text = "");
+        }
+
+        [Fact]
+        public void RunSendsCommandsOnlyAndWaitsForStatusOnlyAfterMoves()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            ShowView(0);
+            App.Do(() => App.Get<TextBox>("txtGCode").Text = "(header)\r\n\r\nG90\r\n// note\r\n  G01 X2 Y0 F3000 (right)\r\nAudio beep.mp3\nG01 X2 Y2 F3000\r\n");
+            App.Call("picGCodeTextListClear_MouseDown", null, Button("picCNCDrawNet", 4, 3));
+            List<string> lstSent = new List<string>();
+            List<string> lstSentBefore = new List<string>();
+            Action stopRecording = RecordLinesSent(lstSent, lstSentBefore);
+            try
+            {
+                App.Call("picPlayPauseStopToolbar_MouseDown", null, Button("picPlayPauseStopToolbar", 4, 0));
+                Assert.True(WaitForIdleMachine(30000));
+            }
+            finally
+            {
+                stopRecording();
+            }
+
+            // Comments, blank lines and the Audio line are not sent; the Audio file is played.
+            Assert.Equal(new[] { "G90", "G01 X2 Y0 F3000", "G01 X2 Y2 F3000" }, lstSent);
+            Assert.Equal("beep.mp3", App.Do(() => ((WMPLib.WindowsMediaPlayer)typeof(frmMain).GetField("Player", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(App.Main)).URL));
+            // The line after G90 goes on its "ok"; the line after a move waits for a status.
+            Assert.Equal("G90", lstSentBefore[1]);
+            Assert.Equal("?", lstSentBefore[2]);
+            OpenGCodeFile("Sample.ngc");
         }
     }
 }

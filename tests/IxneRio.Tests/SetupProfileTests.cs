@@ -91,6 +91,14 @@ namespace IxneRio.Tests
                 "mstrTempGCodeSettingsFileSpec" }.Select(s => App.Get<string>(s)).Concat(strarrMore).ToArray());
         }
 
+        /// <summary>Types $$ and waits for the settings list the program gathers.</summary>
+        static string[] GetControllerSettings()
+        {
+            GCodeRunTests.Type("$$");
+            Assert.True(App.WaitFor(() => App.Get<int>("mintSendRequestForGRBLSettings") == 0));
+            return App.Get<string[]>("mstrGRBLSettingsRecd").Where(s => s != null).ToArray();
+        }
+
         [Fact]
         public void SetupFolderChoiceRefreshesTheGCodeListAndSurvivesARestart()
         {
@@ -122,6 +130,40 @@ namespace IxneRio.Tests
                 App.Do(() => App.Get<PictureBox>("picNitro").Visible = false);
                 Restart();
                 App.Call("RefreshGCodeFileList");
+            }
+        }
+
+        [Fact]
+        public void MachineProfileAppliedSendsItsSettingsAndSizesTheBed()
+        {
+            Controller.Connect();
+            // The user waits for the start-up commands to be answered.
+            Assert.True(App.WaitFor(() => App.Get<int>("mintSendStartUpCommands") == 0 && App.Get<string>("mstrGRBLVersion") != ""));
+            string[] strarrSettings = GetControllerSettings();
+            try
+            {
+                using (KeepSetupFiles())
+                {
+                    ChooseMenuItem<frmMachineProfiles>("Machine Profile Settings", frmProfiles =>
+                    {
+                        Field<TextBox>(frmProfiles, "txtBedWidth").Text = "432";
+                        Field<TextBox>(frmProfiles, "txtBedHeight").Text = "321";
+                        // No work offsets, so the controller's stay as they are.
+                        Field<TextBox>(frmProfiles, "txtG54ThruG59Settings").Text = "";
+                        Field<TextBox>(frmProfiles, "txtGRBLSettings").Text = "$110=2345.000\r\n" + strarrSettings.First(s => s.StartsWith("$132="));
+                        Click(frmProfiles, "btnApplyMachineProfile_Click");
+                    });
+                    Assert.Equal("432", Text("txtDrawPanelWidth"));
+                    Assert.Equal("321", Text("txtDrawPanelHeight"));
+                    Assert.True(App.WaitFor(() => App.Get<int>("mintSendListOfGRBLSettingsMode") == 0));
+                    Assert.Contains("$110=2345.000", GetControllerSettings());
+                }
+            }
+            finally
+            {
+                GCodeRunTests.Type(strarrSettings.First(s => s.StartsWith("$110=")));
+                App.WaitFor(() => false, 300);
+                Restart();
             }
         }
 
