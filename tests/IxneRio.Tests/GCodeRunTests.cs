@@ -52,6 +52,8 @@ namespace IxneRio.Tests
 
         internal static bool WaitForIdleMachine(int intMilliseconds)
         {
+            // A status polled after the last command, not the Idle from before it.
+            App.WaitFor(() => false, 700);
             return App.WaitFor(() => App.Get<int>("mintRunningGCode") == 0 && App.Get<string>("mstrGRBLStatus") == "Idle", intMilliseconds);
         }
 

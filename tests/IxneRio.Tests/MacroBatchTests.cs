@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 using static IxneRio.Tests.GCodeRunTests;
@@ -8,11 +12,31 @@ using static IxneRio.Tests.GCodeRunTests;
 namespace IxneRio.Tests
 {
     /// <summary>
-    /// The batch job panel: what it saves and shows again.
+    /// Macros, probing and batch jobs against the controller stand-in. The stand-in's work
+    /// offsets start at zero; the probe tests put them back there, the batch tests put the work
+    /// zero back where it was.
     /// </summary>
     public class MacroBatchTests
     {
         static readonly string[] mstrarrBatchBoxes = { "txtBatchCount", "txtBatchJobRows", "txtBatchJobCols", "txtBatchJobWidth", "txtBatchJobHeight" };
+
+        static double Meter(string strLabel)
+        {
+            return double.Parse(App.Get<Label>(strLabel).Text, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Waits until the meters read X, Y and Z with the machine idle and no run going.</summary>
+        static bool WaitForMeters(string strX, string strY, string strZ)
+        {
+            return App.WaitFor(() => App.Get<Label>("lblXPos").Text == strX && App.Get<Label>("lblYPos").Text == strY && App.Get<Label>("lblZPos").Text == strZ
+                && App.Get<string>("mstrGRBLStatus") == "Idle" && App.Get<int>("mintRunningGCode") == 0, 30000);
+        }
+
+        static void MoveTo(string strX, string strY, string strZ)
+        {
+            Type("G0 X" + strX + " Y" + strY + " Z" + strZ);
+            WaitForMeters(strX, strY, strZ);
+        }
 
         static string[] BatchBoxes()
         {
@@ -22,6 +46,38 @@ namespace IxneRio.Tests
         static void SetBatchBoxes(params string[] strarrValues)
         {
             App.Do(() => { for (int i = 0; i < 5; i++) { App.Get<TextBox>(mstrarrBatchBoxes[i]).Text = strarrValues[i]; } });
+        }
+
+        [Fact]
+        public void MacroListOpensAMacroAndADoubleClickRunsIt()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            ShowView(1);
+            ListBox lstMacroFiles = App.Get<ListBox>("lstMacroFiles");
+            Assert.True(App.Do(() => new[] { "Homing.txt", "M1.txt", "ProbeZ.txt", "ProbeXYZ.txt" }.All(s => lstMacroFiles.Items.Contains(s))));
+            App.Do(() => { lstMacroFiles.SelectedIndex = -1; lstMacroFiles.SelectedItem = "M2.txt"; });
+            string strText = File.ReadAllText(DataDir + "Macros/M2.txt");
+            Assert.Equal(strText, App.Get<TextBox>("txtMCode").Text);
+            Assert.Equal(4, App.Do(() => App.Get<ListBox>("lstMCode").Items.Count));
+
+            string strZ = (Meter("lblZPos") + 5).ToString("0.000", CultureInfo.InvariantCulture);
+            App.Call("lstMacroFiles_DoubleClick", null, EventArgs.Empty);
+            Assert.True(WaitForMeters(App.Get<Label>("lblXPos").Text, App.Get<Label>("lblYPos").Text, strZ));
+            Assert.Equal(3, App.Do(() => App.Get<ListBox>("lstMCode").SelectedIndex));
+            ShowView(0);
+        }
+
+        [Fact]
+        public void ProbeTypedByHandShowsItsResult()
+        {
+            Controller.Connect();
+            MoveTo("10.000", "10.000", "5.000");
+            App.Call("picQuickCommandsToolbar_MouseDown", null, Button("picQuickCommandsToolbar", 12, 6));
+            Type("G38.2 Z-20 F500");
+            Assert.True(App.WaitFor(() => Regex.IsMatch(App.Get<TextBox>("txtDataRecd").Text, @"\[PRB:[-.0-9]+,[-.0-9]+,[-.0-9]+:1\]"), 10000));
+            Type("G0 Z5");
+            WaitForIdleMachine(30000);
         }
 
         [Fact]
@@ -49,6 +105,114 @@ namespace IxneRio.Tests
                 App.Call("picCloseBatchJoblPanel_Click", null, EventArgs.Empty);
                 SetBatchBoxes(strarrBoxes);
                 if (strSaved == null) { File.Delete(strFile); } else { File.WriteAllText(strFile, strSaved); }
+            }
+        }
+
+        [Fact]
+        public void TwoByTwoBatchRunsTheFileAtFourPlaces()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", "G90\r\nG00 Z1\r\nG01 X5 Y0 F3000\r\nG01 X5 Y5\r\nG01 X0 Y5\r\n");
+            string[] strarrBoxes = BatchBoxes();
+            List<string> lstSent = new List<string>();
+            Action stopRecording = RecordLinesSent(lstSent, new List<string>());
+            // Each time a part ends the batch block queues the move to the next place.
+            List<string> lstMoves = new List<string>();
+            ListBox lstGCode = App.Get<ListBox>("lstGCode");
+            EventHandler handler = (s, e) =>
+            {
+                string strMove = App.Get<string[]>("mstrarrExtraCommands")[1];
+                if (App.Get<int>("mintSendExtraCommands") == 1 && !lstMoves.Contains(strMove)) { lstMoves.Add(strMove); }
+            };
+            App.Do(() => lstGCode.SelectedIndexChanged += handler);
+            try
+            {
+                OpenGCodeFile("zzBatch.ngc");
+                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
+                SetBatchBoxes("4", "2", "2", "30", "30");
+                App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
+                Assert.True(App.WaitFor(() => App.Get<int>("mintBatchMode") == 0 && App.Get<int>("mintRunningGCode") == 0 && App.Get<string>("mstrGRBLStatus") == "Idle", 120000));
+
+                Assert.Equal(20, lstSent.Count);
+                Assert.Equal(new[] { "G01 X30 Y0 ", "G01 X0 Y30 ", "G01 X30 Y30 " }, lstMoves.Select(s => s.Substring(0, s.IndexOf("F"))));
+                // The work zero is back on the first place: the last part ended at its X0 Y5.
+                Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text == "30.000" && App.Get<Label>("lblYPos").Text == "35.000", 3000));
+            }
+            finally
+            {
+                stopRecording();
+                App.Do(() => lstGCode.SelectedIndexChanged -= handler);
+                App.Call("picCloseBatchJoblPanel_Click", null, EventArgs.Empty);
+                SetBatchBoxes(strarrBoxes);
+                File.Delete(DataDir + "GCodeFiles/zzBatch.ngc");
+                OpenGCodeFile("Sample.ngc");
+            }
+        }
+
+        [Fact]
+        public void StopBatchEndsTheBatchInItsSecondPart()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", "G90\r\nG00 Z1\r\nG01 X5 Y0 F3000\r\nG01 X5 Y5\r\nG01 X0 Y5\r\n");
+            string[] strarrBoxes = BatchBoxes();
+            List<string> lstSent = new List<string>();
+            Action stopRecording = RecordLinesSent(lstSent, new List<string>());
+            try
+            {
+                OpenGCodeFile("zzBatch.ngc");
+                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
+                SetBatchBoxes("4", "2", "2", "30", "30");
+                WhenRunShows(() => App.Get<int>("mintBatchPrintedCount") == 1 && App.Get<ListBox>("lstGCode").SelectedIndex >= 2, () => App.Call("picStopBatchJob_Click", null, EventArgs.Empty));
+                App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
+                Assert.True(WaitForIdleMachine(60000));
+                App.WaitFor(() => false, 1000);
+
+                Assert.Equal(8, lstSent.Count);
+                Assert.Equal(0, App.Get<int>("mintBatchMode"));
+                Assert.Equal("Stopped", App.Get<TextBox>("txtControllerState").Text);
+            }
+            finally
+            {
+                stopRecording();
+                App.Call("picCloseBatchJoblPanel_Click", null, EventArgs.Empty);
+                SetBatchBoxes(strarrBoxes);
+                File.Delete(DataDir + "GCodeFiles/zzBatch.ngc");
+                OpenGCodeFile("Sample.ngc");
+                // The work zero stayed on the second place, X30 Y0 from where it was: put it back.
+                Type("G10 L20 P1 X" + (Meter("lblXPos") + 30).ToString(CultureInfo.InvariantCulture) + " Y" + App.Get<Label>("lblYPos").Text);
+                WaitForIdleMachine(5000);
+            }
+        }
+
+        [Fact]
+        public void BatchPlacesFillRowByRowUpToTheCountFromTheFilesLastXY()
+        {
+            Controller.Connect();
+            WaitForIdleMachine(30000);
+            string[] strarrBoxes = BatchBoxes();
+            try
+            {
+                ShowView(0);
+                App.Do(() => App.Get<TextBox>("txtGCode").Text = "G90\r\nG01 X7 F3000\r\nG01 Y9\r\n");
+                App.Call("picGCodeTextListClear_MouseDown", null, Button("picCNCDrawNet", 4, 3));
+                SetBatchBoxes("3", "2", "2", "10", "20");
+                App.Do(() =>
+                {
+                    App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
+                    App.Call("picStopBatchJob_Click", null, EventArgs.Empty);
+                });
+                Assert.Equal(3, App.Get<int>("mintBatchCount"));
+                Assert.Equal(new[] { new PointF(0, 0), new PointF(10, 0), new PointF(0, 20) }, App.Get<PointF[]>("mfltarrBatchPrintLocation").Take(3));
+                Assert.Equal(7, App.Get<double>("mdblLastXInGcode"));
+                Assert.Equal(9, App.Get<double>("mdblLastYInGcode"));
+            }
+            finally
+            {
+                SetBatchBoxes(strarrBoxes);
+                WaitForIdleMachine(5000);
+                OpenGCodeFile("Sample.ngc");
             }
         }
     }
