@@ -12,9 +12,8 @@ using static IxneRio.Tests.GCodeRunTests;
 namespace IxneRio.Tests
 {
     /// <summary>
-    /// Macros, probing and batch jobs against the controller stand-in. The stand-in's work
-    /// offsets start at zero; the probe tests put them back there, the batch tests put the work
-    /// zero back where it was.
+    /// Macros, probing and batch jobs against the controller stand-in. The batch tests put the
+    /// work zero back where it was.
     /// </summary>
     public class MacroBatchTests
     {
