@@ -359,8 +359,7 @@ namespace IxneRio.Tests
         /// <summary>Waits for the controller to stand still and gives its X.</summary>
         static double Idle()
         {
-            App.WaitFor(() => false, 700);
-            App.WaitFor(() => App.Get<string>("mstrGRBLStatus") == "Idle");
+            GCodeRunTests.WaitForIdleMachine(10000);
             return App.Get<double>("mdblX");
         }
     }

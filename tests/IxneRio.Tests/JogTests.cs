@@ -56,7 +56,7 @@ namespace IxneRio.Tests
             App.WaitFor(() => false, 300);
         }
 
-        static double Meter(string strAxis)
+        internal static double Meter(string strAxis)
         {
             return double.Parse(App.Get<Label>("lbl" + strAxis + "Pos").Text, CultureInfo.InvariantCulture);
         }

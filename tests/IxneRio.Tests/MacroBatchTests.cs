@@ -19,11 +19,6 @@ namespace IxneRio.Tests
     {
         static readonly string[] mstrarrBatchBoxes = { "txtBatchCount", "txtBatchJobRows", "txtBatchJobCols", "txtBatchJobWidth", "txtBatchJobHeight" };
 
-        static double Meter(string strLabel)
-        {
-            return double.Parse(App.Get<Label>(strLabel).Text, CultureInfo.InvariantCulture);
-        }
-
         /// <summary>Waits until the meters read X, Y and Z with the machine idle and no run going.</summary>
         static bool WaitForMeters(string strX, string strY, string strZ)
         {
@@ -60,7 +55,7 @@ namespace IxneRio.Tests
             Assert.Equal(strText, App.Get<TextBox>("txtMCode").Text);
             Assert.Equal(4, App.Do(() => App.Get<ListBox>("lstMCode").Items.Count));
 
-            string strZ = (Meter("lblZPos") + 5).ToString("0.000", CultureInfo.InvariantCulture);
+            string strZ = (JogTests.Meter("Z") + 5).ToString("0.000", CultureInfo.InvariantCulture);
             App.Call("lstMacroFiles_DoubleClick", null, EventArgs.Empty);
             Assert.True(WaitForMeters(App.Get<Label>("lblXPos").Text, App.Get<Label>("lblYPos").Text, strZ));
             Assert.Equal(3, App.Do(() => App.Get<ListBox>("lstMCode").SelectedIndex));
@@ -107,12 +102,29 @@ namespace IxneRio.Tests
             }
         }
 
+        /// <summary>Opens a file of three 5 mm moves with the batch panel set to 4 parts, 2 x 2, 30 mm apart.</summary>
+        static void OpenBatchOfFour()
+        {
+            File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", "G90\r\nG00 Z1\r\nG01 X5 Y0 F3000\r\nG01 X5 Y5\r\nG01 X0 Y5\r\n");
+            OpenGCodeFile("zzBatch.ngc");
+            App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
+            SetBatchBoxes("4", "2", "2", "30", "30");
+        }
+
+        /// <summary>Closes the batch panel, puts its boxes back and opens Sample.ngc again.</summary>
+        static void CloseBatch(string[] strarrBoxes)
+        {
+            App.Call("picCloseBatchJoblPanel_Click", null, EventArgs.Empty);
+            SetBatchBoxes(strarrBoxes);
+            File.Delete(DataDir + "GCodeFiles/zzBatch.ngc");
+            OpenGCodeFile("Sample.ngc");
+        }
+
         [Fact]
         public void TwoByTwoBatchRunsTheFileAtFourPlaces()
         {
             Controller.Connect();
             WaitForIdleMachine(30000);
-            File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", "G90\r\nG00 Z1\r\nG01 X5 Y0 F3000\r\nG01 X5 Y5\r\nG01 X0 Y5\r\n");
             string[] strarrBoxes = BatchBoxes();
             List<string> lstSent = new List<string>();
             Action stopRecording = RecordLinesSent(lstSent, new List<string>());
@@ -127,9 +139,7 @@ namespace IxneRio.Tests
             App.Do(() => lstGCode.SelectedIndexChanged += handler);
             try
             {
-                OpenGCodeFile("zzBatch.ngc");
-                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
-                SetBatchBoxes("4", "2", "2", "30", "30");
+                OpenBatchOfFour();
                 App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
                 Assert.True(App.WaitFor(() => App.Get<int>("mintBatchMode") == 0 && App.Get<int>("mintRunningGCode") == 0 && App.Get<string>("mstrGRBLStatus") == "Idle", 120000));
 
@@ -142,10 +152,7 @@ namespace IxneRio.Tests
             {
                 stopRecording();
                 App.Do(() => lstGCode.SelectedIndexChanged -= handler);
-                App.Call("picCloseBatchJoblPanel_Click", null, EventArgs.Empty);
-                SetBatchBoxes(strarrBoxes);
-                File.Delete(DataDir + "GCodeFiles/zzBatch.ngc");
-                OpenGCodeFile("Sample.ngc");
+                CloseBatch(strarrBoxes);
             }
         }
 
@@ -154,15 +161,12 @@ namespace IxneRio.Tests
         {
             Controller.Connect();
             WaitForIdleMachine(30000);
-            File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", "G90\r\nG00 Z1\r\nG01 X5 Y0 F3000\r\nG01 X5 Y5\r\nG01 X0 Y5\r\n");
             string[] strarrBoxes = BatchBoxes();
             List<string> lstSent = new List<string>();
             Action stopRecording = RecordLinesSent(lstSent, new List<string>());
             try
             {
-                OpenGCodeFile("zzBatch.ngc");
-                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
-                SetBatchBoxes("4", "2", "2", "30", "30");
+                OpenBatchOfFour();
                 WhenRunShows(() => App.Get<int>("mintBatchPrintedCount") == 1 && App.Get<ListBox>("lstGCode").SelectedIndex >= 2, () => App.Call("picStopBatchJob_Click", null, EventArgs.Empty));
                 App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
                 Assert.True(WaitForIdleMachine(60000));
@@ -175,12 +179,9 @@ namespace IxneRio.Tests
             finally
             {
                 stopRecording();
-                App.Call("picCloseBatchJoblPanel_Click", null, EventArgs.Empty);
-                SetBatchBoxes(strarrBoxes);
-                File.Delete(DataDir + "GCodeFiles/zzBatch.ngc");
-                OpenGCodeFile("Sample.ngc");
+                CloseBatch(strarrBoxes);
                 // The work zero stayed on the second place, X30 Y0 from where it was: put it back.
-                Type("G10 L20 P1 X" + (Meter("lblXPos") + 30).ToString(CultureInfo.InvariantCulture) + " Y" + App.Get<Label>("lblYPos").Text);
+                Type("G10 L20 P1 X" + (JogTests.Meter("X") + 30).ToString(CultureInfo.InvariantCulture) + " Y" + App.Get<Label>("lblYPos").Text);
                 WaitForIdleMachine(5000);
             }
         }
