@@ -63,15 +63,50 @@ namespace IxneRio.Tests
         }
 
         [Fact]
-        public void ProbeTypedByHandShowsItsResult()
+        public void HomingQuickCommandRunsHomingTxtToTheMachineZero()
+        {
+            Controller.Connect();
+            MoveTo("10.000", "10.000", "5.000");
+            // The meters show the machine position (the MPos button).
+            App.Call("picMPOSWPOSToolbar_MouseDown", null, Button("picMPOSWPOSToolbar", 2, 1));
+            try
+            {
+                App.Call("picQuickCommandsToolbar_MouseDown", null, Button("picQuickCommandsToolbar", 12, 8));
+                Assert.Equal(File.ReadAllText(DataDir + "Macros/Homing.txt"), App.Get<TextBox>("txtMCode").Text);
+                Assert.True(WaitForMeters("0.000", "0.000", "0.000"));
+            }
+            finally
+            {
+                App.Call("picMPOSWPOSToolbar_MouseDown", null, Button("picMPOSWPOSToolbar", 2, 0));
+                WaitForIdleMachine(5000);
+                ShowView(0);
+            }
+        }
+
+        [Fact]
+        public void ProbeTypedByHandShowsItsResultAndTheZProbeButtonSetsZZeroOnTheSurface()
         {
             Controller.Connect();
             MoveTo("10.000", "10.000", "5.000");
             App.Call("picQuickCommandsToolbar_MouseDown", null, Button("picQuickCommandsToolbar", 12, 6));
             Type("G38.2 Z-20 F500");
             Assert.True(App.WaitFor(() => Regex.IsMatch(App.Get<TextBox>("txtDataRecd").Text, @"\[PRB:[-.0-9]+,[-.0-9]+,[-.0-9]+:1\]"), 10000));
-            Type("G0 Z5");
-            WaitForIdleMachine(30000);
+            Assert.True(WaitForIdleMachine(10000));
+            string strSurfaceZ = App.Get<Label>("lblZPos").Text;
+            MoveTo("10.000", "10.000", "5.000");
+            try
+            {
+                // ProbeZ.txt: down to the surface, back off, down slowly, G10 L20 Z0 there.
+                App.Call("picProbeOneAxisToZero_MouseDown", null, Button("picProbeOneAxisToZero", 4, 2));
+                Assert.True(WaitForMeters("10.000", "10.000", "0.000"));
+                Assert.Equal(0, App.Get<int>("mintProbingMode"));
+            }
+            finally
+            {
+                Type("G10 L20 P1 Z" + strSurfaceZ);
+                MoveTo("10.000", "10.000", "5.000");
+                ShowView(0);
+            }
         }
 
         [Fact]
