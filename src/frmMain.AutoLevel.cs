@@ -184,10 +184,11 @@ namespace IxneRio
         }
 
         /// <summary>
-        /// Returns the line with its Z moved by the height map at the line's X,Y. Only absolute
-        /// G00 to G03 moves that start with G are levelled; every other line goes out as it is.
-        /// An axis the line leaves out keeps the last position asked for (mdblLastGCodeX, Y, Z,
-        /// set at the start of a run), and a move without Z gets one. Between the probe points
+        /// Returns the line with its Z moved by the height map at the line's X,Y while auto-level
+        /// is on. Only absolute G00 to G03 moves that start with G are levelled; every other line
+        /// goes out as it is. An axis the line leaves out keeps the last position asked for
+        /// (mdblLastGCodeX, Y, Z: set at the start of a run, then by each such move sent, on or
+        /// off), and a move without Z gets one. Between the probe points
         /// the height is blended from the 4 points around X,Y; outside the map the nearest edge
         /// is used. For example, on a 3 x 3 map with 50 between points, X 25 Y 0 lies halfway
         /// between points 0 and 1 and gets the average of their heights.
@@ -213,6 +214,11 @@ namespace IxneRio
             if (dblX != -9999) mdblLastGCodeX = dblX;
             if (dblY != -9999) mdblLastGCodeY = dblY;
             if (dblZ != -9999) mdblLastGCodeZ = dblZ;
+
+            if (mintAutoLevelOnOff == 0)
+            {
+                return strLine;
+            }
 
             // Position in grid squares from the map's lower left point, kept on the map.
             double dblCol = (mdblLastGCodeX - mdblAutoLevelXOffset) / mintAutoLevelGridSquareWidthInGCode;

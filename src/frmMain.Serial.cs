@@ -16,7 +16,7 @@ namespace IxneRio
         /// </summary>
         private void ProcessGCodeCommandThenSend(string strCommand)
         {
-            if (mintAutoLevelOnOff == 1) { strCommand = GetAutoLevelledGCodeLine(strCommand); }
+            strCommand = GetAutoLevelledGCodeLine(strCommand);
             if (mintFirmware == 1)
             {
                 ProcessMarlinCommandsSent(strCommand);

@@ -152,6 +152,86 @@ namespace IxneRio.Tests
         }
 
         [Fact]
+        public void XYMetersAreCopiedIntoTheAutoLevelOffsets()
+        {
+            Controller.Connect();
+            using (new AutoLevelState())
+            {
+                GCodeRunTests.Type("G0 X12 Y7");
+                Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text.StartsWith("12.0") && App.Get<Label>("lblYPos").Text.StartsWith("7.0")));
+                App.Call("picXYMetersToAutoLevelXYOffsets_Click", null, EventArgs.Empty);
+                Assert.Equal(12, Convert.ToDouble(App.Do(() => App.Get<TextBox>("txtAutoLevelXOffset").Text)));
+                Assert.Equal(7, Convert.ToDouble(App.Do(() => App.Get<TextBox>("txtAutoLevelYOffset").Text)));
+            }
+        }
+
+        [Fact]
+        public void AutoLevelOnShiftsTheZOfMovesSentDuringARunAndOffLeavesIt()
+        {
+            Controller.Connect();
+            using (new AutoLevelState())
+            {
+                AutoLevelState.LoadMap(100, 100, 3, 3, 0, 0.5, 1, 0.25, 0.75, 1.25, 0.5, 1, 1.5);
+                string strProgram = "G90\r\nG01 X50 Y50 Z0 F3000\r\n";
+                App.Do(() => { App.Get<TextBox>("txtGCode").Text = strProgram; App.Call("Text2List", strProgram, 0); App.Set("mintUseMCode", 0); });
+
+                App.Call("picChkAutoLevelOnOff_Click", null, EventArgs.Empty);
+                Assert.Equal(1, App.Get<int>("mintAutoLevelOnOff"));
+                App.Call("picPlayPauseStopToolbar_MouseDown", null, App.Click(1, 1));
+                Assert.True(App.WaitFor(() => App.Get<int>("mintRunningGCode") == 0 && App.Get<Label>("lblXPos").Text.StartsWith("50.0") && App.Get<Label>("lblZPos").Text == "0.750", 20000));
+
+                App.Call("picChkAutoLevelOnOff_Click", null, EventArgs.Empty);
+                Assert.Equal(0, App.Get<int>("mintAutoLevelOnOff"));
+                App.Call("picPlayPauseStopToolbar_MouseDown", null, App.Click(1, 1));
+                Assert.True(App.WaitFor(() => App.Get<int>("mintRunningGCode") == 0 && App.Get<Label>("lblZPos").Text == "0.000", 20000));
+            }
+        }
+
+        [Fact]
+        public void CaptureProbesTheTiltedSurfaceIntoAMapThatLoadsAgainAtStart()
+        {
+            Controller.Connect();
+            using (new AutoLevelState())
+            {
+                // Z zero on the surface at X0 Y0; the stand-in's surface rises 0.01 a mm in X and 0.005 in Y.
+                GCodeRunTests.Type("G0 X0 Y0 Z5");
+                GCodeRunTests.WaitForIdleMachine(30000);
+                GCodeRunTests.Type("G38.2 Z-20 F500");
+                Assert.True(GCodeRunTests.WaitForIdleMachine(30000));
+                double dblSurfaceZ = JogTests.Meter("Z");
+                GCodeRunTests.Type("G10 L20 P1 Z0");
+                try
+                {
+                    App.Call("picAutoLevel_Click", null, EventArgs.Empty);
+                    AutoLevelState.Enter("20", "20", "3", "3", "0", "0", "1", "200");
+                    App.Call("picGenAutoLevelGCode_Click", null, EventArgs.Empty);
+                    App.Call("picCaptureAutoLevel_Click", null, EventArgs.Empty);
+                    App.Call("picPlayPauseStopToolbar_MouseDown", null, GCodeRunTests.Button("picPlayPauseStopToolbar", 4, 0));
+                    Assert.True(App.WaitFor(() => App.Get<int>("mintCaptureAutoLevelMode") == 0 && App.Get<int>("mintRunningGCode") == 0, 120000));
+
+                    double[] dblarrHeights = MapFileHeights();
+                    double[] dblarrTilt = { 0, 0.1, 0.2, 0.05, 0.15, 0.25, 0.1, 0.2, 0.3 };
+                    Assert.Equal(9, dblarrHeights.Length);
+                    for (int i = 0; i < 9; i++) { Assert.InRange(dblarrHeights[i], dblarrTilt[i] - 0.003, dblarrTilt[i] + 0.003); }
+                    Assert.Equal(1, App.Get<int>("mintAutoLevelOnOff"));
+                    Assert.True(App.Do(() => App.Get<Panel>("pnlAutoLevelZHeightMap").Visible));
+                    // The start loads the map file again.
+                    double[] dblarrMap = App.Get<double[]>("mdblAutoLevelMapOfZHeights");
+                    App.Do(() => Array.Clear(dblarrMap, 0, 9));
+                    App.Call("LoadAutoLevelZHeightMap");
+                    Assert.Equal(dblarrHeights, dblarrMap.Take(9));
+                }
+                finally
+                {
+                    App.Set("mintAutoLevelOnOff", 0);
+                    GCodeRunTests.WaitForIdleMachine(60000);
+                    GCodeRunTests.Type("G10 L20 P1 Z" + (dblSurfaceZ + JogTests.Meter("Z")).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    GCodeRunTests.WaitForIdleMachine(5000);
+                }
+            }
+        }
+
+        [Fact]
         public void FourCornerFormOpensFromTheMenuAndBuildsTheMap()
         {
             using (new AutoLevelState())
@@ -203,6 +283,10 @@ namespace IxneRio.Tests
                     // 3 points in X 50 apart, 2 in Y 40 apart; point index is row * 3 + column.
                     AutoLevelState.LoadMap(100, 40, 3, 2, 0.1, 0.2, 0.3, 0.4, 0.5, 0.6);
                     Func<string, string> Level = s => (string)App.Call("GetAutoLevelledGCodeLine", s);
+                    // Off, a move goes out as it is, but its Z is the last Z from then on.
+                    Assert.Equal("G01 X0 Y0 Z1 F100", Level("G01 X0 Y0 Z1 F100"));
+                    App.Set("mintAutoLevelOnOff", 1);
+                    Assert.Equal("G01 X100 Y0 Z1.3", Level("G01 X100 Y0"));
                     Assert.Equal("G01 X0 Y0 Z1.1 F100", Level("G01 X0 Y0 Z1 F100"));
                     Assert.Equal("G01 X100 Y0 Z0.3", Level("G01 X100 Y0 Z0"));
                     Assert.Equal("G01 X0 Y40 Z0.4", Level("G01 X0 Y40 Z0"));
