@@ -63,6 +63,17 @@ namespace IxneRio.Tests
         }
 
         [Fact]
+        public void MacroButtonM3RunsM3TxtToTheWorkZero()
+        {
+            Controller.Connect();
+            MoveTo("10.000", "10.000", "5.000");
+            App.Call("picMacros_MouseDown", null, Button("picMacros", 3, 2));
+            Assert.Equal(File.ReadAllText(DataDir + "Macros/M3.txt"), App.Get<TextBox>("txtMCode").Text);
+            Assert.True(WaitForMeters("0.000", "0.000", "0.000"));
+            ShowView(0);
+        }
+
+        [Fact]
         public void HomingQuickCommandRunsHomingTxtToTheMachineZero()
         {
             Controller.Connect();
