@@ -993,7 +993,7 @@ namespace IxneRio
                     mintRunPurgeNozzleMacro = 0;
 
                     lstGCode.SelectedIndex = 0;
-                    mintGCodeRunLineIndex = 0;
+                    mintGCodeRunLineIndex = -1;
                     progressBarRunGCode.Maximum = lstGCode.Items.Count - 1;
                     progressBarRunGCode.Value = 0;
 
