@@ -248,6 +248,30 @@ namespace IxneRio.Tests
             Assert.Equal("3.00", App.Get<Label>("lblYPos").Text);
         }
 
+        [Fact]
+        public void PurgeNozzleRunsPurgeNozzleTxtBeforeThePrint()
+        {
+            Rectangle rectBox = App.Get<Rectangle>("mRectchkPurgeBox");
+            MouseEventArgs mevBox = App.Click(rectBox.X + rectBox.Width / 2, rectBox.Y + rectBox.Height / 2);
+            App.Call("picChkPurgeNozzle_MouseDown", null, mevBox);
+            Assert.Equal(1, App.Get<int>("mintPurgeNozzle"));
+            App.Do(() => App.Get<TextBox>("txtGCode").Text = "G90\r\nG01 X4 F3000\r\n");
+            App.Call("picGCodeTextListClear_MouseDown", null, GCodeRunTests.Button("picCNCDrawNet", 4, 3));
+            System.Collections.Generic.List<string> lstSent = new System.Collections.Generic.List<string>();
+            Action stopRecording = GCodeRunTests.RecordLinesSent(lstSent, new System.Collections.Generic.List<string>());
+            try
+            {
+                App.Call("picPlayPauseStopToolbar_MouseDown", null, GCodeRunTests.Button("picPlayPauseStopToolbar", 4, 0));
+                Assert.True(App.WaitFor(() => App.Get<int>("mintRunningGCode") == 0 && App.Get<Label>("lblXPos").Text == "4.00", 20000));
+            }
+            finally
+            {
+                stopRecording();
+                App.Call("picChkPurgeNozzle_MouseDown", null, mevBox);
+            }
+            Assert.Equal(new[] { "M83", "G01 E15 F120", "G01 E-1 F1800", "G90", "G01 X4 F3000" }, lstSent.Where(s => !s.StartsWith(";")));
+        }
+
         /// <summary>
         /// Marlin's replies (18.cs): the M114 position, the temperatures of an M105 "ok", the
         /// version in FIRMWARE_NAME, the maximum feed rates of an M203 line.
