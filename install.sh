@@ -2,7 +2,8 @@
 # Builds IxneRio and puts what it reads where it looks:
 #   data/      -> the data folder (CommonApplicationData/IxneRio = /usr/share/IxneRio under Mono);
 #                 files already there are kept, so the user's own settings survive
-#   graphics/  -> graphics/ beside the exe, and fonts/ beside the exe from Debian's font packages
+#   graphics/  -> graphics/ beside the exe, and fonts/ beside the exe from Debian's font packages:
+#                 one file per family, as LoadAppFonts pairs file j with family j
 #   GDI+ (Image.FromFile) takes the program's backslash paths literally, so each shipped image is
 #   also linked under that literal name
 #   stubs/ptyfix -> libptyfix.so, which lets Mono open a serial pseudo-terminal
@@ -14,7 +15,7 @@
 set -e
 cd "$(dirname "$0")"
 gcc -shared -fPIC -o stubs/ptyfix/libptyfix.so stubs/ptyfix/ptyfix.c -ldl
-gcc -shared -fPIC -o stubs/gdiplusfix/libgdiplusfix.so stubs/gdiplusfix/gdiplusfix.c -ldl -Wl,--no-as-needed -l:libgdiplus.so.0 -l:libpangoft2-1.0.so.0
+gcc -shared -fPIC -o stubs/gdiplusfix/libgdiplusfix.so stubs/gdiplusfix/gdiplusfix.c -ldl -Wl,--no-as-needed -l:libgdiplus.so.0 -l:libpangoft2-1.0.so.0 -l:libfontconfig.so.1
 sed "s|\"libgdiplus.so.0\"|\"$PWD/stubs/gdiplusfix/libgdiplusfix.so\"|" /etc/mono/config > stubs/gdiplusfix/mono.config
 dotnet build src/IxneRio.csproj -v q -nologo
 mkdir -p /usr/local/share/fonts/IxneRio
@@ -32,5 +33,8 @@ for APPDIR in src/bin/Debug/net48 "$@"; do
     cp -n graphics/* "$APPDIR/graphics/"
     ln -sfn fonts "$APPDIR/\\fonts"
     ln -sfn "$(basename "$APPDIR")/fonts" "$APPDIR\\fonts"
-    cp -n /usr/share/fonts/truetype/dejavu/*.ttf /usr/share/fonts/truetype/liberation/*.ttf /usr/share/fonts/truetype/freefont/*.ttf "$APPDIR/fonts/"
+    for F in dejavu/DejaVuSans dejavu/DejaVuSansMono dejavu/DejaVuSerif freefont/FreeMono freefont/FreeSans freefont/FreeSerif \
+        liberation/LiberationMono-Regular liberation/LiberationSans-Regular liberation/LiberationSansNarrow-Regular liberation/LiberationSerif-Regular; do
+        cp -n "/usr/share/fonts/truetype/$F.ttf" "$APPDIR/fonts/"
+    done
 done

@@ -11,13 +11,29 @@
  * all libgdiplus leaves out. It is linked against libgdiplus, so every other Gdip* call goes
  * straight through.
  *
+ * The program pairs the font file it adds j-th with the collection's family j (LoadAppFonts,
+ * one file per family). libgdiplus lists a private collection's families in fontconfig's order,
+ * not in the order the files were added, so the chosen font was drawn in another family. The
+ * wrappers note the family of each file added (as fontconfig names it first, which is the name
+ * libgdiplus gives) and hand out the family list in the order of the files.
+ *
  * The program builds every path with backslashes. Mono maps them for its own file calls
  * (MONO_IOMAP=all), but the paths it hands to libgdiplus to load or save an image are used as
  * written, so a saved drawing picture or screenshot landed in a file named after the whole path.
  * The wrappers below turn the backslashes of those paths into slashes first.
  *
+ * The program draws many button captions with StringFormat.GenericTypographic, whose flags
+ * include LineLimit, into a layout rectangle shorter than one line of the font (the top strip of
+ * the button). GDI+ on Windows, which the code was written for, still lays out and draws the
+ * first line there; libgdiplus 6.1 lays out no line at all and draws nothing, so those captions
+ * were blank. When a string with LineLimit is drawn into a rectangle that may be shorter than a
+ * line (under twice the font's height) and libgdiplus measures no line filled in it, the
+ * GdipDrawString wrapper draws it with a copy of the format without LineLimit: the line is then
+ * laid out where it would be in a taller rectangle, as Windows draws it (the captions are one
+ * line; a longer string would show all its lines). Every other string is drawn as asked.
+ *
  * Build: gcc -shared -fPIC -o stubs/gdiplusfix/libgdiplusfix.so stubs/gdiplusfix/gdiplusfix.c
- *            -ldl -Wl,--no-as-needed -l:libgdiplus.so.0 -l:libpangoft2-1.0.so.0
+ *            -ldl -Wl,--no-as-needed -l:libgdiplus.so.0 -l:libpangoft2-1.0.so.0 -l:libfontconfig.so.1
  * Use:   MONO_CONFIG=/path/to/stubs/gdiplusfix/mono.config mono IxneRio.exe
  *        (install.sh writes mono.config: the system's /etc/mono/config with gdiplus mapped here)
  */
@@ -35,6 +51,7 @@ typedef struct
 } GpFontCollection;
 
 void pango_fc_font_map_config_changed(void *fontmap);
+static void note_added_family(GpFontCollection *fontCollection, const uint16_t *filename);
 
 int GdipPrivateAddFontFile(GpFontCollection *fontCollection, const uint16_t *filename)
 {
@@ -49,6 +66,7 @@ int GdipPrivateAddFontFile(GpFontCollection *fontCollection, const uint16_t *fil
     if (status == 0)
     {
         pango_fc_font_map_config_changed(fontCollection->pango_font_map);
+        note_added_family(fontCollection, filename);
     }
     return status;
 }
@@ -94,4 +112,249 @@ int GdipSaveImageToFile(void *image, const uint16_t *filename, const void *encod
         real_save = (int (*)(void *, const uint16_t *, const void *, const void *))dlsym(RTLD_NEXT, "GdipSaveImageToFile");
     }
     return real_save(image, slashed(filename, buffer, 4096), encoder, params);
+}
+
+/* libgdiplus's RectF and the StringFormat flag that keeps lines within the layout rectangle */
+typedef struct
+{
+    float X;
+    float Y;
+    float Width;
+    float Height;
+} RectF;
+
+#define StringFormatFlagsLineLimit 0x00002000
+
+int GdipGetStringFormatFlags(void *format, int *flags);
+int GdipSetStringFormatFlags(void *format, int flags);
+int GdipCloneStringFormat(void *format, void **newFormat);
+int GdipDeleteStringFormat(void *format);
+int GdipGetFontHeight(void *font, void *graphics, float *height);
+int GdipMeasureString(void *graphics, const uint16_t *string, int length, void *font, const RectF *layoutRect,
+                      void *format, RectF *boundingBox, int *codepointsFitted, int *linesFilled);
+
+/* Whether a LineLimit format leaves no line of the string in the layout rectangle. */
+static int no_line_fits(void *graphics, const uint16_t *string, int length, void *font, const RectF *layoutRect,
+                        void *format)
+{
+    int flags = 0;
+    float fontHeight = 0;
+    RectF boundingBox;
+    int codepointsFitted = 0;
+    int linesFilled = 0;
+
+    if (format == NULL || layoutRect == NULL || string == NULL || length == 0 || layoutRect->Height <= 0)
+    {
+        return 0;
+    }
+    if (GdipGetStringFormatFlags(format, &flags) != 0 || (flags & StringFormatFlagsLineLimit) == 0)
+    {
+        return 0;
+    }
+    if (GdipGetFontHeight(font, graphics, &fontHeight) != 0 || layoutRect->Height >= 2 * fontHeight)
+    {
+        return 0;
+    }
+    if (GdipMeasureString(graphics, string, length, font, layoutRect, format, &boundingBox, &codepointsFitted,
+                          &linesFilled) != 0)
+    {
+        return 0;
+    }
+    return linesFilled == 0;
+}
+
+int GdipDrawString(void *graphics, const uint16_t *string, int length, void *font, const RectF *layoutRect,
+                   void *format, void *brush)
+{
+    static int (*real_draw)(void *, const uint16_t *, int, void *, const RectF *, void *, void *) = NULL;
+    void *unlimited = NULL;
+    int flags = 0;
+    int status;
+
+    if (real_draw == NULL)
+    {
+        real_draw = (int (*)(void *, const uint16_t *, int, void *, const RectF *, void *, void *))dlsym(RTLD_NEXT, "GdipDrawString");
+    }
+    if (!no_line_fits(graphics, string, length, font, layoutRect, format) ||
+        GdipCloneStringFormat(format, &unlimited) != 0)
+    {
+        return real_draw(graphics, string, length, font, layoutRect, format, brush);
+    }
+    GdipGetStringFormatFlags(unlimited, &flags);
+    GdipSetStringFormatFlags(unlimited, flags & ~StringFormatFlagsLineLimit);
+    status = real_draw(graphics, string, length, font, layoutRect, unlimited, brush);
+    GdipDeleteStringFormat(unlimited);
+    return status;
+}
+
+/* fontconfig, which libgdiplus builds its font collections with */
+typedef struct _FcPattern FcPattern;
+FcPattern *FcFreeTypeQuery(const unsigned char *file, int id, void *blanks, int *count);
+int FcPatternGetString(const FcPattern *pattern, const char *object, int n, unsigned char **s);
+void FcPatternDestroy(FcPattern *pattern);
+
+int GdipGetFamilyName(const void *family, uint16_t name[32], unsigned short language);
+
+/* The family of each font file added to a private collection, in the order the files were added */
+#define ADDED_COLLECTIONS 8
+#define ADDED_FILES 256
+#define FAMILY_NAME_SIZE 64
+
+static struct
+{
+    GpFontCollection *collection;
+    int count;
+    char family[ADDED_FILES][FAMILY_NAME_SIZE];
+} added[ADDED_COLLECTIONS];
+
+int GdipNewPrivateFontCollection(GpFontCollection **fontCollection)
+{
+    static int (*real_new)(GpFontCollection **) = NULL;
+    int status;
+    int i;
+
+    if (real_new == NULL)
+    {
+        real_new = (int (*)(GpFontCollection **))dlsym(RTLD_NEXT, "GdipNewPrivateFontCollection");
+    }
+    status = real_new(fontCollection);
+    for (i = 0; status == 0 && i < ADDED_COLLECTIONS; i++)
+    {
+        /* A new collection may have the address of a deleted one */
+        if (added[i].collection == *fontCollection)
+        {
+            added[i].collection = NULL;
+        }
+    }
+    return status;
+}
+
+/* Notes the family of a font file added to the collection (as fontconfig names it first). */
+static void note_added_family(GpFontCollection *fontCollection, const uint16_t *filename)
+{
+    unsigned char path[4096];
+    unsigned char *family = NULL;
+    FcPattern *pattern;
+    int count = 0;
+    int slot = -1;
+    size_t i;
+    size_t j = 0;
+
+    for (i = 0; i < ADDED_COLLECTIONS && slot < 0; i++)
+    {
+        if (added[i].collection == fontCollection)
+        {
+            slot = (int)i;
+        }
+    }
+    for (i = 0; i < ADDED_COLLECTIONS && slot < 0; i++)
+    {
+        if (added[i].collection == NULL)
+        {
+            slot = (int)i;
+            added[i].collection = fontCollection;
+            added[i].count = 0;
+        }
+    }
+    if (slot < 0 || added[slot].count >= ADDED_FILES)
+    {
+        return;
+    }
+    /* The path in UTF-8 (the characters of a path are in the basic plane) */
+    for (i = 0; filename[i] != 0 && j < sizeof(path) - 4; i++)
+    {
+        if (filename[i] < 0x80)
+        {
+            path[j++] = (unsigned char)filename[i];
+        }
+        else if (filename[i] < 0x800)
+        {
+            path[j++] = (unsigned char)(0xC0 | (filename[i] >> 6));
+            path[j++] = (unsigned char)(0x80 | (filename[i] & 0x3F));
+        }
+        else
+        {
+            path[j++] = (unsigned char)(0xE0 | (filename[i] >> 12));
+            path[j++] = (unsigned char)(0x80 | ((filename[i] >> 6) & 0x3F));
+            path[j++] = (unsigned char)(0x80 | (filename[i] & 0x3F));
+        }
+    }
+    path[j] = 0;
+    pattern = FcFreeTypeQuery(path, 0, NULL, &count);
+    if (pattern == NULL)
+    {
+        return;
+    }
+    if (FcPatternGetString(pattern, "family", 0, &family) == 0)
+    {
+        for (i = 0; family[i] != 0 && i < FAMILY_NAME_SIZE - 1; i++)
+        {
+            added[slot].family[added[slot].count][i] = (char)family[i];
+        }
+        added[slot].family[added[slot].count][i] = 0;
+        added[slot].count++;
+    }
+    FcPatternDestroy(pattern);
+}
+
+/* Where a family's first file stands among the files added to the collection (count if none). */
+static int added_rank(int slot, const void *family)
+{
+    uint16_t name[32];
+    int rank;
+    int i;
+
+    if (GdipGetFamilyName(family, name, 0) != 0)
+    {
+        return added[slot].count;
+    }
+    for (rank = 0; rank < added[slot].count; rank++)
+    {
+        for (i = 0; i < 32 && name[i] != 0 && name[i] == (unsigned char)added[slot].family[rank][i]; i++)
+        {
+        }
+        if (i < 32 && name[i] == 0 && added[slot].family[rank][i] == 0)
+        {
+            return rank;
+        }
+    }
+    return added[slot].count;
+}
+
+int GdipGetFontCollectionFamilyList(GpFontCollection *fontCollection, int numSought, void *gpfamilies[], int *numFound)
+{
+    static int (*real_list)(GpFontCollection *, int, void *[], int *) = NULL;
+    void *family;
+    int status;
+    int slot = -1;
+    int i;
+    int j;
+
+    if (real_list == NULL)
+    {
+        real_list = (int (*)(GpFontCollection *, int, void *[], int *))dlsym(RTLD_NEXT, "GdipGetFontCollectionFamilyList");
+    }
+    status = real_list(fontCollection, numSought, gpfamilies, numFound);
+    for (i = 0; i < ADDED_COLLECTIONS; i++)
+    {
+        if (fontCollection != NULL && added[i].collection == fontCollection)
+        {
+            slot = i;
+        }
+    }
+    if (status != 0 || slot < 0)
+    {
+        return status;
+    }
+    /* Families in the order their files were added (a stable insertion sort) */
+    for (i = 1; i < *numFound; i++)
+    {
+        family = gpfamilies[i];
+        for (j = i; j > 0 && added_rank(slot, gpfamilies[j - 1]) > added_rank(slot, family); j--)
+        {
+            gpfamilies[j] = gpfamilies[j - 1];
+        }
+        gpfamilies[j] = family;
+    }
+    return status;
 }
