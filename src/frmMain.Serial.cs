@@ -226,6 +226,8 @@ namespace IxneRio
                 }
                 pnlMarlinSDFiles.Visible = true;
                 pnlMarlinSDFiles.BringToFront();
+                // The list lies under the bottom of pnlMarlin, whose buttons must stay on top.
+                pnlMarlin.BringToFront();
                 lstMarlinSDFiles.Items.Clear();
                 ProcessGCodeCommandThenSend("M20");
             }

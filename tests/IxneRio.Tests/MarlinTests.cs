@@ -218,6 +218,13 @@ namespace IxneRio.Tests
                 Assert.True(App.Do(() => App.Get<Panel>("pnlMarlinSDFiles").Visible));
                 Assert.True(App.WaitFor(() => lstFiles.Items.Count == 3));
                 Assert.Equal("LOGO.GCO 8874", App.Do(() => lstFiles.Items[1].ToString()));
+                // The list must not cover the buttons a user clicks next.
+                Assert.Equal("pnlMarlin", App.Do(() =>
+                {
+                    Control picButtons = App.Get<PictureBox>("picMarlinSDCardButtons");
+                    Point ptSelect = picButtons.Parent.Location + (Size)picButtons.Location + new Size(intQuarter + 5, 5);
+                    return App.Get<Panel>("pnlMain").GetChildAtPoint(ptSelect).Name;
+                }));
                 App.Do(() => lstFiles.SelectedIndex = 1);
                 ClickSDCard(1);
                 Assert.True(App.WaitFor(() => SerialTests.DataRecd().Contains("File opened: LOGO.GCO")));
