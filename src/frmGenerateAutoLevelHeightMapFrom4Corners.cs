@@ -53,15 +53,15 @@ double dblUpperRightZ = Convert.ToDouble(GetVar(txt4CornerZHeights.Text, "UpperR
    {   
             for (int j = 0; j < intCols; j++)
             {
-                // This interpolates along the lower edge with weight (j + 1) / intCols, so the
-                // last column equals LowerRightZ. For example, with LowerLeftZ 0, LowerRightZ .2
-                // and 5 columns, j = 0 gives 0.04 and j = 4 gives 0.2.
-                double dblZ = Math.Round(dblLowerLeftZ + ((j + 1) * (dblXDiff / intCols)), 4);
-                double dblZ2 = Math.Round(dblUpperLeftZ + ((j + 1) * (dblYDiff / intCols)), 4);
-                // This blends from the lower-edge value toward the upper-edge value by (i + 1) /
-                // intRows, so the last row equals dblZ2. For example, dblZ .2, dblZ2 .4 and 4 rows
-                // give .25 at i = 0.
-                double dblZ3 = Math.Round((dblZ + (((i + 1) * (dblZ2 - dblZ)) / intRows)), 3);
+                // This interpolates along the lower edge with weight j / (intCols - 1), so the
+                // first column equals LowerLeftZ and the last LowerRightZ. For example, with
+                // LowerLeftZ 0, LowerRightZ .2 and 5 columns, j = 1 gives 0.05 and j = 4 gives 0.2.
+                double dblZ = Math.Round(dblLowerLeftZ + (j * (dblXDiff / (intCols - 1))), 4);
+                double dblZ2 = Math.Round(dblUpperLeftZ + (j * (dblYDiff / (intCols - 1))), 4);
+                // This blends from the lower-edge value toward the upper-edge value by i /
+                // (intRows - 1), so the first row equals dblZ and the last dblZ2. For example,
+                // dblZ .2, dblZ2 .5 and 4 rows give .3 at i = 1.
+                double dblZ3 = Math.Round((dblZ + ((i * (dblZ2 - dblZ)) / (intRows - 1))), 3);
                 // Values are stored row by row (i * intCols + j), the same order
                 // GetAutoLevelGridSquareFromRowCol computes and the write loop below reads. The
                 // array must hold at least intRows * intCols entries.

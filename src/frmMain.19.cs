@@ -776,7 +776,9 @@ public partial class frmMain: Form
         string strCurrentTextBoxName = this.ActiveControl.Name;
 
         string strPassThroughControls = "txtCommand, cboFont, txtDataRecd, lstGCodeFiles, lstGCode, txtGCode, txtOvalText, txt, txtMyTextToDraw, txtDrawingFilename, cboCOMPort, cboPort, cboBaudRate, cboMaxGRBLBuffer, " +
-            "txtAutoLevelGridSquareWidth, txtAutoLevelGridSquareHeight, txtAutoLevelMapWidth, txtAutoLevelMapHeight, txtAutoLevelXOffset, txtAutoLevelYOffset, txtAdjustedFeedRate, ";
+            "txtAutoLevelGridSquareWidth, txtAutoLevelGridSquareHeight, txtAutoLevelMapWidth, txtAutoLevelMapHeight, txtAutoLevelXOffset, txtAutoLevelYOffset, txtAdjustedFeedRate, " +
+            "txtNumberOfAutoLevelPointsX, txtNumberOfAutoLevelPointsY, txtZStartSlowingDownAtHeight, txtZDownProbeFeedRate, txtBatchCount, txtBatchJobRows, txtBatchJobCols, txtBatchJobWidth, txtBatchJobHeight, " +
+            "txtSpindleSpeed, txtMotorSpeedX, txtMotorSpeedY, txtMotorSpeedZ, txtMarlinHotEndTemp, txtMarlinFanSpeed, txtMarlinHotBedTemp, ";
 
         // This is a substring match, so any control whose name is a substring of this list passes
         // through too. A short name such as "txt" matches, and so does a prefix of a listed name.

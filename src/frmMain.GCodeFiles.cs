@@ -604,9 +604,20 @@ namespace IxneRio
                 return;
             }
 
-            int intCount = Convert.ToInt32(txtBatchCount.Text);
-            int intRows = Convert.ToInt32(txtBatchJobRows.Text);
-            int intCols = Convert.ToInt32(txtBatchJobCols.Text);
+            TextBox[] txtarrBatch = { txtBatchCount, txtBatchJobRows, txtBatchJobCols, txtBatchJobWidth, txtBatchJobHeight };
+            string[] strarrBatchNames = { "Batch Count", "Rows", "Columns", "X Spacing", "Y Spacing" };
+            for (int intI = 0; intI < txtarrBatch.Length; intI++)
+            {
+                if (IsNumeric(txtarrBatch[intI].Text) == false)
+                {
+                    System.Windows.Forms.MessageBox.Show(strarrBatchNames[intI] + " is invalid");
+                    return;
+                }
+            }
+
+            int intCount = Convert.ToInt32(Convert.ToDouble(txtBatchCount.Text));
+            int intRows = Convert.ToInt32(Convert.ToDouble(txtBatchJobRows.Text));
+            int intCols = Convert.ToInt32(Convert.ToDouble(txtBatchJobCols.Text));
             double dblXSpacing = Convert.ToDouble(txtBatchJobWidth.Text);
             double dblYSpacing = Convert.ToDouble(txtBatchJobHeight.Text);
 

@@ -550,11 +550,17 @@ namespace IxneRio
 
         /// <summary>
         /// The typed feed rate becomes the adjustment rate against the feed rate in the G-code, as
-        /// LoadSettings works it out, and the slider follows.
+        /// LoadSettings works it out, and the slider follows. A rate that is not a number puts the
+        /// last rate back.
         /// </summary>
         private void txtAdjustedFeedRate_Leave(object sender, EventArgs e)
         {
-            mintAdjustedFeedRate = Convert.ToInt32(txtAdjustedFeedRate.Text);
+            if (IsNumeric(txtAdjustedFeedRate.Text) == false)
+            {
+                txtAdjustedFeedRate.Text = mintAdjustedFeedRate.ToString();
+                return;
+            }
+            mintAdjustedFeedRate = Convert.ToInt32(Convert.ToDouble(txtAdjustedFeedRate.Text));
             mdblFeedRateAdjustmentRate = mintAdjustedFeedRate / mdblCurrentFeedRateInGCode;
             DrawSlider(picFeedRateAdjust, 3, 270, 1, mdblFeedRateAdjustmentRate / 4, 2);
         }

@@ -261,13 +261,14 @@ namespace IxneRio.Tests
                     tlsMenu.Dispose();
                 });
 
-                // The map has the grid of the saved settings; its upper right point is the upper
-                // right corner's height, and the heights are the ones in use.
+                // The map has the grid of the saved settings; it is the corners' plane, from the
+                // lower left corner's height to the upper right's, and the heights are the ones in use.
                 string[] strarrMap = File.ReadAllLines(App.Get<string>("mstrCurrentAutoLevelZMapHeightsFileSpec"));
                 Assert.Equal(File.ReadAllLines(App.Get<string>("mstrAutoLevelSettingsFileSpec")).Take(4), strarrMap.Take(4));
                 double[] dblarrHeights = MapFileHeights();
-                Assert.Equal(Convert.ToInt32(strarrMap[2]) * Convert.ToInt32(strarrMap[3]), dblarrHeights.Length);
-                Assert.Equal(0.9, dblarrHeights.Last());
+                int intCols = Convert.ToInt32(strarrMap[2]), intRows = Convert.ToInt32(strarrMap[3]);
+                Assert.Equal(intCols * intRows, dblarrHeights.Length);
+                Assert.Equal(Enumerable.Range(0, intCols * intRows).Select(n => Math.Round(0.3 * (n % intCols) / (intCols - 1) + 0.6 * (n / intCols) / (intRows - 1), 3)), dblarrHeights);
                 Assert.Equal(dblarrHeights, App.Get<double[]>("mdblAutoLevelMapOfZHeights").Take(dblarrHeights.Length));
             }
         }
