@@ -46,7 +46,10 @@ namespace IxneRio
 
         private void btnSaveMachineProfile_Click(object sender, EventArgs e)
         {
-            SaveMachineProfile();
+            if (SaveMachineProfile() == false)
+            {
+                return;
+            }
             // A profile saved under a new name shows up in the list, selected.
             RefreshMachineProfileList(txtMachineProfileName.Text);
         }
@@ -56,7 +59,10 @@ namespace IxneRio
             // The profile is saved first, so the one applied is the one on file, which
             // LoadMachineProfile reads at the next start-up (frmMain saves its name in the setup
             // data after applying it).
-            SaveMachineProfile();
+            if (SaveMachineProfile() == false)
+            {
+                return;
+            }
 
             frmMain.mstrMachineProfileName = txtMachineProfileName.Text;
             frmMain.mstrMachineProfileFileSpec = frmMain.mstrMachineProfileDir + "\\" + frmMain.mstrMachineProfileName + ".txt";
@@ -87,10 +93,22 @@ namespace IxneRio
         /// LoadMachineProfile reads: lines 0 to 25 (name, axes, inches, bed width and height,
         /// G-code folder, keyboard, spindle speed, diagonal speed lines and the 16 Reserved lines),
         /// then each section heading followed by its lines and a blank line, and last the G-code
-        /// generation settings of the profile it was picked from.
+        /// generation settings of the profile it was picked from. A number field that is not a
+        /// number is named in a message and nothing is saved.
         /// </summary>
-        private void SaveMachineProfile()
+        private bool SaveMachineProfile()
         {
+            TextBox[] txtarrNumbers = { txtBedWidth, txtBedHeight, txtSpindleSpeed };
+            string[] strarrNumberNames = { "Bed Width", "Bed Height", "Spindle Speed" };
+            for (int i = 0; i < txtarrNumbers.Length; i++)
+            {
+                if (frmMain.IsNumeric(txtarrNumbers[i].Text) == false)
+                {
+                    MessageBox.Show(strarrNumberNames[i] + " is invalid");
+                    return false;
+                }
+            }
+
             string[] strarrLines = mstrarrMachineProfileLines;
             strarrLines[0] = "Machine Profile Name = " + txtMachineProfileName.Text;
             strarrLines[3] = "Bed Width = " + txtBedWidth.Text;
@@ -111,6 +129,7 @@ namespace IxneRio
             }
 
             File.WriteAllText(frmMain.mstrMachineProfileDir + "\\" + txtMachineProfileName.Text + ".txt", strMachineProfile);
+            return true;
         }
 
         /// <summary>
@@ -216,6 +235,7 @@ namespace IxneRio
                 txtTextBox.Multiline = true;
                 txtTextBox.ScrollBars = ScrollBars.Vertical;
                 txtTextBox.WordWrap = false;
+                txtTextBox.AcceptsReturn = true;
             }
             this.Controls.Add(txtTextBox);
             return txtTextBox;

@@ -587,7 +587,7 @@ namespace IxneRio
             return 0;
         }
 
-        public bool IsNumeric(string input)
+        public static bool IsNumeric(string input)
         {
             double ret;
             return double.TryParse(input, out ret);

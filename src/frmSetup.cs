@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.IO;  //Must import to use File class
 using System.Drawing;
@@ -96,6 +98,21 @@ namespace IxneRio
 
             // The camera list is saved at once; ProcessLeavingfrmSetup reloads it on closing.
             frmMain.SaveCameras();
+
+            // The start reads a name line and six computer-vision settings for each camera
+            // (LoadCameraCVSettingsPanel), so the new camera gets them too, at the values the
+            // shipped cameras start from.
+            List<string> lstCVSettings = new List<string>();
+            if (File.Exists(frmMain.mstrComputerVisionSettingsFileSpec))
+            {
+                lstCVSettings.AddRange(File.ReadAllLines(frmMain.mstrComputerVisionSettingsFileSpec).Take(intCamera * 7));
+            }
+            while (lstCVSettings.Count < frmMain.mintCameraCount * 7)
+            {
+                lstCVSettings.Add(frmMain.mstrCameraName[lstCVSettings.Count / 7]);
+                lstCVSettings.AddRange(new string[] { "20", "200", "50", "30", "22", "85" });
+            }
+            File.WriteAllLines(frmMain.mstrComputerVisionSettingsFileSpec, lstCVSettings);
             RefreshCameraList();
         }
 

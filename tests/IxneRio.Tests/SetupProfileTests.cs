@@ -189,6 +189,67 @@ namespace IxneRio.Tests
         }
 
         [Fact]
+        public void CameraAddedInSetupIsInTheCameraListsAfterAStart()
+        {
+            ComboBox cboCVCamera = App.Get<ComboBox>("cboCVSettingsCamera");
+            try
+            {
+                using (new KeptFiles(App.Get<string>("mstrCameraSettingsFileSpec"), App.Get<string>("mstrComputerVisionSettingsFileSpec")))
+                {
+                    ChooseMenuItem<frmSetup>("Setup", frmSetupDialog =>
+                    {
+                        Field<TextBox>(frmSetupDialog, "txtCameraName").Text = "Bench cam";
+                        Field<ComboBox>(frmSetupDialog, "cboCameraDevice").SelectedIndex = 0;
+                        Click(frmSetupDialog, "btnAddCamera_Click");
+                        Click(frmSetupDialog, "btnSaveSetup_Click");
+                    });
+                    // What the start reads of the cameras (19.cs).
+                    App.Do(() => cboCVCamera.Items.Clear());
+                    foreach (string strLoad in new[] { "LoadCameras", "LoadCameraScenesPanel", "LoadCameraCVSettingsPanel", "LoadDrillAndHoleCenters" })
+                    {
+                        App.Call(strLoad);
+                    }
+                    Assert.Equal(3, App.Get<int>("mintCameraCount"));
+                    Assert.Equal("Bench cam", App.Do(() => cboCVCamera.Items[2].ToString()));
+                    Assert.Equal("Bench cam", App.Get<string[]>("mstrCVCameraName")[2]);
+                }
+            }
+            finally
+            {
+                App.Do(() => cboCVCamera.Items.Clear());
+                App.Call("LoadCameras");
+                App.Call("LoadCameraScenesPanel");
+                App.Call("LoadCameraCVSettingsPanel");
+            }
+        }
+
+        [Fact]
+        public void MachineProfileWithATypoIsRefusedAndNotSaved()
+        {
+            string strProfile = File.ReadAllText(App.Get<string>("mstrMachineProfileFileSpec"));
+            string strMessage = null;
+            ChooseMenuItem<frmMachineProfiles>("Machine Profile Settings", frmProfiles =>
+            {
+                Field<TextBox>(frmProfiles, "txtBedWidth").Text = "30O";
+                Timer tmrMessage = new Timer { Interval = 50 };
+                tmrMessage.Tick += (s, e) =>
+                {
+                    Form frmBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (frmBox == null) { return; }
+                    strMessage = (string)frmBox.GetType().GetField("msgbox_text", Any).GetValue(frmBox);
+                    frmBox.Close();
+                };
+                tmrMessage.Start();
+                Click(frmProfiles, "btnApplyMachineProfile_Click");
+                tmrMessage.Dispose();
+                frmProfiles.Close();
+            });
+            Assert.Equal("Bed Width is invalid", strMessage);
+            Assert.Equal(strProfile, File.ReadAllText(App.Get<string>("mstrMachineProfileFileSpec")));
+            Assert.Equal(0, App.Get<int>("mintApplyMachineProfileSettings"));
+        }
+
+        [Fact]
         public void MachineProfileSavedUnderANewNameIsListedAndLoadsBackTheSame()
         {
             string strName = "Test Round Trip";
