@@ -387,6 +387,9 @@ namespace IxneRio
                 bmppicDraw = image5Temp;
                 picDraw.Image = image5Temp;
                 g.Dispose();
+                // The editor draws through the form's g, which must now draw on the new bitmap.
+                this.g = Graphics.FromImage(bmppicDraw);
+                this.g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 brush222.Dispose();
                 penForegroundColor.Dispose();
             }

@@ -117,5 +117,28 @@ namespace IxneRio
             txtFontSize.Text = Convert.ToString(intFontSize);
             FontSize = intFontSize;
         }
+
+        /// <summary>
+        /// Writes the generated G-code (txtGCodeDrawn) to a file of the name the user types, in the
+        /// G-code files folder, and lists it in the CNC tab's file list.
+        /// </summary>
+        private void btnSaveGCode_Click(object sender, EventArgs e)
+        {
+            string strFileName = "";
+            if (InputBox("Save GCode", "File Name:", ref strFileName) != DialogResult.OK || strFileName.Trim() == "")
+            {
+                return;
+            }
+            System.IO.File.WriteAllText(mstrGCodeFilesDir + "\\" + strFileName.Trim(), txtGCodeDrawn.Text);
+            RefreshGCodeFileList();
+        }
+
+        /// <summary>
+        /// Shows the header and footer boxes again, which generating the G-code hides (PreChecks).
+        /// </summary>
+        private void btnHeadersFooters_Click(object sender, EventArgs e)
+        {
+            pnlHeaderFooter.Visible = true;
+        }
     }
 }

@@ -316,6 +316,7 @@ namespace IxneRio
             this.btnHeadersFooters.TabIndex = 35;
             this.btnHeadersFooters.Text = "Header / Footer";
             this.btnHeadersFooters.UseVisualStyleBackColor = true;
+            this.btnHeadersFooters.Click += new System.EventHandler(this.btnHeadersFooters_Click);
             // 
             // lblLinesOfGCode
             // 
@@ -398,6 +399,7 @@ namespace IxneRio
             this.btnSaveGCode.TabIndex = 33;
             this.btnSaveGCode.Text = "Save GCode";
             this.btnSaveGCode.UseVisualStyleBackColor = true;
+            this.btnSaveGCode.Click += new System.EventHandler(this.btnSaveGCode_Click);
             // 
             // chkSwapXY
             // 

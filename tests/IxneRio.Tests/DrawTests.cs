@@ -274,6 +274,21 @@ namespace IxneRio.Tests
         }
 
         [Fact]
+        public void EachAppFontIsTheFamilyOfItsFile()
+        {
+            string[] strarrFiles = Directory.GetFiles(App.Get<string>("mstrAppFontsDir"), "*.ttf");
+            Assert.Equal(strarrFiles.Length, App.Get<int>("mintNumberOfAppFonts"));
+            for (int j = 0; j < strarrFiles.Length; j++)
+            {
+                using (System.Drawing.Text.PrivateFontCollection pfcFile = new System.Drawing.Text.PrivateFontCollection())
+                {
+                    pfcFile.AddFontFile(strarrFiles[j]);
+                    Assert.Equal(pfcFile.Families[0].Name, App.Get<FontFamily[]>("mFontFamilyAll")[j].Name);
+                }
+            }
+        }
+
+        [Fact]
         public void UndoRedoAndClearStepThroughTheActions()
         {
             OpenDrawTab();
@@ -436,13 +451,16 @@ namespace IxneRio.Tests
                 Assert.Equal(0, Ink(new Rectangle(16, 26, 3, 13)));
                 Assert.Equal(39, Ink(new Rectangle(21, 26, 3, 13)));
                 Assert.Equal(39, Ink(new Rectangle(36, 26, 3, 13)));
+
+                // The editor draws on the strip's picture from then on: a new shape shows, and
+                // Clear clears the strip with it.
+                Tool(2); Drag(400, 300, 500, 350);
+                Assert.True(Ink(new Rectangle(395, 295, 110, 60)) > 40);
+                App.Call("btnClearDrawObjects_Click", null, EventArgs.Empty);
+                Assert.Equal(0, Ink(new Rectangle(0, 0, 1000, 400)));
             }
             finally
             {
-                // The strip is a picture of its own; the editor keeps drawing on the one it had,
-                // so that one is put back for the other tests.
-                App.Do(() => App.Get<PictureBox>("picDraw").Image = imgEditor);
-                App.Set("bmppicDraw", imgEditor);
                 CloseDrawTab();
             }
         }
