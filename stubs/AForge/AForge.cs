@@ -72,13 +72,17 @@ namespace AForge.Video.DirectShow
     /// A stand-in camera named by its moniker. Each frame is a light background with a dark disc
     /// (a sixteenth of the frame height in radius) that circles the middle of the frame once every
     /// four seconds, a thirty-second of the width across and a twenty-fourth of the height down.
-    /// The second camera's disc runs half a turn behind the first's.
+    /// The second camera's disc runs half a turn behind the first's. The cameras are separate
+    /// devices, each on its own frame clock: on one clock that all of them share, each camera's
+    /// frames fall at its own part of the frame period (the second camera's half a frame after
+    /// the first's), so no two cameras deliver their frames together.
     /// </summary>
     public class VideoCaptureDevice : AForge.Video.IVideoSource
     {
+        private static Stopwatch mStopwatch = Stopwatch.StartNew();
         private int mintCameraIndex;
         private long mlngFrameNumber = 0;
-        private Stopwatch mStopwatch = Stopwatch.StartNew();
+        private long mlngFirstFrameSlot = -1;
 
         public VideoCaptureDevice(string moniker)
         {
@@ -91,8 +95,15 @@ namespace AForge.Video.DirectShow
 
         public Bitmap GetNextFrame()
         {
-            // Frame n is due n / rate seconds after the first.
-            long lngDueMilliseconds = mlngFrameNumber * 1000 / DesiredFrameRate;
+            // Frame n is due n / rate seconds after the first, which is the camera's first frame
+            // slot after the first call, shifted by the camera's part of the period.
+            double dblPeriodMilliseconds = 1000.0 / DesiredFrameRate;
+            double dblPhaseMilliseconds = dblPeriodMilliseconds * mintCameraIndex / FilterInfoCollection.mstrarrCameraNames.Length;
+            if (mlngFirstFrameSlot < 0)
+            {
+                mlngFirstFrameSlot = (long)Math.Ceiling((mStopwatch.ElapsedMilliseconds - dblPhaseMilliseconds) / dblPeriodMilliseconds);
+            }
+            long lngDueMilliseconds = (long)((mlngFirstFrameSlot + mlngFrameNumber) * dblPeriodMilliseconds + dblPhaseMilliseconds);
             long lngWaitMilliseconds = lngDueMilliseconds - mStopwatch.ElapsedMilliseconds;
             if (lngWaitMilliseconds > 0)
             {

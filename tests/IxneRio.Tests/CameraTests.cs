@@ -92,6 +92,35 @@ namespace IxneRio.Tests
         }
 
         [Fact]
+        public void TwoCVViewersShareTheCVAndBothTakeClicks()
+        {
+            Run(() =>
+            {
+                Strip("picCameras", 7, 2);
+                // For ten seconds each viewer shows newly analysed frames, several a second (with the
+                // two cameras' frames in lock-step, one viewer got about one a second).
+                int[] intarrAnalysed = new int[2];
+                Bitmap[] bmparrLast = new Bitmap[2];
+                DateTime dtmEnd = DateTime.Now.AddSeconds(10);
+                while (DateTime.Now < dtmEnd)
+                {
+                    for (int intViewer = 0; intViewer < 2; intViewer++)
+                    {
+                        Bitmap bmpFrame = App.Get<Bitmap[]>("mbmpVideo1")[intViewer];
+                        if (bmpFrame != null && bmpFrame != bmparrLast[intViewer]) { intarrAnalysed[intViewer]++; bmparrLast[intViewer] = bmpFrame; }
+                    }
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.All(intarrAnalysed, n => Assert.True(n > 30));
+
+                Strip("picCameraControl", 8, 0);
+                App.Call("videoSourcePlayer_MouseDown", Viewer(1), App.Click(240, 130));
+                Assert.True(App.WaitFor(() => App.Get<int[]>("mintCameraDrillCenterX")[1] == 160 && App.Get<int[]>("mintCameraDrillCenterY")[1] == 120));
+                Assert.Equal(new[] { "160", "120" }, File.ReadAllLines(SettingsDir + "CameraDrillCenters.txt").Skip(2).Take(2));
+            }, "CameraDrillCenters.txt");
+        }
+
+        [Fact]
         public void CVSettingsPanelSavesTheSliderValueAndCancelCloses()
         {
             ComboBox cboCamera = App.Get<ComboBox>("cboCVSettingsCamera");
