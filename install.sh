@@ -15,7 +15,7 @@
 set -e
 cd "$(dirname "$0")"
 gcc -shared -fPIC -o stubs/ptyfix/libptyfix.so stubs/ptyfix/ptyfix.c -ldl
-gcc -shared -fPIC -o stubs/gdiplusfix/libgdiplusfix.so stubs/gdiplusfix/gdiplusfix.c -ldl -Wl,--no-as-needed -l:libgdiplus.so.0 -l:libpangoft2-1.0.so.0 -l:libfontconfig.so.1
+gcc -shared -fPIC -o stubs/gdiplusfix/libgdiplusfix.so stubs/gdiplusfix/gdiplusfix.c -ldl -Wl,--no-as-needed -l:libgdiplus.so.0 -l:libpangoft2-1.0.so.0 -l:libfontconfig.so.1 -l:libglib-2.0.so.0
 sed "s|\"libgdiplus.so.0\"|\"$PWD/stubs/gdiplusfix/libgdiplusfix.so\"|" /etc/mono/config > stubs/gdiplusfix/mono.config
 dotnet build src/IxneRio.csproj -v q -nologo
 mkdir -p /usr/local/share/fonts/IxneRio

@@ -98,15 +98,9 @@ namespace IxneRio
         /// </summary>
         private bool SaveMachineProfile()
         {
-            TextBox[] txtarrNumbers = { txtBedWidth, txtBedHeight, txtSpindleSpeed };
-            string[] strarrNumberNames = { "Bed Width", "Bed Height", "Spindle Speed" };
-            for (int i = 0; i < txtarrNumbers.Length; i++)
+            if (frmMain.TextBoxesHoldNumbers(new TextBox[] { txtBedWidth, txtBedHeight, txtSpindleSpeed }, new string[] { "Bed Width", "Bed Height", "Spindle Speed" }) == false)
             {
-                if (frmMain.IsNumeric(txtarrNumbers[i].Text) == false)
-                {
-                    MessageBox.Show(strarrNumberNames[i] + " is invalid");
-                    return false;
-                }
+                return false;
             }
 
             string[] strarrLines = mstrarrMachineProfileLines;

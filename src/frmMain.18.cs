@@ -594,6 +594,22 @@ namespace IxneRio
         }
 
         /// <summary>
+        /// Whether each box holds a number. The first that does not is named in a message.
+        /// </summary>
+        public static bool TextBoxesHoldNumbers(TextBox[] txtarrBoxes, string[] strarrNames)
+        {
+            for (int intI = 0; intI < txtarrBoxes.Length; intI++)
+            {
+                if (IsNumeric(txtarrBoxes[intI].Text) == false)
+                {
+                    MessageBox.Show(strarrNames[intI] + " is invalid");
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Parses a position report that contains " Count ". Only reports with that marker are
         /// treated as positions. Any parse error is swallowed, which can leave earlier axis values
         /// partly updated.

@@ -604,15 +604,10 @@ namespace IxneRio
                 return;
             }
 
-            TextBox[] txtarrBatch = { txtBatchCount, txtBatchJobRows, txtBatchJobCols, txtBatchJobWidth, txtBatchJobHeight };
-            string[] strarrBatchNames = { "Batch Count", "Rows", "Columns", "X Spacing", "Y Spacing" };
-            for (int intI = 0; intI < txtarrBatch.Length; intI++)
+            if (TextBoxesHoldNumbers(new TextBox[] { txtBatchCount, txtBatchJobRows, txtBatchJobCols, txtBatchJobWidth, txtBatchJobHeight },
+                new string[] { "Batch Count", "Rows", "Columns", "X Spacing", "Y Spacing" }) == false)
             {
-                if (IsNumeric(txtarrBatch[intI].Text) == false)
-                {
-                    System.Windows.Forms.MessageBox.Show(strarrBatchNames[intI] + " is invalid");
-                    return;
-                }
+                return;
             }
 
             int intCount = Convert.ToInt32(Convert.ToDouble(txtBatchCount.Text));

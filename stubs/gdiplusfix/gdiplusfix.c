@@ -34,6 +34,7 @@
  *
  * Build: gcc -shared -fPIC -o stubs/gdiplusfix/libgdiplusfix.so stubs/gdiplusfix/gdiplusfix.c
  *            -ldl -Wl,--no-as-needed -l:libgdiplus.so.0 -l:libpangoft2-1.0.so.0 -l:libfontconfig.so.1
+ *            -l:libglib-2.0.so.0
  * Use:   MONO_CONFIG=/path/to/stubs/gdiplusfix/mono.config mono IxneRio.exe
  *        (install.sh writes mono.config: the system's /etc/mono/config with gdiplus mapped here)
  */
@@ -41,6 +42,8 @@
 #include <dlfcn.h>
 #include <stddef.h>
 #include <stdint.h>
+#include <stdio.h>
+#include <string.h>
 
 /* The start of libgdiplus's GpFontCollection when built with Pango (as Debian builds it) */
 typedef struct
@@ -187,18 +190,20 @@ int GdipDrawString(void *graphics, const uint16_t *string, int length, void *fon
     return status;
 }
 
-/* fontconfig, which libgdiplus builds its font collections with */
+/* fontconfig, which libgdiplus builds its font collections with, and glib's UTF-16 conversion */
 typedef struct _FcPattern FcPattern;
 FcPattern *FcFreeTypeQuery(const unsigned char *file, int id, void *blanks, int *count);
 int FcPatternGetString(const FcPattern *pattern, const char *object, int n, unsigned char **s);
 void FcPatternDestroy(FcPattern *pattern);
+char *g_utf16_to_utf8(const uint16_t *str, long len, long *items_read, long *items_written, void **error);
+void g_free(void *mem);
 
 int GdipGetFamilyName(const void *family, uint16_t name[32], unsigned short language);
 
 /* The family of each font file added to a private collection, in the order the files were added */
 #define ADDED_COLLECTIONS 8
 #define ADDED_FILES 256
-#define FAMILY_NAME_SIZE 64
+#define FAMILY_NAME_SIZE 128
 
 static struct
 {
@@ -229,69 +234,56 @@ int GdipNewPrivateFontCollection(GpFontCollection **fontCollection)
     return status;
 }
 
-/* Notes the family of a font file added to the collection (as fontconfig names it first). */
-static void note_added_family(GpFontCollection *fontCollection, const uint16_t *filename)
+/* The slot of the collection's notes, or -1 */
+static int added_slot(GpFontCollection *fontCollection)
 {
-    unsigned char path[4096];
-    unsigned char *family = NULL;
-    FcPattern *pattern;
-    int count = 0;
-    int slot = -1;
-    size_t i;
-    size_t j = 0;
+    int i;
 
-    for (i = 0; i < ADDED_COLLECTIONS && slot < 0; i++)
+    for (i = 0; fontCollection != NULL && i < ADDED_COLLECTIONS; i++)
     {
         if (added[i].collection == fontCollection)
         {
-            slot = (int)i;
+            return i;
         }
     }
-    for (i = 0; i < ADDED_COLLECTIONS && slot < 0; i++)
+    return -1;
+}
+
+/* Notes the family of a font file added to the collection (as fontconfig names it first). */
+static void note_added_family(GpFontCollection *fontCollection, const uint16_t *filename)
+{
+    unsigned char *family = NULL;
+    FcPattern *pattern;
+    char *path;
+    int count = 0;
+    int slot = added_slot(fontCollection);
+
+    if (slot < 0)
     {
-        if (added[i].collection == NULL)
+        for (slot = 0; slot < ADDED_COLLECTIONS && added[slot].collection != NULL; slot++)
         {
-            slot = (int)i;
-            added[i].collection = fontCollection;
-            added[i].count = 0;
         }
+        if (slot == ADDED_COLLECTIONS)
+        {
+            return;
+        }
+        added[slot].collection = fontCollection;
+        added[slot].count = 0;
     }
-    if (slot < 0 || added[slot].count >= ADDED_FILES)
+    if (added[slot].count >= ADDED_FILES)
     {
         return;
     }
-    /* The path in UTF-8 (the characters of a path are in the basic plane) */
-    for (i = 0; filename[i] != 0 && j < sizeof(path) - 4; i++)
-    {
-        if (filename[i] < 0x80)
-        {
-            path[j++] = (unsigned char)filename[i];
-        }
-        else if (filename[i] < 0x800)
-        {
-            path[j++] = (unsigned char)(0xC0 | (filename[i] >> 6));
-            path[j++] = (unsigned char)(0x80 | (filename[i] & 0x3F));
-        }
-        else
-        {
-            path[j++] = (unsigned char)(0xE0 | (filename[i] >> 12));
-            path[j++] = (unsigned char)(0x80 | ((filename[i] >> 6) & 0x3F));
-            path[j++] = (unsigned char)(0x80 | (filename[i] & 0x3F));
-        }
-    }
-    path[j] = 0;
-    pattern = FcFreeTypeQuery(path, 0, NULL, &count);
+    path = g_utf16_to_utf8(filename, -1, NULL, NULL, NULL);
+    pattern = path == NULL ? NULL : FcFreeTypeQuery((const unsigned char *)path, 0, NULL, &count);
+    g_free(path);
     if (pattern == NULL)
     {
         return;
     }
     if (FcPatternGetString(pattern, "family", 0, &family) == 0)
     {
-        for (i = 0; family[i] != 0 && i < FAMILY_NAME_SIZE - 1; i++)
-        {
-            added[slot].family[added[slot].count][i] = (char)family[i];
-        }
-        added[slot].family[added[slot].count][i] = 0;
+        snprintf(added[slot].family[added[slot].count], FAMILY_NAME_SIZE, "%s", (const char *)family);
         added[slot].count++;
     }
     FcPatternDestroy(pattern);
@@ -301,32 +293,28 @@ static void note_added_family(GpFontCollection *fontCollection, const uint16_t *
 static int added_rank(int slot, const void *family)
 {
     uint16_t name[32];
-    int rank;
-    int i;
+    char *utf8;
+    int rank = 0;
 
-    if (GdipGetFamilyName(family, name, 0) != 0)
+    if (GdipGetFamilyName(family, name, 0) != 0 || (utf8 = g_utf16_to_utf8(name, -1, NULL, NULL, NULL)) == NULL)
     {
         return added[slot].count;
     }
-    for (rank = 0; rank < added[slot].count; rank++)
+    while (rank < added[slot].count && strcmp(added[slot].family[rank], utf8) != 0)
     {
-        for (i = 0; i < 32 && name[i] != 0 && name[i] == (unsigned char)added[slot].family[rank][i]; i++)
-        {
-        }
-        if (i < 32 && name[i] == 0 && added[slot].family[rank][i] == 0)
-        {
-            return rank;
-        }
+        rank++;
     }
-    return added[slot].count;
+    g_free(utf8);
+    return rank;
 }
 
 int GdipGetFontCollectionFamilyList(GpFontCollection *fontCollection, int numSought, void *gpfamilies[], int *numFound)
 {
     static int (*real_list)(GpFontCollection *, int, void *[], int *) = NULL;
     void *family;
+    int rank;
     int status;
-    int slot = -1;
+    int slot = added_slot(fontCollection);
     int i;
     int j;
 
@@ -335,26 +323,26 @@ int GdipGetFontCollectionFamilyList(GpFontCollection *fontCollection, int numSou
         real_list = (int (*)(GpFontCollection *, int, void *[], int *))dlsym(RTLD_NEXT, "GdipGetFontCollectionFamilyList");
     }
     status = real_list(fontCollection, numSought, gpfamilies, numFound);
-    for (i = 0; i < ADDED_COLLECTIONS; i++)
-    {
-        if (fontCollection != NULL && added[i].collection == fontCollection)
-        {
-            slot = i;
-        }
-    }
-    if (status != 0 || slot < 0)
+    if (status != 0 || slot < 0 || *numFound <= 1)
     {
         return status;
     }
-    /* Families in the order their files were added (a stable insertion sort) */
-    for (i = 1; i < *numFound; i++)
+    /* Families in the order their files were added (a stable insertion sort on ranks found once) */
     {
-        family = gpfamilies[i];
-        for (j = i; j > 0 && added_rank(slot, gpfamilies[j - 1]) > added_rank(slot, family); j--)
+        int ranks[*numFound];
+
+        for (i = 0; i < *numFound; i++)
         {
-            gpfamilies[j] = gpfamilies[j - 1];
+            family = gpfamilies[i];
+            rank = added_rank(slot, family);
+            for (j = i; j > 0 && ranks[j - 1] > rank; j--)
+            {
+                gpfamilies[j] = gpfamilies[j - 1];
+                ranks[j] = ranks[j - 1];
+            }
+            gpfamilies[j] = family;
+            ranks[j] = rank;
         }
-        gpfamilies[j] = family;
     }
     return status;
 }

@@ -227,24 +227,16 @@ namespace IxneRio.Tests
         public void MachineProfileWithATypoIsRefusedAndNotSaved()
         {
             string strProfile = File.ReadAllText(App.Get<string>("mstrMachineProfileFileSpec"));
-            string strMessage = null;
-            ChooseMenuItem<frmMachineProfiles>("Machine Profile Settings", frmProfiles =>
+            // The profile form is shown modeless, so the watcher closes only the message box.
+            List<string> lstMessages = Modal.Run(() =>
             {
+                frmMachineProfiles frmProfiles = new frmMachineProfiles();
+                frmProfiles.Show();
                 Field<TextBox>(frmProfiles, "txtBedWidth").Text = "30O";
-                Timer tmrMessage = new Timer { Interval = 50 };
-                tmrMessage.Tick += (s, e) =>
-                {
-                    Form frmBox = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                    if (frmBox == null) { return; }
-                    strMessage = (string)frmBox.GetType().GetField("msgbox_text", Any).GetValue(frmBox);
-                    frmBox.Close();
-                };
-                tmrMessage.Start();
                 Click(frmProfiles, "btnApplyMachineProfile_Click");
-                tmrMessage.Dispose();
                 frmProfiles.Close();
             });
-            Assert.Equal("Bed Width is invalid", strMessage);
+            Assert.Equal(new[] { "Bed Width is invalid" }, lstMessages);
             Assert.Equal(strProfile, File.ReadAllText(App.Get<string>("mstrMachineProfileFileSpec")));
             Assert.Equal(0, App.Get<int>("mintApplyMachineProfileSettings"));
         }
