@@ -125,11 +125,18 @@ namespace IxneRio
             if (_serialPort.IsOpen) { _serialPort.Close(); }
         }
 
-        /// <summary>Writes one command line; the controller answers each line.</summary>
+        /// <summary>
+        /// Writes one command line; the controller answers each line. GRBL's status request "?" is
+        /// a real-time character and goes out alone: GRBL answers it with the status at once, where
+        /// a line end after it would draw an "ok" of its own, in turn behind the lines still
+        /// waiting. An empty command is not written, since its "ok" would be a reply no command
+        /// waits for. ProcessMsgLineRecd sends on each reply, so each extra reply would put one
+        /// more line on its way.
+        /// </summary>
         public void SendCommandToSerialPort(string strCommand)
         {
-            if (!_serialPort.IsOpen) { return; }
-            _serialPort.Write(strCommand + "\n");
+            if (!_serialPort.IsOpen || strCommand == "") { return; }
+            _serialPort.Write(strCommand == "?" ? strCommand : strCommand + "\n");
         }
     }
 }

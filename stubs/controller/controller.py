@@ -497,9 +497,6 @@ def serve(fw, master, verbose):
                     after_cr = False                    # CR LF ends one line, not two
                 elif isinstance(fw, Grbl) and sum(len(l) + 1 for l in pending) + len(partial) >= 127:
                     pass                                # GRBL's 128-byte receive buffer is full: the character is lost
-                elif ch in '\r\n' and partial == '' and isinstance(fw, Grbl):
-                    out += 'ok' + fw.EOL                # the line that ends a '?': its "ok" goes out with the status
-                    after_cr = ch == '\r'
                 elif ch in '\r\n':
                     pending.append(partial)
                     partial, after_cr = '', ch == '\r'

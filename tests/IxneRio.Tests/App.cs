@@ -111,6 +111,9 @@ namespace IxneRio.Tests
         static bool mblnMarlin;
         const string PortName = "/dev/ttyUSB8";
 
+        /// <summary>Each line the stand-in was sent and its answer, as its --verbose prints them.</summary>
+        public static readonly ConcurrentQueue<string> Log = new ConcurrentQueue<string>();
+
         /// <summary>
         /// Starts the stand-in (as Marlin with blnMarlin; one running as the other firmware is
         /// stopped first, so the window must have closed the port) and opens it in the window.
@@ -127,7 +130,8 @@ namespace IxneRio.Tests
                 mblnMarlin = blnMarlin;
                 if (File.Exists(PortName)) { File.Delete(PortName); }
                 string strScript = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/controller/controller.py"));
-                mProcess = Process.Start(new ProcessStartInfo("python3", "\"" + strScript + "\" --port " + PortName + (blnMarlin ? " --marlin" : "")) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+                mProcess = Process.Start(new ProcessStartInfo("python3", "\"" + strScript + "\" --verbose --port " + PortName + (blnMarlin ? " --marlin" : "")) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+                mProcess.OutputDataReceived += (s, e) => { if (e.Data != null) { Log.Enqueue(e.Data); } };
                 mProcess.BeginOutputReadLine();
                 mProcess.BeginErrorReadLine();
                 AppDomain.CurrentDomain.DomainUnload += (s, e) => { if (!mProcess.HasExited) mProcess.Kill(); };

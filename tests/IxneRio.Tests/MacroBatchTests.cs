@@ -167,37 +167,42 @@ namespace IxneRio.Tests
         }
 
         [Fact]
-        public void TwoByTwoBatchRunsTheFileAtFourPlaces()
+        public void FifteenPartBatchArrivesWholeAtEachPlace()
         {
             Controller.Connect();
             WaitForIdleMachine(30000);
             string[] strarrBoxes = BatchBoxes();
             List<string> lstSent = new List<string>();
             Action stopRecording = RecordLinesSent(lstSent, new List<string>());
-            // Each time a part ends the batch block queues the move to the next place.
-            List<string> lstMoves = new List<string>();
-            ListBox lstGCode = App.Get<ListBox>("lstGCode");
-            EventHandler handler = (s, e) =>
-            {
-                string strMove = App.Get<string[]>("mstrarrExtraCommands")[1];
-                if (App.Get<int>("mintSendExtraCommands") == 1 && !lstMoves.Contains(strMove)) { lstMoves.Add(strMove); }
-            };
-            App.Do(() => lstGCode.SelectedIndexChanged += handler);
+            string strLog;
+            while (Controller.Log.TryDequeue(out strLog)) { }
             try
             {
-                OpenBatchOfFour();
+                File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", "(Tiny)\r\nG90 G00 X2 Y2\r\nG01 X6 Y3 F900\r\nG00 X0 Y0\r\n");
+                OpenGCodeFile("zzBatch.ngc");
+                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
+                SetBatchBoxes("15", "5", "3", "30", "25");
                 App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
                 Assert.True(App.WaitFor(() => App.Get<int>("mintBatchMode") == 0 && App.Get<int>("mintRunningGCode") == 0 && App.Get<string>("mstrGRBLStatus") == "Idle", 120000));
 
-                Assert.Equal(20, lstSent.Count);
-                Assert.Equal(new[] { "G01 X30 Y0 ", "G01 X0 Y30 ", "G01 X30 Y30 " }, lstMoves.Select(s => s.Substring(0, s.IndexOf("F"))));
-                // The work zero is back on the first place: the last part ended at its X0 Y5.
-                Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text == "30.000" && App.Get<Label>("lblYPos").Text == "35.000", 3000));
+                // Three lines a part: the comment line is not sent.
+                Assert.Equal(45, lstSent.Count);
+                // The stand-in got every line whole: no error, and the move to each next place.
+                string[] strarrLog = Controller.Log.ToArray();
+                Assert.DoesNotContain(strarrLog, s => s.Contains("error:"));
+                // Each next place is the move right after the G10 that puts the work zero back.
+                List<string> lstPlaces = new List<string>();
+                for (int i = 1; i < strarrLog.Length; i++)
+                {
+                    if (strarrLog[i - 1].StartsWith("> 'G10 L20 P1 ") && strarrLog[i].StartsWith("> 'G01 ")) { lstPlaces.Add(Regex.Match(strarrLog[i], @"G01 X\d+ Y\d+").Value); }
+                }
+                Assert.Equal(Enumerable.Range(1, 14).Select(i => "G01 X" + (i % 3 * 30) + " Y" + (i / 3 * 25)), lstPlaces);
+                // The work zero is back on the first place: the last part ended at its X0 Y0.
+                Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text == "60.000" && App.Get<Label>("lblYPos").Text == "100.000", 3000));
             }
             finally
             {
                 stopRecording();
-                App.Do(() => lstGCode.SelectedIndexChanged -= handler);
                 CloseBatch(strarrBoxes);
             }
         }
