@@ -148,13 +148,13 @@ namespace IxneRio.Tests
             }
         }
 
-        /// <summary>Opens a file of three 5 mm moves with the batch panel set to 4 parts, 2 x 2, 30 mm apart.</summary>
-        static void OpenBatchOfFour()
+        /// <summary>Opens a file of the G-code given with the batch panel set to the count, rows, columns and spacings given.</summary>
+        static void OpenBatch(string strGCode, params string[] strarrBoxes)
         {
-            File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", "G90\r\nG00 Z1\r\nG01 X5 Y0 F3000\r\nG01 X5 Y5\r\nG01 X0 Y5\r\n");
+            File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", strGCode);
             OpenGCodeFile("zzBatch.ngc");
             App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
-            SetBatchBoxes("4", "2", "2", "30", "30");
+            SetBatchBoxes(strarrBoxes);
         }
 
         /// <summary>Closes the batch panel, puts its boxes back and opens Sample.ngc again.</summary>
@@ -178,10 +178,7 @@ namespace IxneRio.Tests
             while (Controller.Log.TryDequeue(out strLog)) { }
             try
             {
-                File.WriteAllText(DataDir + "GCodeFiles/zzBatch.ngc", "(Tiny)\r\nG90 G00 X2 Y2\r\nG01 X6 Y3 F900\r\nG00 X0 Y0\r\n");
-                OpenGCodeFile("zzBatch.ngc");
-                App.Call("picBatchJobPanelOnOff_Click", null, EventArgs.Empty);
-                SetBatchBoxes("15", "5", "3", "30", "25");
+                OpenBatch("(Tiny)\r\nG90 G00 X2 Y2\r\nG01 X6 Y3 F900\r\nG00 X0 Y0\r\n", "15", "5", "3", "30", "25");
                 App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
                 Assert.True(App.WaitFor(() => App.Get<int>("mintBatchMode") == 0 && App.Get<int>("mintRunningGCode") == 0 && App.Get<string>("mstrGRBLStatus") == "Idle", 120000));
 
@@ -217,7 +214,8 @@ namespace IxneRio.Tests
             Action stopRecording = RecordLinesSent(lstSent, new List<string>());
             try
             {
-                OpenBatchOfFour();
+                // Three 5 mm moves, 4 parts, 2 x 2, 30 mm apart.
+                OpenBatch("G90\r\nG00 Z1\r\nG01 X5 Y0 F3000\r\nG01 X5 Y5\r\nG01 X0 Y5\r\n", "4", "2", "2", "30", "30");
                 WhenRunShows(() => App.Get<int>("mintBatchPrintedCount") == 1 && App.Get<ListBox>("lstGCode").SelectedIndex >= 2, () => App.Call("picStopBatchJob_Click", null, EventArgs.Empty));
                 App.Call("picStartBatchJob_Click", null, EventArgs.Empty);
                 Assert.True(WaitForIdleMachine(60000));
