@@ -65,7 +65,13 @@ namespace IxneRio
         public SerialPort _serialPort = new SerialPort();
         public SerialSettings CurrentSerialSettings = new SerialSettings();
         public event EventHandler<SerialDataEventArgs> NewSerialDataRecieved;
+        // When the last command line was written; a status request is not counted
+        // (frmMain.tmrPosition_Tick).
+        public DateTime LastLineWritten;
         Thread mthrRead;
+        // Reset while a "?" waits for its status report; the reading thread sets it once the
+        // report's end ('>') has come (SendCommandToSerialPort).
+        ManualResetEvent mevtStatusRead = new ManualResetEvent(true);
 
         public void StartListening()
         {
@@ -116,6 +122,7 @@ namespace IxneRio
                 if (intCount <= 0) { continue; }
                 byte[] bytarrData = new byte[intCount];
                 Array.Copy(bytarrBuffer, bytarrData, intCount);
+                if (Array.IndexOf(bytarrData, (byte)'>') > -1) { mevtStatusRead.Set(); }
                 if (NewSerialDataRecieved != null) { NewSerialDataRecieved(this, new SerialDataEventArgs(bytarrData)); }
             }
         }
@@ -131,12 +138,17 @@ namespace IxneRio
         /// a line end after it would draw an "ok" of its own, in turn behind the lines still
         /// waiting. An empty command is not written, since its "ok" would be a reply no command
         /// waits for. ProcessMsgLineRecd sends on each reply, so each extra reply would put one
-        /// more line on its way.
+        /// more line on its way. A line waits (up to 100 ms) for the report of a "?" still out:
+        /// the reply handling (frmMain.14.cs) drops an "ok" that comes straight after a status
+        /// report, so the line's "ok" must not come in the same read as the report.
         /// </summary>
         public void SendCommandToSerialPort(string strCommand)
         {
             if (!_serialPort.IsOpen || strCommand == "") { return; }
+            if (strCommand == "?") { mevtStatusRead.Reset(); }
+            else { mevtStatusRead.WaitOne(100); mevtStatusRead.Set(); }
             _serialPort.Write(strCommand == "?" ? strCommand : strCommand + "\n");
+            if (strCommand.TrimEnd() != frmMain.mstrQMark) { LastLineWritten = DateTime.Now; }
         }
     }
 }

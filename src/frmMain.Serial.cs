@@ -22,12 +22,8 @@ namespace IxneRio
                 ProcessMarlinCommandsSent(strCommand);
             }
             mstrLastCommandSent = strCommand;
-            mdtmLastCommandSent = DateTime.Now;
             _spManager.SendCommandToSerialPort(strCommand);
         }
-
-        // When ProcessGCodeCommandThenSend last sent a command (tmrPosition_Tick).
-        private DateTime mdtmLastCommandSent;
 
         /// <summary>
         /// Waits intMilliseconds while the form goes on handling its events, so serial replies,
@@ -112,8 +108,9 @@ namespace IxneRio
                 return;
             }
             // The reply to a command is read by the command's name in mstrLastCommandSent ($I,
-            // $G, M503...), so no poll takes that name over within a tick of the command.
-            if (DateTime.Now < mdtmLastCommandSent.AddMilliseconds(tmrPosition.Interval))
+            // $G, M503, the profile's $ settings...), so no poll takes that name over within a
+            // tick of any command line written, whichever part wrote it.
+            if (DateTime.Now < _spManager.LastLineWritten.AddMilliseconds(tmrPosition.Interval))
             {
                 return;
             }

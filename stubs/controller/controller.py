@@ -474,6 +474,20 @@ class Marlin:
         return ok
 
 
+def run(fw, pending, verbose):
+    """Runs the complete lines in turn until one has to wait; returns their answers."""
+    out = ''
+    while pending and not fw.m.waiting():
+        reply = fw.line(pending[0])
+        if reply is WAIT:
+            break
+        if verbose and (pending[0] or reply):
+            print('> %r  < %r' % (pending[0], reply), flush=True)
+        pending.pop(0)
+        out += reply or ''
+    return out
+
+
 def serve(fw, master, verbose):
     pending, partial, after_cr = [], '', False
     while True:
@@ -488,6 +502,8 @@ def serve(fw, master, verbose):
                     if verbose:
                         print('> ctrl-x  < %r' % out, flush=True)
                     break                               # a reset drops what is still in the buffer
+                if ch == '?' and isinstance(fw, Grbl):
+                    out += run(fw, pending, verbose)    # GRBL runs a line when its end arrives, before a later '?'
                 answer = fw.realtime(ch)
                 if verbose and answer is not None and ch != '?':
                     print('> %r  < %r' % (ch, answer), flush=True)
@@ -506,14 +522,7 @@ def serve(fw, master, verbose):
             out += fw.finished(reply)
         if isinstance(fw, Marlin):
             out += fw.heat()
-        while pending and not fw.m.waiting():
-            reply = fw.line(pending[0])
-            if reply is WAIT:
-                break
-            if verbose and (pending[0] or reply):
-                print('> %r  < %r' % (pending[0], reply), flush=True)
-            pending.pop(0)
-            out += reply or ''
+        out += run(fw, pending, verbose)
         if out:
             os.write(master, out.encode('ascii'))
 

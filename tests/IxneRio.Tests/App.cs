@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using IxneRio;
@@ -113,6 +114,16 @@ namespace IxneRio.Tests
 
         /// <summary>Each line the stand-in was sent and its answer, as its --verbose prints them.</summary>
         public static readonly ConcurrentQueue<string> Log = new ConcurrentQueue<string>();
+
+        [DllImport("libc")]
+        static extern int kill(int intPid, int intSignal);
+
+        /// <summary>Stops the stand-in for intMilliseconds (SIGSTOP, then SIGCONT), as a controller slow to answer.</summary>
+        public static void Hold(int intMilliseconds)
+        {
+            kill(mProcess.Id, 19);
+            new Thread(() => { Thread.Sleep(intMilliseconds); kill(mProcess.Id, 18); }).Start();
+        }
 
         /// <summary>
         /// Starts the stand-in (as Marlin with blnMarlin; one running as the other firmware is

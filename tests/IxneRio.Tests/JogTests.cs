@@ -100,6 +100,22 @@ namespace IxneRio.Tests
             Assert.Equal(new[] { 0, 0, 5.0 }, Moved(() => ClickPad(12)));
         }
 
+        /// <summary>
+        /// A click at once after the position poll, while the controller is slow to answer: the
+        /// G91 goes after the status, so its "ok" is not taken for the status's own, and the move
+        /// still goes.
+        /// </summary>
+        [Fact]
+        public void PadClickJustAfterThePollStillMoves()
+        {
+            Assert.Equal(new[] { 5.0, 0, 0 }, Moved(() => App.Do(() =>
+            {
+                Controller.Hold(30);
+                App.Call("tmrPosition_Tick", null, EventArgs.Empty);
+                ClickPad(3);
+            })));
+        }
+
         [Fact]
         public void FineModeButtonsShrinkThePadStep()
         {

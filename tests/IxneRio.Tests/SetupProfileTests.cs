@@ -150,12 +150,14 @@ namespace IxneRio.Tests
                         Field<TextBox>(frmProfiles, "txtBedHeight").Text = "321";
                         // No work offsets, so the controller's stay as they are.
                         Field<TextBox>(frmProfiles, "txtG54ThruG59Settings").Text = "";
-                        Field<TextBox>(frmProfiles, "txtGRBLSettings").Text = "$110=2345.000\r\n" + strarrSettings.First(s => s.StartsWith("$132="));
+                        // The controller's whole list, with $110 changed.
+                        Field<TextBox>(frmProfiles, "txtGRBLSettings").Text = string.Join("\r\n", strarrSettings.Select(s => s.StartsWith("$110=") ? "$110=2345.000" : s));
                         Click(frmProfiles, "btnApplyMachineProfile_Click");
                     });
                     Assert.Equal("432", Text("txtDrawPanelWidth"));
                     Assert.Equal("321", Text("txtDrawPanelHeight"));
                     Assert.True(App.WaitFor(() => App.Get<int>("mintSendListOfGRBLSettingsMode") == 0));
+                    Assert.Contains(Controller.Log, s => s.StartsWith("> '" + strarrSettings.Last() + "'  < 'ok"));
                     Assert.Contains("$110=2345.000", GetControllerSettings());
                 }
             }
