@@ -7,9 +7,10 @@ that SerialPort.GetPortNames lists, so the program sees it as a USB serial port 
 with LD_PRELOAD=stubs/ptyfix/libptyfix.so so that Mono can open a pseudo-terminal).
 
 What it simulates:
-- a 3-axis position that moves in time at the programmed feed (G0 at the $110-$112 rates), through
-  a 15-block planner; Run while moving, then Idle; feed hold (!) and resume (~); Ctrl-X reset;
-- GRBL: '?' status <Idle|WPos:x,y,z|Bf:15,128|FS:0,0> ($10 picks MPos/WPos and the Bf field, $13
+- a position that moves in time at the programmed feed (G0 at the $110-$112 rates), through a
+  15-block planner; Run while moving, then Idle; feed hold (!) and resume (~); Ctrl-X reset;
+- GRBL: four axes, X Y Z and A (A at X's $110 rate, as the $$ list has no $113); '?' status
+  <Idle|WPos:x,y,z,a|Bf:15,128|FS:0,0> ($10 picks MPos/WPos and the Bf field, $13
   inches), G90/G91, G20/G21, G54-G59, G10 L2/L20, G92, G4, G28, G38.2 probing against a tilted
   surface, M3/M4/M5, $$ $N=v $I $G $X $H $, error:N and ALARM:N as GRBL numbers them;
 - Marlin: M115, M114, M105 with temperatures moving toward their set points, M104, M140, M106,
@@ -31,7 +32,6 @@ import tty
 
 NUMBER = re.compile(r'[-+]?(\d+\.?\d*|\.\d+)')
 WAIT = object()        # a line that can't run yet stays at the head of the input
-AXES = 'XYZ'
 PLANNER_BLOCKS = 15
 
 
@@ -43,8 +43,8 @@ def surface_z(x, y):
 class Motion:
     """Machine position in mm, moved in real time through a queue of planned moves."""
 
-    def __init__(self):
-        self.pos = [0.0, 0.0, 0.0]
+    def __init__(self, axes):
+        self.pos = [0.0] * axes
         self.queue = []       # [target, seconds, feed, reply when done]
         self.move = None      # [start, target, seconds, feed, reply, elapsed]
         self.hold = False
@@ -118,6 +118,7 @@ def words(line):
 
 
 class Grbl:
+    AXES = 'XYZA'
     EOL = '\r\n'
     BANNER = "\r\nGrbl 1.1f ['$' for help]\r\n"
     SETTINGS = [(0, '10'), (1, '25'), (2, '0'), (3, '0'), (4, '0'), (5, '0'), (6, '0'), (10, '2'),
@@ -131,20 +132,24 @@ class Grbl:
     M_CODES = {0, 1, 2, 3, 4, 5, 8, 9, 30}
 
     def __init__(self):
-        self.m = Motion()
+        self.m = Motion(len(self.AXES))
         self.settings = dict(self.SETTINGS)
-        self.offsets = [[0.0, 0.0, 0.0] for _ in range(6)]     # G54-G59, kept over resets
+        self.offsets = [[0.0] * len(self.AXES) for _ in range(6)]     # G54-G59, kept over resets
         self.alarm = False
         self.homing = False
         self.reset()
 
     def reset(self):
         self.absolute, self.inches, self.motion_mode = True, False, 0
-        self.wcs, self.g92 = 0, [0.0, 0.0, 0.0]
+        self.wcs, self.g92 = 0, [0.0] * len(self.AXES)
         self.feed, self.speed, self.spindle = 0.0, 0.0, 5
 
     def setting(self, n):
         return float(self.settings[n])
+
+    def rate(self, axis):
+        """The G0 rate of an axis in mm/min; A takes X's."""
+        return self.setting(110 + axis % 3)
 
     def state(self):
         if self.alarm:
@@ -239,8 +244,8 @@ class Grbl:
             if not self.setting(22):
                 return 'error:5' + self.EOL            # homing not enabled
             self.alarm, self.homing = False, True
-            seconds = max(abs(p) / self.setting(110 + i) for i, p in enumerate(self.m.pos)) * 60
-            self.m.add([0.0, 0.0, 0.0], seconds, self.setting(110), 'homed')
+            seconds = max(abs(p) / self.rate(i) for i, p in enumerate(self.m.pos)) * 60
+            self.m.add([0.0] * len(self.AXES), seconds, self.setting(110), 'homed')
             return None
         m = re.match(r'\$(\d+)=(.*)$', line)
         if not m:
@@ -265,7 +270,7 @@ class Grbl:
         ms = [v for k, v in pairs if k == 'M']
         values = {k: v for k, v in pairs if k not in 'GM'}
         if any(round(g, 1) not in self.G_CODES for g in gs) or any(m not in self.M_CODES for m in ms) \
-                or any(k not in 'XYZFSPLIJKRTN' for k in values):
+                or any(k not in 'XYZAFSPLIJKRTN' for k in values):
             return 'error:20' + self.EOL               # unsupported command
         gs = [round(g, 1) for g in gs]
         if (4 in gs or 10 in gs or 38.2 in gs) and self.m.busy():
@@ -282,7 +287,7 @@ class Grbl:
                 self.spindle = int(code)
         if 54 in gs or 55 in gs or 56 in gs or 57 in gs or 58 in gs or 59 in gs:
             self.wcs = int(max(g for g in gs if 54 <= g <= 59)) - 54
-        given = {i: values[a] * unit for i, a in enumerate(AXES) if a in values}
+        given = {i: values[a] * unit for i, a in enumerate(self.AXES) if a in values}
         end = self.m.end()
         if 10 in gs:
             slot = int(values.get('P', 0))
@@ -294,7 +299,7 @@ class Grbl:
                     self.offsets[slot][i] = v
             return ok
         if 92.1 in gs:
-            self.g92 = [0.0, 0.0, 0.0]
+            self.g92 = [0.0] * len(self.AXES)
             return ok
         if 92 in gs:
             for i, v in given.items():
@@ -304,7 +309,7 @@ class Grbl:
             self.m.add(end, values.get('P', 0), 0, ok)
             return None
         if 28 in gs:
-            self.rapid(end, [0.0, 0.0, 0.0])
+            self.rapid(end, [0.0] * len(self.AXES))
             return ok
         for g in gs:
             if g in (0, 1, 2, 3, 38.2):
@@ -331,7 +336,7 @@ class Grbl:
         return ok
 
     def rapid(self, start, target):
-        seconds = max(abs(t - s) / self.setting(110 + i) for i, (s, t) in enumerate(zip(start, target))) * 60
+        seconds = max(abs(t - s) / self.rate(i) for i, (s, t) in enumerate(zip(start, target))) * 60
         self.m.add(target, seconds, self.setting(110))
 
     def probe(self, start, target, rate):
@@ -347,13 +352,14 @@ class Grbl:
 
 
 class Marlin:
+    AXES = 'XYZ'
     EOL = '\n'
     SD_FILES = [('PART1.GCO', 1520), ('LOGO.GCO', 8874), ('TESTCUBE.GCO', 3120)]
     MAX_FEED = 'X300.00 Y250.00 Z5.00 E25.00'       # mm/s, as M203 reports them
     HOMING_FEED = 3000.0                             # mm/min
 
     def __init__(self):
-        self.m = Motion()
+        self.m = Motion(len(self.AXES))
         self.e = 0.0
         self.absolute, self.inches = True, False
         self.feed = 1500.0
@@ -413,7 +419,7 @@ class Marlin:
             unit = 25.4 if self.inches else 1.0
             end = self.m.end()
             target = [0.0, 0.0, 0.0] if code == 'G28' else list(end)
-            for i, a in enumerate(AXES):
+            for i, a in enumerate(self.AXES):
                 if a in values and code != 'G28':
                     target[i] = values[a] * unit + (0 if self.absolute else end[i])
             if 'E' in values:
@@ -429,7 +435,7 @@ class Marlin:
         elif code in ('G20', 'G21'):
             self.inches = code == 'G20'
         elif code == 'G92':
-            for i, a in enumerate(AXES):
+            for i, a in enumerate(self.AXES):
                 if a in values:
                     self.m.pos[i] = values[a]
             self.e = values.get('E', self.e)

@@ -25,7 +25,8 @@ namespace IxneRio.Tests
             // before them would be answered "not idle".
             App.WaitFor(() => App.Get<int>("mintStartUpCommandMode") == 1 && App.Get<int>("mintSendStartUpCommands") == 0);
             Settle();
-            mstrStartPosition = "X" + Meter("X") + " Y" + Meter("Y") + " Z" + Meter("Z");
+            // A goes first: the auto-level check of a typed line reads Z to the line's end.
+            mstrStartPosition = "A" + Meter("A") + " X" + Meter("X") + " Y" + Meter("Y") + " Z" + Meter("Z");
             mintStartPlaneMode = App.Get<int>("mintXYPlaneRelative1Absolute2");
             mstrStartCommand = App.Get<TextBox>("txtCommand").Text;
             mintStartUseInches = App.Get<int>("mintUseInches");
@@ -61,13 +62,13 @@ namespace IxneRio.Tests
             return double.Parse(App.Get<Label>("lbl" + strAxis + "Pos").Text, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Runs the action, lets the machine finish, and returns how far it moved X, Y, Z.</summary>
+        /// <summary>Runs the action, lets the machine finish, and returns how far it moved X, Y, Z, A.</summary>
         static double[] Moved(Action action)
         {
-            double[] dblarrBefore = { Meter("X"), Meter("Y"), Meter("Z") };
+            double[] dblarrBefore = { Meter("X"), Meter("Y"), Meter("Z"), Meter("A") };
             action();
             Settle();
-            return new[] { Math.Round(Meter("X") - dblarrBefore[0], 3), Math.Round(Meter("Y") - dblarrBefore[1], 3), Math.Round(Meter("Z") - dblarrBefore[2], 3) };
+            return new[] { Math.Round(Meter("X") - dblarrBefore[0], 3), Math.Round(Meter("Y") - dblarrBefore[1], 3), Math.Round(Meter("Z") - dblarrBefore[2], 3), Math.Round(Meter("A") - dblarrBefore[3], 3) };
         }
 
         static void ClickPad(int intButton)
@@ -95,9 +96,10 @@ namespace IxneRio.Tests
         [Fact]
         public void JogPadMovesEachAxisByItsSignAndStep()
         {
-            Assert.Equal(new[] { 5.0, 0, 0 }, Moved(() => ClickPad(3)));
-            Assert.Equal(new[] { 0, -1.0, 0 }, Moved(() => ClickPad(10)));
-            Assert.Equal(new[] { 0, 0, 5.0 }, Moved(() => ClickPad(12)));
+            Assert.Equal(new[] { 5.0, 0, 0, 0 }, Moved(() => ClickPad(3)));
+            Assert.Equal(new[] { 0, -1.0, 0, 0 }, Moved(() => ClickPad(10)));
+            Assert.Equal(new[] { 0, 0, 5.0, 0 }, Moved(() => ClickPad(12)));
+            Assert.Equal(new[] { 0, 0, 0, 5.0 }, Moved(() => ClickPad(7)));
         }
 
         /// <summary>
@@ -108,7 +110,7 @@ namespace IxneRio.Tests
         [Fact]
         public void PadClickJustAfterThePollStillMoves()
         {
-            Assert.Equal(new[] { 5.0, 0, 0 }, Moved(() => App.Do(() =>
+            Assert.Equal(new[] { 5.0, 0, 0, 0 }, Moved(() => App.Do(() =>
             {
                 Controller.Hold(30);
                 App.Call("tmrPosition_Tick", null, EventArgs.Empty);
@@ -121,12 +123,12 @@ namespace IxneRio.Tests
         {
             int intWidth = App.Get<PictureBox>("picFineModeOnOff").Width;
             App.Call("picFineModeOnOff_MouseDown", null, App.Click(5, 5));
-            Assert.Equal(new[] { -0.1, 0, 0 }, Moved(() => ClickPad(0)));
+            Assert.Equal(new[] { -0.1, 0, 0, 0 }, Moved(() => ClickPad(0)));
             App.Call("picFineModeOnOff_MouseDown", null, App.Click(intWidth - 5, 5));
-            Assert.Equal(new[] { 0, 0.01, 0 }, Moved(() => ClickPad(8)));
+            Assert.Equal(new[] { 0, 0.01, 0, 0 }, Moved(() => ClickPad(8)));
             App.Call("picFineModeOnOff_MouseDown", null, App.Click(intWidth - 5, 5));
             Assert.Equal(0, App.Get<int>("mintFineMode"));
-            Assert.Equal(new[] { 0, 0, -5.0 }, Moved(() => ClickPad(15)));
+            Assert.Equal(new[] { 0, 0, -5.0, 0 }, Moved(() => ClickPad(15)));
         }
 
         [Fact]
@@ -149,15 +151,15 @@ namespace IxneRio.Tests
         {
             // Keys typed into the command box are its own.
             App.Do(() => App.Get<TextBox>("txtCommand").Focus());
-            Assert.Equal(new[] { 0.0, 0, 0 }, Moved(() => Key(Keys.Right)));
+            Assert.Equal(new[] { 0.0, 0, 0, 0 }, Moved(() => Key(Keys.Right)));
             App.Do(() => App.Get<TextBox>("txtGRBLBufferCount").Focus());
-            Assert.Equal(new[] { 1.0, 0, 0 }, Moved(() => Key(Keys.Right)));
+            Assert.Equal(new[] { 1.0, 0, 0, 0 }, Moved(() => Key(Keys.Right)));
             App.Call("frmMain_KeyDown", null, new KeyEventArgs(Keys.ShiftKey | Keys.Shift));
             Assert.True(App.Do(() => App.Get<Label>("lblShift").Visible));
-            Assert.Equal(new[] { 0, -0.1, 0 }, Moved(() => Key(Keys.Down | Keys.Shift)));
+            Assert.Equal(new[] { 0, -0.1, 0, 0 }, Moved(() => Key(Keys.Down | Keys.Shift)));
             App.Call("frmMain_KeyUp", null, new KeyEventArgs(Keys.ShiftKey));
             App.Call("frmMain_KeyDown", null, new KeyEventArgs(Keys.ControlKey | Keys.Control));
-            Assert.Equal(new[] { 0, 0, 5.0 }, Moved(() => Key(Keys.PageUp | Keys.Control)));
+            Assert.Equal(new[] { 0, 0, 5.0, 0 }, Moved(() => Key(Keys.PageUp | Keys.Control)));
             App.Call("frmMain_KeyUp", null, new KeyEventArgs(Keys.ControlKey));
             Assert.False(App.Do(() => App.Get<Label>("lblCtrl").Visible));
             Assert.Equal(0, App.Get<int>("mintControlKeyDown"));
@@ -169,10 +171,10 @@ namespace IxneRio.Tests
             Size sizePlane = App.Get<PictureBox>("picXYPlane").Size;
             Size sizeZ = App.Get<PictureBox>("picZ").Size;
             App.Set("mintXYPlaneRelative1Absolute2", 1);
-            Assert.Equal(new[] { 20.0, 10, 0 }, Moved(() => App.Call("picXYPlane_MouseDown", null, App.Click(sizePlane.Width / 2 + 20, sizePlane.Height / 2 - 10))));
-            Assert.Equal(new[] { -7.0, 0, 0 }, Moved(() => App.Call("picX_MouseDown", null, App.Click(App.Get<PictureBox>("picX").Width / 2 - 7, 5))));
-            Assert.Equal(new[] { 0, 4.0, 0 }, Moved(() => App.Call("picY_MouseDown", null, App.Click(5, App.Get<PictureBox>("picY").Height / 2 - 4))));
-            Assert.Equal(new[] { 0, 0, -3.0 }, Moved(() => App.Call("picZ_MouseDown", null, App.Click(5, sizeZ.Height / 2 + 3))));
+            Assert.Equal(new[] { 20.0, 10, 0, 0 }, Moved(() => App.Call("picXYPlane_MouseDown", null, App.Click(sizePlane.Width / 2 + 20, sizePlane.Height / 2 - 10))));
+            Assert.Equal(new[] { -7.0, 0, 0, 0 }, Moved(() => App.Call("picX_MouseDown", null, App.Click(App.Get<PictureBox>("picX").Width / 2 - 7, 5))));
+            Assert.Equal(new[] { 0, 4.0, 0, 0 }, Moved(() => App.Call("picY_MouseDown", null, App.Click(5, App.Get<PictureBox>("picY").Height / 2 - 4))));
+            Assert.Equal(new[] { 0, 0, -3.0, 0 }, Moved(() => App.Call("picZ_MouseDown", null, App.Click(5, sizeZ.Height / 2 + 3))));
             // In absolute mode the middle of the plane is X0 Y0.
             App.Set("mintXYPlaneRelative1Absolute2", 2);
             App.Call("picXYPlane_MouseDown", null, App.Click(sizePlane.Width / 2 - 15, sizePlane.Height / 2 - 6));

@@ -101,7 +101,7 @@ namespace IxneRio.Tests
             MoveTo("10.000", "10.000", "5.000");
             App.Call("picQuickCommandsToolbar_MouseDown", null, Button("picQuickCommandsToolbar", 12, 6));
             Type("G38.2 Z-20 F500");
-            Assert.True(App.WaitFor(() => Regex.IsMatch(App.Get<TextBox>("txtDataRecd").Text, @"\[PRB:[-.0-9]+,[-.0-9]+,[-.0-9]+:1\]"), 10000));
+            Assert.True(App.WaitFor(() => Regex.IsMatch(App.Get<TextBox>("txtDataRecd").Text, @"\[PRB:[-.0-9]+,[-.0-9]+,[-.0-9]+,[-.0-9]+:1\]"), 10000));
             Assert.True(WaitForIdleMachine(10000));
             string strSurfaceZ = App.Get<Label>("lblZPos").Text;
             MoveTo("10.000", "10.000", "5.000");
