@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace IxneRio
 {
-    public partial class frmMain
+    public partial class frmMain : IMessageFilter
     {
         /// <summary>
         /// Sends one command line to the controller. The command is kept in mstrLastCommandSent,
@@ -28,15 +28,41 @@ namespace IxneRio
         /// <summary>
         /// Waits intMilliseconds while the form goes on handling its events, so serial replies,
         /// timers and clicks are processed during the wait (3.cs polls mstrGRBLStatus this way).
+        /// Under Mono, DoEvents hands a key straight to the focused control, past the key
+        /// preprocessing (ProcessCmdKey) that the message loop and .NET's DoEvents run first, so
+        /// the outermost wait has the form's PreFilterMessage run it.
         /// </summary>
         private void wait(int intMilliseconds)
         {
+            bool blnFilterKeys = Type.GetType("Mono.Runtime") != null && !mblnWaitFiltersKeys;
+            if (blnFilterKeys)
+            {
+                mblnWaitFiltersKeys = true;
+                Application.AddMessageFilter(this);
+            }
             Stopwatch stwWait = Stopwatch.StartNew();
             while (stwWait.ElapsedMilliseconds < intMilliseconds)
             {
                 Application.DoEvents();
                 Thread.Sleep(1);
             }
+            if (blnFilterKeys)
+            {
+                Application.RemoveMessageFilter(this);
+                mblnWaitFiltersKeys = false;
+            }
+        }
+
+        private static bool mblnWaitFiltersKeys;
+
+        /// <summary>
+        /// The key preprocessing of a key-down (WM_KEYDOWN) that wait() pumps; a key it reports
+        /// processed is dropped, as the message loop drops it.
+        /// </summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            Control ctlTarget = Control.FromHandle(m.HWnd);
+            return m.Msg == 0x100 && ctlTarget != null && ctlTarget.PreProcessControlMessage(ref m) == PreProcessControlState.MessageProcessed;
         }
 
         /// <summary>

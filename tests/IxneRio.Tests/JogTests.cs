@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Globalization;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -163,6 +164,25 @@ namespace IxneRio.Tests
             App.Call("frmMain_KeyUp", null, new KeyEventArgs(Keys.ControlKey));
             Assert.False(App.Do(() => App.Get<Label>("lblCtrl").Visible));
             Assert.Equal(0, App.Get<int>("mintControlKeyDown"));
+        }
+
+        /// <summary>
+        /// A jog key that comes while the program waits (wait() pumps the events, as after each
+        /// status reply) still goes through the form's key handling and moves.
+        /// </summary>
+        [Fact]
+        public void KeyPumpedByAWaitStillJogs()
+        {
+            Assembly asmForms = typeof(Control).Assembly;
+            MethodInfo methodPost = asmForms.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static, null,
+                new[] { typeof(IntPtr), asmForms.GetType("System.Windows.Forms.Msg"), typeof(IntPtr), typeof(IntPtr) }, null);
+            Assert.Equal(new[] { 1.0, 0, 0, 0 }, Moved(() => App.Do(() =>
+            {
+                TextBox txtFocus = App.Get<TextBox>("txtGRBLBufferCount");
+                txtFocus.Focus();
+                methodPost.Invoke(null, new object[] { txtFocus.Handle, Enum.ToObject(asmForms.GetType("System.Windows.Forms.Msg"), 0x100), (IntPtr)(int)Keys.Right, IntPtr.Zero });
+                App.Call("wait", 100);
+            })));
         }
 
         [Fact]
