@@ -174,13 +174,14 @@ namespace IxneRio.Tests
         public void KeyPumpedByAWaitStillJogs()
         {
             Assembly asmForms = typeof(Control).Assembly;
+            Type typMsg = asmForms.GetType("System.Windows.Forms.Msg");
             MethodInfo methodPost = asmForms.GetType("System.Windows.Forms.XplatUI").GetMethod("PostMessage", BindingFlags.NonPublic | BindingFlags.Static, null,
-                new[] { typeof(IntPtr), asmForms.GetType("System.Windows.Forms.Msg"), typeof(IntPtr), typeof(IntPtr) }, null);
+                new[] { typeof(IntPtr), typMsg, typeof(IntPtr), typeof(IntPtr) }, null);
             Assert.Equal(new[] { 1.0, 0, 0, 0 }, Moved(() => App.Do(() =>
             {
                 TextBox txtFocus = App.Get<TextBox>("txtGRBLBufferCount");
                 txtFocus.Focus();
-                methodPost.Invoke(null, new object[] { txtFocus.Handle, Enum.ToObject(asmForms.GetType("System.Windows.Forms.Msg"), 0x100), (IntPtr)(int)Keys.Right, IntPtr.Zero });
+                methodPost.Invoke(null, new object[] { txtFocus.Handle, Enum.ToObject(typMsg, 0x100), (IntPtr)(int)Keys.Right, IntPtr.Zero });
                 App.Call("wait", 100);
             })));
         }
