@@ -158,7 +158,7 @@ namespace IxneRio.Tests
             using (new AutoLevelState())
             {
                 GCodeRunTests.Type("G0 X12 Y7");
-                Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text.StartsWith("12.0") && App.Get<Label>("lblYPos").Text.StartsWith("7.0")));
+                Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text == "12.000" && App.Get<Label>("lblYPos").Text == "7.000"));
                 App.Call("picXYMetersToAutoLevelXYOffsets_Click", null, EventArgs.Empty);
                 Assert.Equal(12, Convert.ToDouble(App.Do(() => App.Get<TextBox>("txtAutoLevelXOffset").Text)));
                 Assert.Equal(7, Convert.ToDouble(App.Do(() => App.Get<TextBox>("txtAutoLevelYOffset").Text)));

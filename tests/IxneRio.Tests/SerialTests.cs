@@ -13,7 +13,7 @@ namespace IxneRio.Tests
             Controller.Connect();
             App.Do(() => App.Get<TextBox>("txtCommand").Text = "G0 X10 Y5");
             App.Call("txtCommand_KeyDown", null, new KeyEventArgs(Keys.Enter));
-            Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text.StartsWith("10.0") && App.Get<Label>("lblYPos").Text.StartsWith("5.0")));
+            Assert.True(App.WaitFor(() => App.Get<Label>("lblXPos").Text == "10.000" && App.Get<Label>("lblYPos").Text == "5.000"));
         }
 
         static string X() { return App.Get<Label>("lblXPos").Text; }
