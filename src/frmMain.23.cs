@@ -269,12 +269,13 @@ namespace IxneRio
 
             }
 
-            // For Z, the value stops at " E" or " F" before falling back to the end of the line.
-            // It does not stop at a plain space, so "Z1 S200" would throw.
+            // For Z, the value stops at the next space, as for X and Y, or at the end of the line.
             intX1 = strLine.IndexOf("Z", 0);
             if (intX1 > -1)
             {
                 intX1 = intX1 + 1;
+                intX2 = strLine.IndexOf(" ", intX1);
+                if (intX2 > -1) strLine = strLine.Substring(0, intX2);
                 intX2 = strLine.IndexOf(" E", intX1);
                 if (intX2 > -1)
                 {
@@ -365,8 +366,10 @@ namespace IxneRio
             if (intX1 > -1)
             {
                 intX1 = intX1 + 1;
-                // Here Z stops at any 'E' or 'F' with no leading space. Example: "G1 Z-1F200"
-                // parses as -1, where the other parser would throw.
+                // Here Z stops at the next space, as X and Y do, or before it at any 'E' or 'F' with no
+                // leading space. Example: "G1 Z-1F200" parses as -1, where the other parser would throw.
+                intX2 = strLine.IndexOf(" ", intX1);
+                if (intX2 > -1) strLine = strLine.Substring(0, intX2);
                 intX2 = strLine.IndexOf("E", intX1);
                 if (intX2 > -1)
                 {

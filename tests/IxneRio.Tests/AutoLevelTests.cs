@@ -172,7 +172,7 @@ namespace IxneRio.Tests
             using (new AutoLevelState())
             {
                 AutoLevelState.LoadMap(100, 100, 3, 3, 0, 0.5, 1, 0.25, 0.75, 1.25, 0.5, 1, 1.5);
-                string strProgram = "G90\r\nG01 X50 Y50 Z0 F3000\r\n";
+                string strProgram = "G90\r\nG01 X50 Y50 Z0 A5 F3000\r\n";
                 App.Do(() => { App.Get<TextBox>("txtGCode").Text = strProgram; App.Call("Text2List", strProgram, 0); App.Set("mintUseMCode", 0); });
 
                 App.Call("picChkAutoLevelOnOff_Click", null, EventArgs.Empty);
