@@ -275,8 +275,6 @@ namespace IxneRio
             {
                 intX1 = intX1 + 1;
                 intX2 = strLine.IndexOf(" ", intX1);
-                if (intX2 > -1) strLine = strLine.Substring(0, intX2);
-                intX2 = strLine.IndexOf(" E", intX1);
                 if (intX2 > -1)
                 {
                     Z = Convert.ToDouble(strLine.Substring(intX1, intX2 - intX1).Trim());
