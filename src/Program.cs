@@ -533,11 +533,15 @@ namespace IxneRio
             string strMachineProfileName = "";
             strMachineProfileName = mstrMachineProfileName;
             string strMachineProfileFileSpec = mstrMachineProfileDir + "\\" + strMachineProfileName + ".txt";
-            // If the file is missing, this array of 200 null entries is used instead.
+            // If the file is missing, nothing is read and the current settings are kept.
             string[] strArrMachineProfileData = new string[200];
             if (System.IO.File.Exists(strMachineProfileFileSpec))
             {
                 strArrMachineProfileData = System.IO.File.ReadAllLines(strMachineProfileFileSpec);
+            }
+            else
+            {
+                return;
             }
             int intSettingIndexLine = 1;
             int n = -1;
