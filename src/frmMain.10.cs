@@ -99,6 +99,7 @@ namespace IxneRio
 			}
 			//Fill the Background with the Background Texture
 			gphxButtonUpper.FillRectangle(mTextureBrush1, picBtnX.ClientRectangle);
+			Color colorBackGradientBeginNormal = colorBackGradientBegin;
 			// Buttons are laid side by side, button intLoop covering x from intLoop*intWidth to
 			// (intLoop+1)*intWidth. If intIndex falls outside 0 to intCount-1, no button is
 			// highlighted.
@@ -112,6 +113,7 @@ namespace IxneRio
 					colorBackGradientBegin = colorBestColorGradientLowerLeftMouseOff;
 				} else {
 					intWidthWithMouseOverMod = 0;
+					colorBackGradientBegin = colorBackGradientBeginNormal;
 				}
 				//Set up a rectangle to draw onto the bitmap
 				int intPartitionCutOffHeight = System.Convert.ToInt32(intHeight * 0.2);
