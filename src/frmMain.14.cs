@@ -247,7 +247,7 @@ namespace IxneRio
             if (PostData != null)
             {
                 string strText = System.Text.Encoding.ASCII.GetString(PostData as byte[]);
-                strText = strText.Substring(0, strText.Length - 1);
+                if (strText.Length > 0) { strText = strText.Substring(0, strText.Length - 1); }
                 strText = "";
                 strText += '\0';
                 PostData = System.Text.Encoding.ASCII.GetBytes(strText);
@@ -390,6 +390,7 @@ namespace IxneRio
             if (intClickLocationY < 0) { intClickLocationY = 0; }
             // Y is clamped to the image so a drag outside the control still maps to row 0 or 1.
             if (intClickLocationY > picControlAdjuster.Height - 1) { intClickLocationY = picControlAdjuster.Height - 1; }
+            if (intClickLocationY > intWidthOfAdjustmentSlider * intHeightOfAdjustmentSlider - 1) { intClickLocationY = intWidthOfAdjustmentSlider * intHeightOfAdjustmentSlider - 1; }
             int intClickLocationRow = intClickLocationY / intHeightOfAdjustmentSlider;
 
             int intClickLocationX = 0;
@@ -418,6 +419,7 @@ namespace IxneRio
             // 480 * 24 = 12.5, truncated to column 12.
             intClickLocationX
                 = System.Convert.ToInt32(Math.Truncate(( intClickLocationXA / (double)(intMouseClickLocationXAdjuster * intWidthOfItem)) * intWidthOfItem));
+            if (intClickLocationX > intWidthOfItem - 1) { intClickLocationX = intWidthOfItem - 1; }
             int mintClickLocationColumnAdj = 0;
             int intClickLocationColumnRGB = 0;
             if (intClickLocationRow == 0)
@@ -562,6 +564,7 @@ namespace IxneRio
                     // The font index is scaled by mintInstalledFontCount, so a click at the very
                     // bottom gives the highest index.
                     intMiddle = System.Convert.ToInt32(dblPercentCompleteOfGridPosition * mintInstalledFontCount);
+                    if (intMiddle > mintInstalledFontCount - 1) { intMiddle = mintInstalledFontCount - 1; }
 
                     if (intSlider == 9)
                     {
@@ -968,6 +971,7 @@ namespace IxneRio
                 if (intFindIndex >= mstrIncomingData.Length)
                 {
                     mstrIncomingData = "";
+                    remainingData = "";
                 }
                 else
                 {
