@@ -6,6 +6,7 @@ using AForge.Controls;
 using AForge.Video;
 using AForge.Video.DirectShow;
 using System.Linq;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Management;
 using System.Drawing.Drawing2D;
@@ -1051,19 +1052,19 @@ namespace IxneRio
                         {
                             // GRBL sets the work offset with G10 L20. Firmware 1 uses G92 for the
                             // same step.
-                            strx = ("G10 L20 P1 X" + L1x.ToString()) + " Y" + L1y.ToString();
+                            strx = ("G10 L20 P1 X" + L1x.ToString(CultureInfo.InvariantCulture)) + " Y" + L1y.ToString(CultureInfo.InvariantCulture);
                         }
 
                         else if (mintFirmware == 1)
                         {
-                            strx = ("G92 X" + L1x.ToString()) + " Y" + L1y.ToString();
+                            strx = ("G92 X" + L1x.ToString(CultureInfo.InvariantCulture)) + " Y" + L1y.ToString(CultureInfo.InvariantCulture);
                         }
 
                         mstrarrExtraCommands[mintExtraCommandCount] = strx;
                         mintExtraCommandCount = mintExtraCommandCount + 1;
 
                         //move up to get ready
-                        strx = "G01 X" + mfltarrBatchPrintLocation[t].X + " Y" + mfltarrBatchPrintLocation[t].Y + " F" + mintarrMotorSpeed[1];
+                        strx = "G01 X" + mfltarrBatchPrintLocation[t].X.ToString(CultureInfo.InvariantCulture) + " Y" + mfltarrBatchPrintLocation[t].Y.ToString(CultureInfo.InvariantCulture) + " F" + mintarrMotorSpeed[1];
                         mstrarrExtraCommands[mintExtraCommandCount] = strx;
                         mintExtraCommandCount = mintExtraCommandCount + 1;
 
@@ -1110,12 +1111,12 @@ namespace IxneRio
                         strx = "";
                         if (mintFirmware == 0)
                         {
-                            strx = ("G10 L20 P1 X" + L1x.ToString()) + " Y" + L1y.ToString();
+                            strx = ("G10 L20 P1 X" + L1x.ToString(CultureInfo.InvariantCulture)) + " Y" + L1y.ToString(CultureInfo.InvariantCulture);
                         }
 
                         else if (mintFirmware == 1)
                         {
-                            strx = ("G92 X" + L1x.ToString()) + " Y" + L1y.ToString() + "\r\n";
+                            strx = ("G92 X" + L1x.ToString(CultureInfo.InvariantCulture)) + " Y" + L1y.ToString(CultureInfo.InvariantCulture) + "\r\n";
                         }
                         _spManager.SendCommandToSerialPort(strx);
 
