@@ -418,7 +418,7 @@ namespace IxneRio
 						}
 						if (text == "M6" || text == "M06")
 						{
-							if (IsNumeric(text.Substring(0, 2)))
+							if (IsNumeric(text.Substring(1, 1)))
 							{
 								_ = MessageBox.Show("Change Tool");
 								StopRunningGCodeAndResetVars();
@@ -446,7 +446,7 @@ namespace IxneRio
 						}
 						if (num > 0)
 						{
-							text = text.Substring(0, num - 1);
+							text = text.Substring(0, num);
 							text = text.Trim();
 						}
 						break;
@@ -471,7 +471,7 @@ namespace IxneRio
 					{
 						if (num2 > 0)
 						{
-							text = text.Substring(0, num2 - 1);
+							text = text.Substring(0, num2);
 							text = text.Trim();
 						}
 						break;
@@ -497,7 +497,7 @@ namespace IxneRio
 				Thread.Sleep(5000);
 				intGoToNextLine = 1;
 			}
-			if (strLine.IndexOf("Pause ", 0) > -1)
+			if (strLine.IndexOf("Pause ", 0) == 0)
 			{
 				int millisecondsTimeout = Convert.ToInt32(strLine.Substring(6, strLine.Length - 6));
 				txtControllerState.Text = "Pausing for " + millisecondsTimeout.ToString() + " milliseconds";
@@ -604,7 +604,8 @@ namespace IxneRio
 				}
 				else if (strCommand.Contains(" X") || strCommand.Contains(" Y"))
 				{
-					strCommand = strCommand.Substring(0, num5 + 1) + mintAdjustedFeedRate.ToString();
+					int num6 = strCommand.IndexOf(" ", num5);
+					strCommand = strCommand.Substring(0, num5 + 1) + mintAdjustedFeedRate.ToString() + ((num6 > -1) ? strCommand.Substring(num6) : "");
 				}
 			}
 		}
