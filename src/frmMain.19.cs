@@ -167,7 +167,7 @@ public partial class frmMain: Form
                 // the app fonts plus all installed families.
                 mInstalledFontFamily[i] = family;
 
-                mInstalledFont[i] = new Font(family.ToString(), cboFont.Font.Size);
+                mInstalledFont[i] = new Font(family.Name, cboFont.Font.Size);
 
                 mFontFamilyAll[mintFontCountAll] = mInstalledFontFamily[i];
                 mFontAll[mintFontCountAll] = mInstalledFont[i];
