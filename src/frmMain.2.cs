@@ -286,6 +286,29 @@ namespace IxneRio
             return (value - fromLow) * (toHigh - toLow) / (fromHigh - fromLow) + toLow;
         }
 
+        private bool TryTakeCVSlot()
+        {
+            lock (Locker2)
+            {
+                if (mintInCVUse == 1)
+                {
+                    return false;
+                }
+                mintInCVUse = 1;
+                return true;
+            }
+        }
+
+        private void StoreViewerBitmap(int intCameraViewerBeingDrawn, Bitmap bmpNew)
+        {
+            var bmpOld = mbmpVideo1[intCameraViewerBeingDrawn];
+            mbmpVideo1[intCameraViewerBeingDrawn] = bmpNew;
+            if (bmpOld != null)
+            {
+                bmpOld.Dispose();
+            }
+        }
+
         int GetCameraNameIndexFromCameraSceneAndViewerIndex(int intCameraSceneIndex, int intCameraViewerIndex)
         {
             int intCameraDeviceIndex = 0;
@@ -325,7 +348,7 @@ namespace IxneRio
                 // mintInCVUse is shared by all viewers, so only one frame is analysed at a time. A
                 // viewer that finds it busy shows its last processed frame instead. When it has
                 // none yet, the raw frame is shown.
-                if (mintInCVUse == 1)
+                if (TryTakeCVSlot() == false)
                 {
                     if (mbmpVideo1[intCameraViewerBeingDrawn] != null)
                     {
@@ -381,20 +404,20 @@ namespace IxneRio
                             rect.Y = image.Height - rect.Height;
                         }
 
-                        mbmpVideo1[intCameraViewerBeingDrawn] = mImage.Clone(rect, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+                        StoreViewerBitmap(intCameraViewerBeingDrawn, mImage.Clone(rect, System.Drawing.Imaging.PixelFormat.Format24bppRgb));
                         // Assigning through ref makes the player display the cropped bitmap.
                         image = mImage.Clone(rect, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 					}
                     else
                     {
-                        mbmpVideo1[intCameraViewerBeingDrawn] = (Bitmap)mImage.Clone();
+                        StoreViewerBitmap(intCameraViewerBeingDrawn, (Bitmap)mImage.Clone());
                         image = (Bitmap)mImage.Clone();
 
                     }
                     mImage.Dispose();
 
                 }
-                mbmpVideo1[intCameraViewerBeingDrawn] = (Bitmap)image.Clone();
+                StoreViewerBitmap(intCameraViewerBeingDrawn, (Bitmap)image.Clone());
             }
             mintInLocalUse[intCameraViewerBeingDrawn] = 0;
 
@@ -424,7 +447,7 @@ namespace IxneRio
 
 			if (intWithCV == 1 && mintBypassOpenCV == 0 && mstrGRBLStatus != "Run")
             {
-                if (mintInCVUse == 1)
+                if (TryTakeCVSlot() == false)
                 {
                     if (mbmpVideo1[intCameraViewerBeingDrawn] != null)
                     {
@@ -460,7 +483,13 @@ namespace IxneRio
                     int intTopVideoWidth = image.Width;
                     int intTopVideoHeight = image.Height;
 
-                    objectsImage = null;
+                    lock (Locker2)
+                    {
+                        if (mintInCVUse == 0)
+                        {
+                            objectsImage = null;
+                        }
+                    }
 
                     Rectangle rect = mRectTopCameraZoom[mintCameraSceneIndex, mintTopCameraZoomModePerCameraViewMode[mintCameraSceneIndex]];
 
@@ -518,7 +547,7 @@ namespace IxneRio
 
 			if (intWithCV == 1 && mintBypassOpenCV == 0 && mstrGRBLStatus != "Run")
             {
-                if (mintInCVUse == 1)
+                if (TryTakeCVSlot() == false)
                 {
                     if (mbmpVideo1[intCameraViewerBeingDrawn] != null)
                     {
@@ -556,7 +585,13 @@ namespace IxneRio
                 int intTopVideoWidth = image.Width;
                 int intTopVideoHeight = image.Height;
 
-                objectsImage = null;
+                lock (Locker2)
+                {
+                    if (mintInCVUse == 0)
+                    {
+                        objectsImage = null;
+                    }
+                }
 
 				Rectangle rect = mRectTopCameraZoom[mintCameraSceneIndex, mintTopCameraZoomModePerCameraViewMode[mintCameraSceneIndex]];
 
@@ -1033,8 +1068,8 @@ namespace IxneRio
             int height1 = videoSourcePlayer[0].Height;
 
             // Centres the crop on the zoom centre, then clamps it inside 1920x1080. It clamps to 0
-            // again in case the crop is larger than the frame. mintX and mintY now hold the crop
-            // origin, not the click.
+            // again in case the crop is larger than the frame. mintX and mintY hold the crop
+            // origin until the click is put back below.
             mintX = mintCenterX - Convert.ToInt32(rect.Width / 2);
             if (mintX < 0)
             {
@@ -1066,6 +1101,9 @@ namespace IxneRio
 
             mRectTopCameraZoom[mintCameraSceneIndex, mintTopCameraZoomModePerCameraViewMode[mintCameraSceneIndex]].X = mintX;
             mRectTopCameraZoom[mintCameraSceneIndex, mintTopCameraZoomModePerCameraViewMode[mintCameraSceneIndex]].Y = mintY;
+
+            mintX = e.X;
+            mintY = e.Y;
 
             // A pending colour pick becomes active here, and the next CV frame samples it.
             if (mintSetColorMode == 1)
