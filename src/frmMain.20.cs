@@ -633,7 +633,7 @@ namespace IxneRio
                                 }
                                 txtMyTextToDraw.Text = tmpCharString;
 
-                                mintObjRect[newObjectIndex].Y = mintObjY1[objNum] - mintObjRect[objNum].Height;
+                                mintObjRect[newObjectIndex].Y = mintObjY1[newObjectIndex] - mintObjRect[newObjectIndex].Height;
                             }
                             else
                                 if ((mintObjectType[newObjectIndex] == 2) || (mintObjectType[newObjectIndex] == 3))
@@ -644,7 +644,7 @@ namespace IxneRio
                                 {
                                     mintObjRect[newObjectIndex].Y = mRectSel.Y + mRectSel.Height - mintObjRect[objNum].Y + FlipY;
                                 }
-                            mptObjRotateAtPoint[newObjectIndex].Y = FlipSelRectBeforeFlip.Y + (mRectSel.Y + mRectSel.Width - mptObjRotateAtPoint[objNum].Y) + FlipY;
+                            mptObjRotateAtPoint[newObjectIndex].Y = FlipSelRectBeforeFlip.Y + (mRectSel.Y + mRectSel.Height - mptObjRotateAtPoint[objNum].Y) + FlipY;
                             mfltObjRotateDegrees[newObjectIndex] = mfltObjRotateDegrees[objNum] - 180.0f;
                             mintObjCenter[newObjectIndex].X = mintObjCenter[objNum].X + FlipX;
                         }
