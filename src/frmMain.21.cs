@@ -43,8 +43,8 @@ public partial class frmMain : System.Windows.Forms.Form
 		this.lblGCodeLineIndexAndCount.Visible = true;
 
 		// The bar's value is a zero-based line index, so its maximum is one less than the line
-		// count. For example, 10 lines give a maximum of 9.
-		progressBarRunGCode.Maximum = lstGCode.Items.Count - 1;
+		// count, and never below zero. For example, 10 lines give a maximum of 9.
+		progressBarRunGCode.Maximum = Math.Max(0, lstGCode.Items.Count - 1);
 		progressBarRunGCode.Value = 0;
 
 		// The loop does not stop at a match, so if names repeat, the last matching entry stays

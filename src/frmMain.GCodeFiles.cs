@@ -51,7 +51,7 @@ namespace IxneRio
             lblGCodeLineIndexAndCount.Text = "GCode: " + 0 + " / " + lstGCode.Items.Count;
             lblGCodeLineIndexAndCount.Visible = true;
 
-            progressBarRunGCode.Maximum = lstGCode.Items.Count - 1;
+            progressBarRunGCode.Maximum = Math.Max(0, lstGCode.Items.Count - 1);
             progressBarRunGCode.Value = 0;
         }
 
