@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Media;
 using System.Windows.Forms;
 using System.Security.Cryptography;
@@ -33,6 +34,10 @@ namespace IxneRio
             mintCancel = 0;
             Pen penBlack = new Pen(Color.Black, 1);
 
+            if (TextBoxesHoldNumbers(new TextBox[] { txtTotalZCutDepth, txtSafeZ, txtZCutDepthPerPass }, new string[] { "Total Z Cut Depth", "Safe Z", "Z Cut Depth Per Pass" }) == false)
+            {
+                return;
+            }
             // The depth entered is positive and is made negative here, since cuts go below Z zero.
             Double dblTotalZCutDepth = Convert.ToDouble(txtTotalZCutDepth.Text) * -1;
 
@@ -42,8 +47,11 @@ namespace IxneRio
           
             string strUserHeader = txtHeader.Text;
             string strUserFooter = txtFooter.Text;
-            txtXsize.Text = "";
-            txtYsize.Text = "";
+            if (chkAutoSize.Checked == true)
+            {
+                txtXsize.Text = "";
+                txtYsize.Text = "";
+            }
 
             PreChecks(ref strWork, ref intWork, ref strMaxFunction, ref strUserHeader, ref strUserFooter);
 
@@ -461,6 +469,10 @@ namespace IxneRio
                 for (int i = intValue1; i < intValue2; i++)
                 {
                     intPointCount = intPointCount + gpObject[i].PointCount;
+                    if (intPathObjectType[i] != 4 && intPathObjectType[i] != 5 && intPathObjectType[i] != 9)
+                    {
+                        intPointCount++;
+                    }
                 }
                 if (intLargestPointCount < intPointCount)
                 {
@@ -513,11 +525,11 @@ namespace IxneRio
                             }
                             if (chkInvertX.Checked == true)
                             {
-                                intXScaled = boundsAllObjects.X - intXScaled;
+                                intXScaled = boundsAllObjects.Width - intXScaled;
                             }
                             if (chkInvertY.Checked == true)
                             {
-                                intYScaled = boundsAllObjects.Y - intYScaled;
+                                intYScaled = boundsAllObjects.Height - intYScaled;
                             }
                             // The offset is applied after scaling and the result is rounded to 3
                             // decimals, which sets the precision of the output coordinates.
@@ -550,8 +562,8 @@ namespace IxneRio
                             intTotalpts++;
                         }
                         // Closed shapes get their first point added again so the cut finishes the
-                        // loop. Lines and beziers are open and are left as they are.
-                        if (intPathObjectType[i] != 5 && intPathObjectType[i] != 9)
+                        // loop. Arcs, lines and beziers are open and are left as they are.
+                        if (intPathObjectType[i] != 4 && intPathObjectType[i] != 5 && intPathObjectType[i] != 9)
                         {
                             if (intSwapXY == 0)
                             {
@@ -735,27 +747,27 @@ namespace IxneRio
                         {
                             mdblZ = Math.Round((double)intPass * ZCutDepthPerPass * -1, 3);
                             double dblTheZ = Math.Round((double)ZSafe + mdblZ, 3);
-                            mdblZ = Math.Round((double)(intPass + 1) * ZCutDepthPerPass * -1, 3);
-                            strbldGCode.Append("G01 Z" + dblTheZ.ToString() + " F" + mintMaxDiagonalFeedRate.ToString() + "\r\n");
+                            mdblZ = Math.Round(Math.Max((double)(intPass + 1) * ZCutDepthPerPass * -1, dblTotalZCutDepth), 3);
+                            strbldGCode.Append("G01 Z" + dblTheZ.ToString(CultureInfo.InvariantCulture) + " F" + mintMaxDiagonalFeedRate.ToString() + "\r\n");
                             float intX = ptLines[intActualPath, intNow].X;
                             float intY = ptLines[intActualPath, intNow].Y;
                             PointF ptTemp = new PointF(intX, intY);
-                            strbldGCode.Append("G01 X" + intX.ToString() + " Y" + intY.ToString() + " F" + mintMaxDiagonalFeedRate.ToString() + "\r\n");
-                            strbldGCode.Append("G01 Z" + mdblZ.ToString() + strGCodeFeedPlunge + "\r\n");
+                            strbldGCode.Append("G01 X" + intX.ToString(CultureInfo.InvariantCulture) + " Y" + intY.ToString(CultureInfo.InvariantCulture) + " F" + mintMaxDiagonalFeedRate.ToString() + "\r\n");
+                            strbldGCode.Append("G01 Z" + mdblZ.ToString(CultureInfo.InvariantCulture) + strGCodeFeedPlunge + "\r\n");
                         }
                         else // continue with the rest of the points
                         {
                             float inX = ptLines[intActualPath, intNow].X;
                             float inY = ptLines[intActualPath, intNow].Y;
                             PointF ptTemp = new PointF(inX, inY);
-                            strbldGCode.Append("G01 X" + inX.ToString() + " Y" + inY.ToString() + " F" + txtCutFeed.Text + "\r\n");
+                            strbldGCode.Append("G01 X" + inX.ToString(CultureInfo.InvariantCulture) + " Y" + inY.ToString(CultureInfo.InvariantCulture) + " F" + txtCutFeed.Text + "\r\n");
                         }
                     }
                 }
             }
 
             // The tool is raised to the safe height before the user footer is added.
-            strbldGCode.Append("G01 Z" + ZSafe.ToString() + "\r\n");
+            strbldGCode.Append("G01 Z" + ZSafe.ToString(CultureInfo.InvariantCulture) + "\r\n");
 
 
 
@@ -795,6 +807,7 @@ namespace IxneRio
                 if (mintCancelGCodeGen == 1)
                 {
                     mintCancelGCodeGen = 0;
+                    mintCancel = 1;
                     return;
                 }
 

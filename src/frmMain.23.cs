@@ -85,8 +85,7 @@ namespace IxneRio
             intLineCount = 0;
             mintCancelGCodeGen = 0;
 
-            // Safe Z and depth per pass are read without checks. A non-numeric entry throws here
-            // before any G-code is built.
+            // Safe Z and depth per pass were checked to be numbers before the pre-checks.
             ZSafe = Convert.ToDouble(txtSafeZ.Text);
             ZCutDepthPerPass = Convert.ToDouble(txtZCutDepthPerPass.Text);
 
