@@ -680,6 +680,7 @@ namespace IxneRio
                             }
 
                             GetNonSelectedObjectListFromSelectedObjectList();
+                            return;
 
                         }
 
@@ -817,10 +818,10 @@ namespace IxneRio
             var Xmltpier = new float();
             var Ymltpier = new float();
 
-            // These are integer divisions, done before the result is stored in float. Any drawing
-            // area wider than 1920 or taller than 1080 gives a factor of 0.
-            Xmltpier = 1920 / picDraw.Width;
-            Ymltpier = 1080 / picDraw.Height;
+            // These are float divisions, so a drawing area of any size gives a fractional
+            // factor.
+            Xmltpier = 1920f / picDraw.Width;
+            Ymltpier = 1080f / picDraw.Height;
 
             X = Convert.ToInt32(mintObjRect[intObjectIndex].X * Xmltpier);
             Y = Convert.ToInt32(mintObjRect[intObjectIndex].Y * Ymltpier);
