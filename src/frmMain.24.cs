@@ -645,8 +645,8 @@ namespace IxneRio
 				{
 					mintSelectedMode = 0;
 					mintSelectedObjectCount = 0;
-					// The height uses the X distance, so this rectangle is always square.
-					Rectangle R2 = new Rectangle(mintX1, mintY1, System.Math.Abs(mintX2 - mintX1), System.Math.Abs(mintX2 - mintX1));
+					// The width uses the X distance and the height uses the Y distance.
+					Rectangle R2 = new Rectangle(System.Math.Min(mintX1, mintX2), System.Math.Min(mintY1, mintY2), System.Math.Abs(mintX2 - mintX1), System.Math.Abs(mintY2 - mintY1));
 					GetSelectedObjectList(R2, 1);
 					
 					GraphicsPath gus = new GraphicsPath();
@@ -694,7 +694,7 @@ namespace IxneRio
 					mintSelectedObjectCount = 0;
 				}
 
-                r = new Rectangle(mintX1, mintY1, System.Math.Abs(mintX2 - mintX1), System.Math.Abs(mintY2 - mintY1));
+                r = new Rectangle(System.Math.Min(mintX1, mintX2), System.Math.Min(mintY1, mintY2), System.Math.Abs(mintX2 - mintX1), System.Math.Abs(mintY2 - mintY1));
                 GetSelectedObjectList(r, 1);
 
                 //Highlight the Selected Objects
