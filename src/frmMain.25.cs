@@ -11,6 +11,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Collections;
+using System.Globalization;
 
 namespace IxneRio
 {
@@ -354,7 +355,7 @@ namespace IxneRio
                 // 25-pixel move right gives X2.5.
                 double relativeX = Math.Round((mintX2 - mintLastX2) / Convert.ToDouble(txtXscale.Text), 3);
                 double relativeY = Math.Round((mintLastY2 - mintY2) / Convert.ToDouble(txtYscale.Text), 3);
-                command = "G91 G01 X" + relativeX.ToString() + " Y" + relativeY.ToString() + " F" + txtAdjustedFeedRate.Text;
+                command = "G91 G01 X" + relativeX.ToString(CultureInfo.InvariantCulture) + " Y" + relativeY.ToString(CultureInfo.InvariantCulture) + " F" + txtAdjustedFeedRate.Text;
             }
             else if (mintXYPlaneRelative1Absolute2 == 2)
             {
@@ -362,7 +363,7 @@ namespace IxneRio
                 // Absolute mode measures Y from the bottom of the drawing area so it matches the
                 // machine's upward Y.
                 scaledY = Math.Round(Convert.ToDouble((picDraw.Height - mintY2) / Convert.ToDouble(txtYscale.Text)), 3);
-                command = "G90 G01 X" + scaledX.ToString() + " Y" + scaledY.ToString() + " F" + txtAdjustedFeedRate.Text;
+                command = "G90 G01 X" + scaledX.ToString(CultureInfo.InvariantCulture) + " Y" + scaledY.ToString(CultureInfo.InvariantCulture) + " F" + txtAdjustedFeedRate.Text;
             }
             // New moves are queued only while ten or more slots remain free. When the queue is
             // that full, moves are dropped.
@@ -399,8 +400,8 @@ namespace IxneRio
                 mintCommandsToSendBufferCount++;
                 mstrCommandsToSendBuffer[mintCommandsToSendBufferCount - 1] = command;
                 scaledX = Convert.ToDouble(mintX1 / Convert.ToDouble(txtXscale.Text));
-                scaledY = Math.Round(Convert.ToDouble((picDraw.Height - mintY2) / Convert.ToDouble(txtYscale.Text)), 3);
-                command = "G90 G00 X" + scaledX.ToString() + " Y" + scaledY.ToString();
+                scaledY = Math.Round(Convert.ToDouble((picDraw.Height - mintY1) / Convert.ToDouble(txtYscale.Text)), 3);
+                command = "G90 G00 X" + scaledX.ToString(CultureInfo.InvariantCulture) + " Y" + scaledY.ToString(CultureInfo.InvariantCulture);
                 mintCommandsToSendBufferCount++;
                 mstrCommandsToSendBuffer[mintCommandsToSendBufferCount - 1] = command;
                 command = "G90 Z" + txtZCutDepthPerPass.Text;
@@ -423,13 +424,13 @@ namespace IxneRio
             {
                 double relativeX = Math.Round((mintX2 - mintLastX2) / Convert.ToDouble(txtXscale.Text), 3);
                 double relativeY = Math.Round((mintLastY2 - mintY2) / Convert.ToDouble(txtYscale.Text), 3);
-                command = "G91 G01 X" + relativeX.ToString() + " Y" + relativeY.ToString() + " F" + txtAdjustedFeedRate.Text;
+                command = "G91 G01 X" + relativeX.ToString(CultureInfo.InvariantCulture) + " Y" + relativeY.ToString(CultureInfo.InvariantCulture) + " F" + txtAdjustedFeedRate.Text;
             }
             else if (mintXYPlaneRelative1Absolute2 == 2)
             {
                 scaledX = Math.Round(Convert.ToDouble(mintX2 / Convert.ToDouble(txtXscale.Text)), 3);
-                scaledY = Math.Round(Convert.ToDouble(mintY2 / Convert.ToDouble(txtYscale.Text)), 3);
-                command = "G90 G01 X" + scaledX.ToString() + " Y" + scaledY.ToString() + " F" + txtAdjustedFeedRate.Text;
+                scaledY = Math.Round(Convert.ToDouble((picDraw.Height - mintY2) / Convert.ToDouble(txtYscale.Text)), 3);
+                command = "G90 G01 X" + scaledX.ToString(CultureInfo.InvariantCulture) + " Y" + scaledY.ToString(CultureInfo.InvariantCulture) + " F" + txtAdjustedFeedRate.Text;
             }
             if (mintCommandsToSendBufferCount + 1 <= mintCommandsToSendBufferCountMax - 10)
             {
@@ -603,8 +604,6 @@ namespace IxneRio
                 }
                 MessageBox.Show("You need to install the Camotics Software first.");
                 string downloadUrl = "http://camotics.org/download.html";
-                // Clearing the temp path here means the next preview writes to an empty file name.
-                mstrTempGCodeFileSpec = "";
                 Process browser = new Process();
                 browser.EnableRaisingEvents = false;
                 browser.StartInfo.Arguments = "";
@@ -743,18 +742,23 @@ namespace IxneRio
                 Region[] characterRegions;
                 // Each character gets its own measurable range, so one region comes back per
                 // character. Windows limits how many ranges one StringFormat may hold.
-                for (int i = 0; i < text.Length; i++)
+                for (int start = 0; start < text.Length; start += 32)
                 {
-                    characterRanges.Add(new CharacterRange(i, 1));
-                }
-                stringFormat.SetMeasurableCharacterRanges(characterRanges.ToArray());
-                characterRegions = gr.MeasureCharacterRanges(text, font, rect, stringFormat);
-                for (int i = 0; i < text.Length; i++)
-                {
-                    // Regions come back in the same order as the ranges were added, so index i is
-                    // character i.
-                    Rectangle bounds = Rectangle.Round(characterRegions[i].GetBounds(gr));
-                    gr.DrawRectangle(Pens.Red, bounds);
+                    int count = Math.Min(32, text.Length - start);
+                    characterRanges.Clear();
+                    for (int i = start; i < start + count; i++)
+                    {
+                        characterRanges.Add(new CharacterRange(i, 1));
+                    }
+                    stringFormat.SetMeasurableCharacterRanges(characterRanges.ToArray());
+                    characterRegions = gr.MeasureCharacterRanges(text, font, rect, stringFormat);
+                    for (int i = 0; i < count; i++)
+                    {
+                        // Regions come back in the same order as the ranges were added, so index i is
+                        // character start + i.
+                        Rectangle bounds = Rectangle.Round(characterRegions[i].GetBounds(gr));
+                        gr.DrawRectangle(Pens.Red, bounds);
+                    }
                 }
             }
         }

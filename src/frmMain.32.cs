@@ -909,7 +909,6 @@ namespace IxneRio
                         // The download page is passed to Process.Start as a file name, which hands
                         // it to the shell's default handler.
                         string Program2 = @"http://camotics.org/download.html";
-                        mstrTempGCodeFileSpec = "";
                         var process = new Process
                         {
                             StartInfo = { FileName = Program2, Arguments = "" },
