@@ -152,10 +152,10 @@ namespace IxneRio
             // Each ring's step count is how many average-width letters fit around that perimeter,
             // so one letter advances the angle by 1/textstepsize of a turn. Example: 366 / 12 ≈ 30
             // steps of 12° each. Every ring divides here, even when its text is empty.
-            int textstepsize1 = (int)(circumference / letterSpacePixels1);
-            int textstepsize2 = (int)(circumference / letterSpacePixels2);
-            int textstepsize3 = (int)(circumference / letterSpacePixels3);
-            int textstepsize4 = (int)(circumference / letterSpacePixels4);
+            int textstepsize1 = Math.Max(1, (int)(circumference / letterSpacePixels1));
+            int textstepsize2 = Math.Max(1, (int)(circumference / letterSpacePixels2));
+            int textstepsize3 = Math.Max(1, (int)(circumference / letterSpacePixels3));
+            int textstepsize4 = Math.Max(1, (int)(circumference / letterSpacePixels4));
 
             Pen pen = new Pen(Color.Black, 1);
 
@@ -589,6 +589,10 @@ namespace IxneRio
                 txtFontSize.Text = Convert.ToString(mintObjectFontSize[mintTmpObjIndex]);
                 Int32 FontStyle1;
                 FontStyle1 = mintObjectFontStyle[mintTmpObjIndex];
+                chkStrikeout.Checked = false;
+                chkUnderline.Checked = false;
+                chkItalic.Checked = false;
+                chkBold.Checked = false;
                 // The style word is decoded from the highest bit down, subtracting each bit as it
                 // is found. For example, 11 gives Strikeout, Italic and Bold.
                 if (FontStyle1 >= 8)
@@ -790,6 +794,9 @@ namespace IxneRio
             mintObjectFontSize4[tmpObjectIndex] = mintObjectFontSize4[intFromObjectIndex1];
 
             mintObjectDrawEllipse[tmpObjectIndex] = mintObjectDrawEllipse[intFromObjectIndex1];
+            mintObjectFlipX[tmpObjectIndex] = mintObjectFlipX[intFromObjectIndex1];
+            mintObjectFlipY[tmpObjectIndex] = mintObjectFlipY[intFromObjectIndex1];
+            mintObjectMirror[tmpObjectIndex] = mintObjectMirror[intFromObjectIndex1];
 
             mintObjX1[tmpObjectIndex] = mintObjX1[intFromObjectIndex1];
             mintObjY1[tmpObjectIndex] = mintObjY1[intFromObjectIndex1];
