@@ -189,12 +189,12 @@ namespace IxneRio
                 }
                 else if (mintDrawMode == 10)
                 {
-                    // The second test overrides the first. Any height below 43 becomes 4, so gears
-                    // are either 4 or at least 43 in size.
+                    // The second test overrides the first. Any height below 43 becomes 43, so gears
+                    // are at least 43 in size.
                     if (intHeight < 4)
                         intHeight = 4;
                     if (intHeight < 43)
-                        intHeight = 4;
+                        intHeight = 43;
                     mintObjX2[i] = mintX1 + intHeight;
                     mintObjY2[i] = mintY1 + intHeight;
                     mintObjRect[i].Width = intHeight;
@@ -572,9 +572,9 @@ namespace IxneRio
 
         /// <summary>
         /// Grows or shrinks the font in 10% steps until the measured width lands between 93% and
-        /// 100% of intWidth. intHeight is never consulted. Zero is treated as 40. If no size
-        /// reaches that band (stepping overshoots it, the string is empty, or intWidth is 0 or
-        /// less), the loop never ends. Each pass creates a Font and a Graphics that are not
+        /// 100% of intWidth. intHeight is never consulted. Zero is treated as 40. An empty string
+        /// keeps its size. If no size reaches that band (stepping overshoots it, or intWidth is 0
+        /// or less), the loop never ends. Each pass creates a Font and a Graphics that are not
         /// disposed.
         /// </summary>
         private void GetRightFontSizeForTheJob(string strTextInput, string strFontName, ref float fltFontSize, int intWidth, int intHeight)
@@ -587,6 +587,11 @@ namespace IxneRio
                 if (fltFontSize == 0)
                 {
                     fltFontSize = 40;
+                }
+
+                if (string.IsNullOrEmpty(strTextInput))
+                {
+                    break;
                 }
 
                 Font myFont = new Font(strFontName, fltFontSize);
