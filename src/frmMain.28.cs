@@ -249,15 +249,14 @@ namespace IxneRio
                 if (txtSizeIncDec.Text == "") txtSizeIncDec.Text = "0";
                 double intSizePercentStartDec = Convert.ToDouble(txtSizeIncDec.Text);
                 txtDecToSize.Text = txtDecToSize.Text.Trim();
-                if (txtDecToSize.Text != "" && txtDecToSize.Text != "0")
+                if (txtDecToSize.Text != "" && txtDecToSize.Text != "0" && intSizePercentStartDec > 0)
                 {
                     double intDecToSizePercent = Convert.ToDouble(txtDecToSize.Text);
                     intCopyObjectPercent = intSizePercentStartDec;
                     // Shrinking: each copy is smaller by a further step of percent, starting at
                     // one step. The loop runs while the remaining size stays above the target
                     // percent. For example, a step of 10 and a target of 50 give copies at 90, 80,
-                    // 70 and 60 percent. A step of 0 or less never ends the loop except through
-                    // the 9900 cap.
+                    // 70 and 60 percent. A step of 0 or less makes no copies.
                     while (((100 - intCopyObjectPercent) > intDecToSizePercent))
                     {
                         CopyObject(intFromObjectIndex, 1);
@@ -284,7 +283,7 @@ namespace IxneRio
                     }
                 }
                 txtIncToSize.Text = txtIncToSize.Text.Trim();
-                if (txtIncToSize.Text != "" && txtIncToSize.Text != "0")
+                if (txtIncToSize.Text != "" && txtIncToSize.Text != "0" && intSizePercentStartDec > 0)
                 {
                     double intIncToSizePercent = Convert.ToDouble(txtIncToSize.Text);
                     intCopyObjectPercent = intSizePercentStartDec;
@@ -876,7 +875,8 @@ namespace IxneRio
 
         private void btnDeleteDrawingFile_Click(object sender, EventArgs e)
         {
-            // This needs a list selection; with none, SelectedItem is null and ToString throws.
+            // This needs a list selection; with none, nothing is deleted.
+            if (lstDrawingFiles.SelectedItem == null) return;
             string strDeleteDrawingFilename = mstrDrawingFilesDir + "\\" + lstDrawingFiles.SelectedItem.ToString() + ".txt";
             int savedSelectedIndex = lstDrawingFiles.SelectedIndex;
             System.IO.File.Delete(strDeleteDrawingFilename);
