@@ -62,6 +62,8 @@ namespace IxneRio
 
             }
 
+            if (intLines >= sArray.Length) return;
+
             //find the " = " then keep everything to the right of it.
             intPos = sArray[intLines].IndexOf(" = ", 0);
             // Each value is the text after the first " = ". The line order here has to match the
@@ -486,26 +488,24 @@ namespace IxneRio
                                                                 // This skips one line between the last flag and the
                                                                 // header, which is taken to be the header label.
                                                                 intLine++;
-                                                                // Each pass replaces txtHeader.Text instead of
-                                                                // adding to it, so the box ends up holding only the
-                                                                // last line before "Footer = ". The loop reads past
-                                                                // the end of the array if the marker is missing.
-                                                                do
+                                                                // Each pass adds the line to txtHeader.Text, so the
+                                                                // box holds every line before "Footer = ". The loop
+                                                                // stops at the end of the array if the marker is missing.
+                                                                this.txtHeader.Text = "";
+                                                                while (intLine < sArray.Length && sArray[intLine] != "Footer = ")
                                                                 {
-                                                                    this.txtHeader.Text = sArray[intLine];
+                                                                    this.txtHeader.Text = this.txtHeader.Text + sArray[intLine] + "\r\n";
                                                                     intLine++;
                                                                 }
-                                                                while (sArray[intLine] != "Footer = ");
                                                                 intLine++;
-                                                                // The same replacement applies here: txtFooter ends
-                                                                // up holding only the file's last line.
-                                                                do
+                                                                // The same joining applies here: txtFooter holds
+                                                                // every remaining line of the file.
+                                                                this.txtFooter.Text = "";
+                                                                while (intLine < sArray.Length)
                                                                 {
-                                                                    this.txtFooter.Text = sArray[intLine];
+                                                                    this.txtFooter.Text = this.txtFooter.Text + sArray[intLine] + "\r\n";
                                                                     intLine++;
                                                                 }
-
-                                                                while (intLine < sArray.Length);
                                                                 intLine++;
 
 
