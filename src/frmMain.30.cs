@@ -57,6 +57,7 @@ namespace IxneRio
                     var result = System.Windows.Forms.MessageBox.Show("This Drawing has " + strLines.Length.ToString() + " lines, and is too big to load all of it. The maximum number of lines is 600,000, with a maximum of 50,000 drawing objects. If you continue, it will load what it can. \r\n\r\n Do you want to continue loading the drawing?", "", System.Windows.Forms.MessageBoxButtons.YesNo);
                     if (result == System.Windows.Forms.DialogResult.No || result == System.Windows.Forms.DialogResult.Cancel)
                     {
+                        mintDrawingLoading = 0;
                         return;
                     }
                 }
@@ -85,21 +86,22 @@ namespace IxneRio
                     if (intObjTotal + intAdded >= 50000 || intAction >= 50000)
                     {
                         intTooBig = 1;
-                        mintObjectActionCount = intObjTotal;
-                        mintObjectActiveActionCount = intActiveObjTotal;
+                        // Moves intLine past the remaining per-action counts to the separator line.
+                        intLine += mintObjectActionCount - intAction;
+                        mintObjectActionCount = intAction;
+                        mintObjectActiveActionCount = Math.Min(mintObjectActiveActionCount, intAction);
                         if (intAlreadyWarned == 0)
                         {
                             var result = System.Windows.Forms.MessageBox.Show("This Drawing has more than the maximum 50,000 objects allowed for a drawing. If you continue, it will load what it can. \r\n\r\n Do you want to continue loading the drawing?", "", System.Windows.Forms.MessageBoxButtons.YesNo);
                             if (result != System.Windows.Forms.DialogResult.No && result != System.Windows.Forms.DialogResult.Cancel)
                             {
-                                // Yes skips to the next action without adding this one or
-                                // advancing intLine.
-                                continue;
+                                // Yes keeps the actions counted so far and goes on to read the
+                                // objects.
+                                break;
                             }
+                            // Reached on No. No objects are read in that case.
+                            intStopLoading = 1;
                         }
-                        // Reached on No, or when the user was already warned by the line limit. No
-                        // objects are read in that case.
-                        intStopLoading = 1;
                         break;
                     }
                     intObjTotal += intAdded;
@@ -194,6 +196,8 @@ namespace IxneRio
                             }
                         }
                         int intBlockLength = intOffset;
+                        // A drawing cut at the 50,000-object limit stops at the last slot.
+                        if (intObj + 1 >= 50000) break;
                         intObj++;
                         // The slot may hold values from an earlier drawing. Fields that this
                         // object's type does not read must be cleared first.
@@ -806,6 +810,10 @@ namespace IxneRio
             string strHTML = GetHTML("http://ipcheck.example/GetIPAddress.asp");
             int index = strHTML.IndexOf("<BODY>\n\n");
             int endIndex = strHTML.IndexOf("<BR><BR>");
+            if (index < 0 || endIndex < index + "<BODY>\n\n".Length)
+            {
+                return "";
+            }
             return strHTML.Substring(index + "<BODY>\n\n".Length, endIndex - "<BODY>\n\n".Length - index);
         }
 
