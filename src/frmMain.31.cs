@@ -953,8 +953,9 @@ namespace IxneRio
                 requestStream.Write(fileBytes, 0, fileBytes.Length);
                 requestStream.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
