@@ -25,7 +25,7 @@ namespace IxneRio
             Bitmap screenShot = new Bitmap(this.Width, this.Height, PixelFormat.Format32bppPArgb);
             Graphics g = Graphics.FromImage(screenShot);
             Size clientSize = new Size(this.Width, this.Height);
-            g.CopyFromScreen(this.ClientRectangle.X, this.ClientRectangle.Y, 0, 0, clientSize, CopyPixelOperation.SourceCopy);
+            g.CopyFromScreen(this.Left, this.Top, 0, 0, clientSize, CopyPixelOperation.SourceCopy);
             mstrScreenShotFileSpec = mstrScreenShotsDir + @"\" + GetNextFileNameAvailable(mstrScreenShotsDir, "ScreenShot", ".jpg", "-");
             Image img1 = screenShot;
             SaveImageToJpgFileWithQualityLevel(mstrScreenShotFileSpec, img1, 99);
@@ -115,7 +115,7 @@ namespace IxneRio
                     Bitmap screenShot = new Bitmap(this.Width, this.Height, PixelFormat.Format32bppPArgb);
                     Graphics g = Graphics.FromImage(screenShot);
                     Size clientSize = new Size(this.Width, this.Height);
-                    g.CopyFromScreen(this.ClientRectangle.X, this.ClientRectangle.Y, 0, 0, clientSize, CopyPixelOperation.SourceCopy);
+                    g.CopyFromScreen(this.Left, this.Top, 0, 0, clientSize, CopyPixelOperation.SourceCopy);
                     // The name ends in .bmp but the image goes through the PNG encoder, so the
                     // file holds PNG data under a .bmp extension.
                     mstrScreenShotFileSpec = mstrScreenShotsDir + @"\" + GetNextFileNameAvailable(mstrScreenShotsDir, "ScreenShot", ".bmp", "-");

@@ -77,11 +77,10 @@ namespace IxneRio
 
                         Graphics memoryGraphics = Graphics.FromImage(bmp);
                         Size s = new Size(this.Width, this.Height);
-                        // CopyFromScreen takes screen coordinates, and ClientRectangle.X/Y are
-                        // normally 0. The capture is therefore the top-left Width x Height area of
-                        // the screen, which matches the form only while the form sits at 0,0.
-                        memoryGraphics.CopyFromScreen(this.ClientRectangle.X,
-                                                      this.ClientRectangle.Y,
+                        // CopyFromScreen takes screen coordinates, so the capture starts at the
+                        // form's top-left corner.
+                        memoryGraphics.CopyFromScreen(this.Left,
+                                                      this.Top,
                                                       0, 0, s,
                                                       CopyPixelOperation.SourceCopy);
 
