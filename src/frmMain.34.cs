@@ -469,6 +469,10 @@ namespace IxneRio
 
             // The path is built from the selected item, so an item must be selected. The file is
             // deleted before the list entry is removed.
+            if (lstBox.SelectedItem == null)
+            {
+                return;
+            }
             string strFileNameToReload = strPath + "\\" + lstBox.SelectedItem.ToString();
             int intSelectedIndex = lstBox.SelectedIndex;
             int topindex = lstBox.TopIndex;
@@ -743,7 +747,10 @@ namespace IxneRio
                 {
                     txtCommand.Text = txtCommand.Text.Replace(":", "");
                     int intNewIndex = Convert.ToInt32(txtCommand.Text.Substring(4, txtCommand.Text.Length - 4));
-                    lstGCode.SelectedIndex = intNewIndex;
+                    if (intNewIndex < lstGCode.Items.Count)
+                    {
+                        lstGCode.SelectedIndex = intNewIndex;
+                    }
                     return;
                 }
             }
