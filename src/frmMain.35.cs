@@ -42,11 +42,10 @@ namespace IxneRio
 			// first call, or the Dispose call throws.
 			if (mstrCurrentTextureFileSpec != strTextureFileSpec) {
 				mstrCurrentTextureFileSpec = strTextureFileSpec;
-				mTextureBrush1.Dispose();
-				// Image.FromFile throws if the file is missing or is not a readable image.
-				// mstrCurrentTextureFileSpec is updated before the load, so after a failure the
-				// next call with the same spec skips the reload.
+				// Image.FromFile throws if the file is missing or is not a readable image. The old
+				// brush is disposed only after the load, so after a failure it is still used.
 				mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec);
+				mTextureBrush1.Dispose();
 				mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0,0,mTextureBitmap.Width,mTextureBitmap.Height));
 			}
 			
@@ -591,7 +590,7 @@ namespace IxneRio
                        // The height label is centred in its cell by measuring the text width
                        // first.
                        int x2 = r5.X + Convert.ToInt32((mintAutoLevelGridSquareWidthOnScreen - x1)/2.0);
-                       var rLabel = new Rectangle(x2, r5.Y + r5.Height -35, r5.Width -x2 - 5, 20);
+                       var rLabel = new Rectangle(x2, r5.Y + r5.Height -35, r5.X + r5.Width -x2 - 5, 20);
                        var sb = new SolidBrush(Color.FromArgb(255, 30, 30, 30));
                        string s2 = mdblAutoLevelMapOfZHeights[intPointIndex].ToString();
                        g.DrawString( mdblAutoLevelMapOfZHeights[intPointIndex].ToString(), f5, sb, rLabel, StringFormat.GenericTypographic);
