@@ -53,7 +53,7 @@ namespace IxneRio
                 mstrObjectFontFamily[0] = mAppFonts.Families[8];
                 mFontFamily[0] = mstrObjectFontFamily[0];
             }
-            if (cboFont1.SelectedIndex < mintNumberOfAppFonts)
+            if (cboFont1.SelectedIndex >= 0 && cboFont1.SelectedIndex < mintNumberOfAppFonts)
             {
                 mFontFamily[1] = mAppFonts.Families[cboFont1.SelectedIndex];
             }
@@ -66,7 +66,7 @@ namespace IxneRio
                 mstrObjectFontFamily[1] = mAppFonts.Families[8];
                 mFontFamily[1] = mstrObjectFontFamily[1];
             }
-            if (cboFont2.SelectedIndex < mintNumberOfAppFonts)
+            if (cboFont2.SelectedIndex >= 0 && cboFont2.SelectedIndex < mintNumberOfAppFonts)
             {
                 mFontFamily[2] = mAppFonts.Families[cboFont2.SelectedIndex];
             }
@@ -79,7 +79,7 @@ namespace IxneRio
                 mstrObjectFontFamily[2] = mAppFonts.Families[8];
                 mFontFamily[2] = mstrObjectFontFamily[2];
             }
-            if (cboFont3.SelectedIndex < mintNumberOfAppFonts)
+            if (cboFont3.SelectedIndex >= 0 && cboFont3.SelectedIndex < mintNumberOfAppFonts)
             {
                 mFontFamily[3] = mAppFonts.Families[cboFont3.SelectedIndex];
             }
@@ -94,7 +94,7 @@ namespace IxneRio
             }
             // This is the last combo, so the early returns below end the method. Any further combo
             // must go above this block.
-            if (cboFont4.SelectedIndex < mintNumberOfAppFonts)
+            if (cboFont4.SelectedIndex >= 0 && cboFont4.SelectedIndex < mintNumberOfAppFonts)
             {
                 mFontFamily[4] = mAppFonts.Families[cboFont4.SelectedIndex];
                 return;
@@ -126,8 +126,8 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != strTextureFileSpec)
             {
                 mstrCurrentTextureFileSpec = strTextureFileSpec;
-                mTextureBrush1.Dispose();
                 mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec);
+                mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
             g.FillRectangle(mTextureBrush1, btn.ClientRectangle);
@@ -288,8 +288,8 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != strTextureFileSpec)
             {
                 mstrCurrentTextureFileSpec = strTextureFileSpec;
-                mTextureBrush1.Dispose();
                 mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec);
+                mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
             g.FillRectangle(mTextureBrush1, picBtnX.ClientRectangle);
@@ -581,8 +581,8 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != strTextureFileSpec)
             {
                 mstrCurrentTextureFileSpec = strTextureFileSpec;
-                mTextureBrush1.Dispose();
                 mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec);
+                mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
             picBtnX.BackColor = Color.Black;
@@ -608,17 +608,16 @@ namespace IxneRio
                         for (; intCounter < intBorderThickness - intBorderInset; intCounter++)
                         {
                             ptStart.X = intColumn * intCellWidth + intCounter;
-                            // The Y values subtract the inset, so the stepped top lines move
-                            // upward from each row's top edge. In row 0 this places them above the
-                            // bitmap.
-                            ptStart.Y = intRow * intCellHeight - intCounter;
+                            // The Y values add the inset, so the stepped top lines move
+                            // downward from each row's top edge.
+                            ptStart.Y = intRow * intCellHeight + intCounter;
                             ptEnd.X = (intColumn + 1) * intCellWidth - intCounter;
-                            ptEnd.Y = intRow * intCellHeight - intCounter;
+                            ptEnd.Y = intRow * intCellHeight + intCounter;
                             pathTop.AddLine(ptStart, ptEnd);
                             ptStart.X = intColumn * intCellWidth + intCounter;
-                            ptStart.Y = intRow * intCellHeight - intCounter;
+                            ptStart.Y = (intRow + 1) * intCellHeight - intCounter;
                             ptEnd.X = (intColumn + 1) * intCellWidth - intCounter;
-                            ptEnd.Y = intRow * intCellHeight - intCounter;
+                            ptEnd.Y = (intRow + 1) * intCellHeight - intCounter;
                             pathBottom.AddLine(ptStart, ptEnd);
                             ptStart.X = intColumn * intCellWidth + intCounter;
                             ptStart.Y = intRow * intCellHeight - intCounter;
