@@ -98,12 +98,12 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != mstrNewTextureFileSpec)
             {
                 // The new file name is recorded before loading. If FromFile then throws, the name
-                // already matches, and later calls will not try the reload again.
+                // already matches, so later calls keep the old brush and do not try the reload again.
                 mstrCurrentTextureFileSpec = mstrNewTextureFileSpec;
                 // The old brush is released before it is replaced. mTextureBrush1 must therefore
                 // already hold a brush before the first call.
-                mTextureBrush1.Dispose();
                 mTextureBitmap = (Bitmap)Bitmap.FromFile(mstrNewTextureFileSpec);
+                mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
 
@@ -177,16 +177,16 @@ namespace IxneRio
                     {
                         //top
                         ptStart.X = intColumnCounter * intWidth + intCounter;
-                        ptStart.Y = intRowCounter * intHeight - intCounter;
+                        ptStart.Y = intRowCounter * intHeight + intCounter;
                         ptEnd.X = (intColumnCounter + 1) * intWidth - intCounter;
-                        ptEnd.Y = intRowCounter * intHeight - intCounter;
+                        ptEnd.Y = intRowCounter * intHeight + intCounter;
                         gphPath1.AddLine(ptStart, ptEnd);
 
                         //bottom
                         ptStart.X = intColumnCounter * intWidth + intCounter;
-                        ptStart.Y = intRowCounter * intHeight - intCounter;
+                        ptStart.Y = (intRowCounter + 1) * intHeight - intCounter - 1;
                         ptEnd.X = (intColumnCounter + 1) * intWidth - intCounter;
-                        ptEnd.Y = intRowCounter * intHeight - intCounter;
+                        ptEnd.Y = (intRowCounter + 1) * intHeight - intCounter - 1;
                         gphPath2.AddLine(ptStart, ptEnd);
 
                         //left
@@ -353,8 +353,8 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != mstrNewTextureFileSpec)
             {
                 mstrCurrentTextureFileSpec = mstrNewTextureFileSpec;
-                mTextureBrush1.Dispose();
                 mTextureBitmap = (Bitmap)Bitmap.FromFile(mstrNewTextureFileSpec);
+                mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
 
@@ -417,16 +417,16 @@ namespace IxneRio
                         {
                             //top
                             ptStart.X = intColumnCounter * intWidth + intCounter;
-                            ptStart.Y = intRowCounter * intHeight - intCounter;
+                            ptStart.Y = intRowCounter * intHeight + intCounter;
                             ptEnd.X = (intColumnCounter + 1) * intWidth - intCounter;
-                            ptEnd.Y = intRowCounter * intHeight - intCounter;
+                            ptEnd.Y = intRowCounter * intHeight + intCounter;
                             gphPath1.AddLine(ptStart, ptEnd);
 
                             //bottom
                             ptStart.X = intColumnCounter * intWidth + intCounter;
-                            ptStart.Y = intRowCounter * intHeight - intCounter;
+                            ptStart.Y = (intRowCounter + 1) * intHeight - intCounter - 1;
                             ptEnd.X = (intColumnCounter + 1) * intWidth - intCounter;
-                            ptEnd.Y = intRowCounter * intHeight - intCounter;
+                            ptEnd.Y = (intRowCounter + 1) * intHeight - intCounter - 1;
                             gphPath2.AddLine(ptStart, ptEnd);
 
                             //left
@@ -591,8 +591,8 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != mstrNewTextureFileSpec)
             {
                 mstrCurrentTextureFileSpec = mstrNewTextureFileSpec;
-                mTextureBrush1.Dispose();
                 mTextureBitmap = (Bitmap)Bitmap.FromFile(mstrNewTextureFileSpec);
+                mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
 
