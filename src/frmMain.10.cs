@@ -92,9 +92,9 @@ namespace IxneRio
 				// the cached brush is reused on every repaint. mTextureBrush1 must already exist
 				// here, because it is disposed before the new one is built.
 				mstrCurrentTextureFileSpec = mstrGUIControlTextureFileSpec[10];
-				mTextureBrush1.Dispose();
                 // Image.FromFile keeps the file open for as long as the bitmap lives.
                 mTextureBitmap = (Bitmap)System.Drawing.Image.FromFile(mstrGUIControlTextureFileSpec[10].ToString());
+				mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
 			}
 			//Fill the Background with the Background Texture
@@ -277,10 +277,10 @@ namespace IxneRio
 			//texture, and generate the new texture.
 			if (mstrCurrentTextureFileSpec != mstrGUIControlTextureFileSpec[10]) {
 				mstrCurrentTextureFileSpec = mstrGUIControlTextureFileSpec[10];
-				// mTextureBrush1 must already exist here, since it is disposed before the texture
-				// from slot 10 is loaded.
-				mTextureBrush1.Dispose();
+				// mTextureBrush1 must already exist here, since it is disposed before the new brush
+				// from slot 10 is built.
                 mTextureBitmap = (Bitmap)System.Drawing.Image.FromFile(mstrGUIControlTextureFileSpec[10].ToString());
+				mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
 			}
 			//Fill the Background with the Background Texture

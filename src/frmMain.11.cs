@@ -798,8 +798,8 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != strCurrentTextureFileSpec)
             {
                 mstrCurrentTextureFileSpec = strCurrentTextureFileSpec;
-                mTextureBrush1.Dispose();
                 mTextureBitmap = (System.Drawing.Bitmap) System.Drawing.Bitmap.FromFile(strCurrentTextureFileSpec);
+                mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
             // The texture is painted first, so the gradient faces drawn later cover it wherever

@@ -62,8 +62,8 @@ namespace IxneRio
 				mstrCurrentTextureFileSpec = strTextureFileSpec1;
 				// Disposes without a null check, so mTextureBrush1 must already exist unless the
 				// spec is unchanged. DrawMain checks for null.
-				mTextureBrush1.Dispose();
 				mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec1);
+				mTextureBrush1.Dispose();
 				mTextureBrush1 = new TextureBrush(mTextureBitmap,
 					new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
 			} //if (mstrCurrentTextureFileSpec
@@ -224,8 +224,8 @@ namespace IxneRio
 			string strTextureFileSpec = mstrGUIControlTextureFileSpec[intIndex];
 			if (mstrCurrentTextureFileSpec != strTextureFileSpec) {
 				mstrCurrentTextureFileSpec = strTextureFileSpec;
-				if (mTextureBrush1 != null) mTextureBrush1.Dispose();
 				mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec);
+				if (mTextureBrush1 != null) mTextureBrush1.Dispose();
 				mTextureBrush1 = new TextureBrush(mTextureBitmap,
 					new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
 			} //if (mstrCurrentTextureFileSpec
@@ -396,8 +396,8 @@ namespace IxneRio
 				mstrCurrentTextureFileSpec = strTextureFileSpec;
 				// Disposes without a null check, so a texture brush must already exist when the
 				// spec differs.
-				mTextureBrush1.Dispose();
 				mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec);
+				mTextureBrush1.Dispose();
 				mTextureBrush1 = new TextureBrush(mTextureBitmap,
 					new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
 			} //if (mstrCurrentTextureFileSpec

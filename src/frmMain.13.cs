@@ -532,9 +532,9 @@ namespace IxneRio
 			if (mstrCurrentTextureFileSpec != strTextureFileSpec)
 			{
 				mstrCurrentTextureFileSpec = strTextureFileSpec;
-				mTextureBrush1.Dispose();
 				
 				mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec);
+				mTextureBrush1.Dispose();
 				mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
 			}
 			

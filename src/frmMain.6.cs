@@ -52,8 +52,8 @@ namespace IxneRio
                 mstrCurrentTextureFileSpec = strTextureFileSpec;
                 // The old brush is disposed before it is replaced, so mTextureBrush1 must already
                 // hold a brush the first time a new file spec arrives.
-                mTextureBrush1.Dispose();
                 mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec);
+                mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
 

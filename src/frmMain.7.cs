@@ -38,8 +38,8 @@ namespace IxneRio
             if (this.mstrCurrentTextureFileSpec != tstrFilePath)
             {
                 this.mstrCurrentTextureFileSpec = tstrFilePath;
-                this.mTextureBrush1.Dispose();
                 mTextureBitmap = (Bitmap)Bitmap.FromFile(tstrFilePath);
+                this.mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(this.mTextureBitmap, new Rectangle(0, 0, this.mTextureBitmap.Width, this.mTextureBitmap.Height));
             }
 

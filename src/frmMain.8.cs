@@ -132,9 +132,9 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != textureFileSpec2)
             {
                 mstrCurrentTextureFileSpec = textureFileSpec2;
-                mTextureBrush1.Dispose();
 
                 mTextureBitmap = (System.Drawing.Bitmap)Bitmap.FromFile(textureFileSpec2);
+                mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
 
@@ -433,9 +433,9 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != textureFileSpec2)
             {
                 mstrCurrentTextureFileSpec = textureFileSpec2;
-                mTextureBrush1.Dispose();
 
                 mTextureBitmap = (System.Drawing.Bitmap)Bitmap.FromFile(textureFileSpec2);
+                mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap, new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
 

@@ -36,8 +36,8 @@ namespace IxneRio
             if (this.mstrCurrentTextureFileSpec != re)
             {
                 this.mstrCurrentTextureFileSpec = re;
-                this.mTextureBrush1.Dispose();
                 this.mTextureBitmap = (Bitmap)Image.FromFile(re);
+                this.mTextureBrush1.Dispose();
                 this.mTextureBrush1 = new TextureBrush(this.mTextureBitmap, new Rectangle(0, 0, this.mTextureBitmap.Width, this.mTextureBitmap.Height));
             }
             g.FillRectangle(this.mTextureBrush1, picBtnX.ClientRectangle);
@@ -455,8 +455,8 @@ namespace IxneRio
             if (this.mstrCurrentTextureFileSpec != re)
             {
                 this.mstrCurrentTextureFileSpec = re;
-                this.mTextureBrush1.Dispose();
                 this.mTextureBitmap = (Bitmap)Image.FromFile(re);
+                this.mTextureBrush1.Dispose();
                 this.mTextureBrush1 = new TextureBrush(this.mTextureBitmap, new Rectangle(0, 0, this.mTextureBitmap.Width, this.mTextureBitmap.Height));
             }
             // The texture covers the whole client area, including any remainder pixels that the

@@ -58,8 +58,8 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != strTextureFileSpec)
             {
                 mstrCurrentTextureFileSpec = strTextureFileSpec;
-                if (mTextureBrush1 != null) mTextureBrush1.Dispose();
                 mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec);
+                if (mTextureBrush1 != null) mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap,
                     new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
@@ -211,8 +211,8 @@ namespace IxneRio
             if (mstrCurrentTextureFileSpec != strTextureFileSpec)
             {
                 mstrCurrentTextureFileSpec = strTextureFileSpec;
-                if (mTextureBrush1 != null) mTextureBrush1.Dispose();
                 mTextureBitmap = (Bitmap)Image.FromFile(strTextureFileSpec);
+                if (mTextureBrush1 != null) mTextureBrush1.Dispose();
                 mTextureBrush1 = new TextureBrush(mTextureBitmap,
                     new Rectangle(0, 0, mTextureBitmap.Width, mTextureBitmap.Height));
             }
