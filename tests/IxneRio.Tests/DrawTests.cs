@@ -23,6 +23,9 @@ namespace IxneRio.Tests
             // Text goes last, on its own row: its large letters would reach into the other cells.
             int[] intarrTools = { 2, 3, 4, 5, 7, 8, 9, 10, 6, 1 };
             OpenDrawTab();
+            // The oval's last ring line is left empty; its font is not fitted.
+            string strRingText = App.Do(() => App.Get<TextBox>("txtOvalText4").Text);
+            App.Do(() => App.Get<TextBox>("txtOvalText4").Text = "");
             try
             {
                 for (int i = 0; i < intarrTools.Length; i++)
@@ -39,6 +42,7 @@ namespace IxneRio.Tests
             }
             finally
             {
+                App.Do(() => App.Get<TextBox>("txtOvalText4").Text = strRingText);
                 CloseDrawTab();
             }
         }

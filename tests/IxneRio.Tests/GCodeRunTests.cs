@@ -255,6 +255,10 @@ namespace IxneRio.Tests
             App.Do(() => App.Get<TextBox>("txtCommand").Text = "LINE:10");
             App.Call("picSearch_MouseDown", null, App.Click(5, 5));
             Assert.Equal(10, App.Do(() => App.Get<ListBox>("lstGCode").SelectedIndex));
+            // A line past the end of the file leaves the selection where it was.
+            App.Do(() => App.Get<TextBox>("txtCommand").Text = "LINE:35");
+            App.Call("picSearch_MouseDown", null, App.Click(5, 5));
+            Assert.Equal(10, App.Do(() => App.Get<ListBox>("lstGCode").SelectedIndex));
             App.Do(() => App.Get<TextBox>("txtCommand").Text = "g02");
             App.Call("picSearch_MouseDown", null, App.Click(5, 5));
             Assert.Equal(12, App.Do(() => App.Get<ListBox>("lstGCode").SelectedIndex));
@@ -289,7 +293,7 @@ namespace IxneRio.Tests
             Controller.Connect();
             WaitForIdleMachine(30000);
             ShowView(0);
-            App.Do(() => App.Get<TextBox>("txtGCode").Text = "(header)\r\n\r\nG90\r\n// note\r\n  G01 X2 Y0 F3000 (right)\r\nAudio beep.mp3\nG01 X2 Y2 F3000\r\n");
+            App.Do(() => App.Get<TextBox>("txtGCode").Text = "(header)\r\n\r\nG90\r\n// note\r\n  G01 X2 Y0 F3000 (right)\r\nAudio beep.mp3\nG01 X2 Y2 F3000(up)\r\n");
             App.Call("picGCodeTextListClear_MouseDown", null, Button("picCNCDrawNet", 4, 3));
             List<string> lstSent = new List<string>();
             List<string> lstSentBefore = new List<string>();
@@ -304,7 +308,8 @@ namespace IxneRio.Tests
                 stopRecording();
             }
 
-            // Comments, blank lines and the Audio line are not sent; the Audio file is played.
+            // Comments, blank lines and the Audio line are not sent, and a comment right after a
+            // move's last digit leaves the digit; the Audio file is played.
             Assert.Equal(new[] { "G90", "G01 X2 Y0 F3000", "G01 X2 Y2 F3000" }, lstSent);
             Assert.Equal("beep.mp3", App.Do(() => ((WMPLib.WindowsMediaPlayer)typeof(frmMain).GetField("Player", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(App.Main)).URL));
             // The line after G90 goes on its "ok"; the line after a move waits for a status.
