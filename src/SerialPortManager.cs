@@ -139,8 +139,9 @@ namespace IxneRio
         /// waiting. An empty command is not written, since its "ok" would be a reply no command
         /// waits for. ProcessMsgLineRecd sends on each reply, so each extra reply would put one
         /// more line on its way. A line waits (up to 100 ms) for the report of a "?" still out:
-        /// the reply handling (frmMain.14.cs) drops an "ok" that comes straight after a status
-        /// report, so the line's "ok" must not come in the same read as the report.
+        /// the reply handling (frmMain.ControlAdjusterAndSerialData.cs) drops an "ok" that comes
+        /// straight after a status report, so the line's "ok" must not come in the same read as
+        /// the report.
         /// </summary>
         public void SendCommandToSerialPort(string strCommand)
         {

@@ -27,7 +27,8 @@ namespace IxneRio
 
         /// <summary>
         /// Waits intMilliseconds while the form goes on handling its events, so serial replies,
-        /// timers and clicks are processed during the wait (3.cs polls mstrGRBLStatus this way).
+        /// timers and clicks are processed during the wait (frmMain.CameraSetup.cs polls
+        /// mstrGRBLStatus this way).
         /// Under Mono, DoEvents hands a key straight to the focused control, past the key
         /// preprocessing (ProcessCmdKey) that the message loop and .NET's DoEvents run first, so
         /// the outermost wait has the form's PreFilterMessage run it.

@@ -280,8 +280,8 @@ namespace IxneRio.Tests
         }
 
         /// <summary>
-        /// Marlin's replies (18.cs): the M114 position, the temperatures of an M105 "ok", the
-        /// version in FIRMWARE_NAME, the maximum feed rates of an M203 line.
+        /// Marlin's replies (frmMain.GCodeSendAndStatus.cs): the M114 position, the temperatures
+        /// of an M105 "ok", the version in FIRMWARE_NAME, the maximum feed rates of an M203 line.
         /// </summary>
         [Fact]
         public void MarlinRepliesGiveThePositionTemperaturesVersionAndFeedRates()

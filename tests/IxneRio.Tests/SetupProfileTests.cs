@@ -205,7 +205,7 @@ namespace IxneRio.Tests
                         Click(frmSetupDialog, "btnAddCamera_Click");
                         Click(frmSetupDialog, "btnSaveSetup_Click");
                     });
-                    // What the start reads of the cameras (19.cs).
+                    // What the start reads of the cameras (frmMain.FormLoad.cs).
                     App.Do(() => cboCVCamera.Items.Clear());
                     foreach (string strLoad in new[] { "LoadCameras", "LoadCameraScenesPanel", "LoadCameraCVSettingsPanel", "LoadDrillAndHoleCenters" })
                     {
