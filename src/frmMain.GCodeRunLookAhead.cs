@@ -351,7 +351,7 @@ namespace IxneRio
 					}
 					if (num2 > 0)
 					{
-						text = text.Substring(0, num2 - 1);
+						text = text.Substring(0, num2);
 						text = text.Trim();
 					}
 					GetXYZFromGCode(text, out var x, out var y, out var _);
