@@ -14,184 +14,184 @@ namespace IxneRio
 	{
 		private void AddDescriptionsToGRBLSettingsRecd()
 		{
-			string str = "";
-			StringBuilder stringBuilder = new StringBuilder();
+			string strSetting = "";
+			StringBuilder strbldSettings = new StringBuilder();
 			checked
 			{
-				int num = mintGRBLSettingsRecdCount - 1;
-				for (int i = 0; i <= num; i++)
+				int intLastSettingIndex = mintGRBLSettingsRecdCount - 1;
+				for (int i = 0; i <= intLastSettingIndex; i++)
 				{
-					str = mstrGRBLSettingsRecd[i];
-					if (str.Contains("$110=") || str.Contains("$111=") || str.Contains("$112="))
+					strSetting = mstrGRBLSettingsRecd[i];
+					if (strSetting.Contains("$110=") || strSetting.Contains("$111=") || strSetting.Contains("$112="))
 					{
-						GetMotorSpeedsIfA110(str);
+						GetMotorSpeedsIfA110(strSetting);
 					}
-					if (str.Contains("$0"))
+					if (strSetting.Contains("$0"))
 					{
-						str += " (Step pulse, microseconds)";
+						strSetting += " (Step pulse, microseconds)";
 					}
-					else if (str.Contains("$1="))
+					else if (strSetting.Contains("$1="))
 					{
-						str += " (Step idle delay, milliseconds)";
+						strSetting += " (Step idle delay, milliseconds)";
 					}
-					else if (str.Contains("$2="))
+					else if (strSetting.Contains("$2="))
 					{
-						str += " (Step port invert, mask)";
+						strSetting += " (Step port invert, mask)";
 					}
-					else if (str.Contains("$3="))
+					else if (strSetting.Contains("$3="))
 					{
-						str += " (Direction port invert, mask)";
+						strSetting += " (Direction port invert, mask)";
 					}
-					else if (str.Contains("$4"))
+					else if (strSetting.Contains("$4"))
 					{
-						str += " (Step enable invert, boolean)";
+						strSetting += " (Step enable invert, boolean)";
 					}
-					else if (str.Contains("$5"))
+					else if (strSetting.Contains("$5"))
 					{
-						str += " (Limit pins invert, boolean)";
+						strSetting += " (Limit pins invert, boolean)";
 					}
-					else if (str.Contains("$6"))
+					else if (strSetting.Contains("$6"))
 					{
-						str += " (Probe pin invert, boolean)";
+						strSetting += " (Probe pin invert, boolean)";
 					}
-					else if (str.Contains("$10="))
+					else if (strSetting.Contains("$10="))
 					{
-						str += " (Status report, mask)";
+						strSetting += " (Status report, mask)";
 					}
-					else if (str.Contains("$11="))
+					else if (strSetting.Contains("$11="))
 					{
-						str += " (Junction deviation, mm)";
+						strSetting += " (Junction deviation, mm)";
 					}
-					else if (str.Contains("$12="))
+					else if (strSetting.Contains("$12="))
 					{
-						str += " (Arc tolerance, mm)";
+						strSetting += " (Arc tolerance, mm)";
 					}
-					else if (str.Contains("$13="))
+					else if (strSetting.Contains("$13="))
 					{
-						str += " (Report inches, boolean)";
+						strSetting += " (Report inches, boolean)";
 					}
-					else if (str.Contains("$20"))
+					else if (strSetting.Contains("$20"))
 					{
-						str += " (Soft limits, boolean)";
+						strSetting += " (Soft limits, boolean)";
 					}
-					else if (str.Contains("$21"))
+					else if (strSetting.Contains("$21"))
 					{
-						str += " (Hard limits, boolean)";
+						strSetting += " (Hard limits, boolean)";
 					}
-					else if (str.Contains("$22"))
+					else if (strSetting.Contains("$22"))
 					{
-						str += " (Homing cycle, boolean)";
+						strSetting += " (Homing cycle, boolean)";
 					}
-					else if (str.Contains("$23"))
+					else if (strSetting.Contains("$23"))
 					{
-						str += " (Homing dir invert, mask)";
+						strSetting += " (Homing dir invert, mask)";
 					}
-					else if (str.Contains("$24"))
+					else if (strSetting.Contains("$24"))
 					{
-						str += " (Homing feed, mm/min)";
+						strSetting += " (Homing feed, mm/min)";
 					}
-					else if (str.Contains("$25"))
+					else if (strSetting.Contains("$25"))
 					{
-						str += " (Homing seek, mm/min)";
+						strSetting += " (Homing seek, mm/min)";
 					}
-					else if (str.Contains("$26"))
+					else if (strSetting.Contains("$26"))
 					{
-						str += " (Homing debounce, milliseconds)";
+						strSetting += " (Homing debounce, milliseconds)";
 					}
-					else if (str.Contains("$27"))
+					else if (strSetting.Contains("$27"))
 					{
-						str += " (Homing pull-off, mm)";
+						strSetting += " (Homing pull-off, mm)";
 					}
-					else if (str.Contains("$30"))
+					else if (strSetting.Contains("$30"))
 					{
-						str += " (Max spindle speed, RPM)";
+						strSetting += " (Max spindle speed, RPM)";
 					}
-					else if (str.Contains("$31"))
+					else if (strSetting.Contains("$31"))
 					{
-						str += " (Min spindle speed, RPM)";
+						strSetting += " (Min spindle speed, RPM)";
 					}
-					else if (str.Contains("$32"))
+					else if (strSetting.Contains("$32"))
 					{
-						str += " (Laser mode, boolean)";
+						strSetting += " (Laser mode, boolean)";
 					}
-					else if (str.Contains("$100"))
+					else if (strSetting.Contains("$100"))
 					{
-						str += " (X steps/mm)";
+						strSetting += " (X steps/mm)";
 					}
-					else if (str.Contains("$101"))
+					else if (strSetting.Contains("$101"))
 					{
-						str += " (Y steps/mm)";
+						strSetting += " (Y steps/mm)";
 					}
-					else if (str.Contains("$102"))
+					else if (strSetting.Contains("$102"))
 					{
-						str += " (Z steps/mm)";
+						strSetting += " (Z steps/mm)";
 					}
-					else if (str.Contains("$110"))
+					else if (strSetting.Contains("$110"))
 					{
-						str += " (X Max rate, mm/min)";
+						strSetting += " (X Max rate, mm/min)";
 					}
-					else if (str.Contains("$111"))
+					else if (strSetting.Contains("$111"))
 					{
-						str += " (Y Max rate, mm/min)";
+						strSetting += " (Y Max rate, mm/min)";
 					}
-					else if (str.Contains("$112"))
+					else if (strSetting.Contains("$112"))
 					{
-						str += " (Z Max rate, mm/min)";
+						strSetting += " (Z Max rate, mm/min)";
 					}
-					else if (str.Contains("$120"))
+					else if (strSetting.Contains("$120"))
 					{
-						str += " (X Acceleration, mm/sec^2)";
+						strSetting += " (X Acceleration, mm/sec^2)";
 					}
-					else if (str.Contains("$121"))
+					else if (strSetting.Contains("$121"))
 					{
-						str += " (Y Acceleration, mm/sec^2)";
+						strSetting += " (Y Acceleration, mm/sec^2)";
 					}
-					else if (str.Contains("$122"))
+					else if (strSetting.Contains("$122"))
 					{
-						str += " (Z Acceleration, mm/sec^2)";
+						strSetting += " (Z Acceleration, mm/sec^2)";
 					}
-					else if (str.Contains("$130"))
+					else if (strSetting.Contains("$130"))
 					{
-						str += " (X Max travel, mm)";
+						strSetting += " (X Max travel, mm)";
 					}
-					else if (str.Contains("$131"))
+					else if (strSetting.Contains("$131"))
 					{
-						str += " (Y Max travel, mm)";
+						strSetting += " (Y Max travel, mm)";
 					}
-					else if (str.Contains("$132"))
+					else if (strSetting.Contains("$132"))
 					{
-						str += " (Z Max travel, mm)";
+						strSetting += " (Z Max travel, mm)";
 					}
-					str += "\r\n";
-					_ = stringBuilder.Append(str);
+					strSetting += "\r\n";
+					strbldSettings.Append(strSetting);
 				}
-				mstrGRBLSettingsWithDesc = stringBuilder.ToString();
+				mstrGRBLSettingsWithDesc = strbldSettings.ToString();
 			}
 		}
 
 		private int IsAG00ToG03(string str)
 		{
-			int result = 0;
+			int intResult = 0;
 			if (str == null)
 			{
-				result = 0;
+				intResult = 0;
 			}
 			else
 			{
 				checked
 				{
-					int num = 3;
-					for (int i = 0; i <= num; i++)
+					int intLastGNumber = 3;
+					for (int i = 0; i <= intLastGNumber; i++)
 					{
 						if (str.IndexOf("G0" + i.ToString(), 0) > -1)
 						{
-							result = 1;
+							intResult = 1;
 							break;
 						}
 					}
 				}
 			}
-			return result;
+			return intResult;
 		}
 
 		private bool LicensedToDoThis()
@@ -234,33 +234,33 @@ namespace IxneRio
 				{
 					dtmEnd2 = DateTime.Now;
 					dtmEnd3 = DateTime.Now;
-					TimeSpan timeSpan = dtmEnd2 - dtmBeg2;
-					TimeSpan timeSpan2 = dtmEnd3 - dtmBeg3;
-					if (timeSpan2.Seconds > 5)
+					TimeSpan tspElapsed = dtmEnd2 - dtmBeg2;
+					TimeSpan tspSinceLastUpdate = dtmEnd3 - dtmBeg3;
+					if (tspSinceLastUpdate.Seconds > 5)
 					{
 						dtmBeg3 = DateTime.Now;
-						if (timeSpan.Seconds > 1)
+						if (tspElapsed.Seconds > 1)
 						{
-							lblJobDuration.Text = timeSpan.ToString("hh\\:mm\\:ss");
+							lblJobDuration.Text = tspElapsed.ToString("hh\\:mm\\:ss");
 							lblDate.Text = DateTime.Now.ToString("MM-dd");
 							lblTime.Text = DateTime.Now.ToString("hh:mm");
 							lblAMPM.Text = DateTime.Now.ToString("tt");
 						}
-						double num = (double)lstGCode.Items.Count / (double)(lstGCode.SelectedIndex + 1);
-						TimeSpan timeSpan3 = TimeSpan.FromMinutes(timeSpan.TotalMinutes * num);
-						DateTime right = dtmBeg2.Add(timeSpan3);
-						lblJobDuration.Text = timeSpan3.ToString("hh\\:mm\\:ss");
+						double dblLineCountRatio = (double)lstGCode.Items.Count / (double)(lstGCode.SelectedIndex + 1);
+						TimeSpan tspEstimatedTotal = TimeSpan.FromMinutes(tspElapsed.TotalMinutes * dblLineCountRatio);
+						DateTime dtmEstimatedEnd = dtmBeg2.Add(tspEstimatedTotal);
+						lblJobDuration.Text = tspEstimatedTotal.ToString("hh\\:mm\\:ss");
 						lblEndTimeDesc.Text = "Est End Time";
-						lblEndTime.Text = right.ToString("hh\\:mm\\:ss");
+						lblEndTime.Text = dtmEstimatedEnd.ToString("hh\\:mm\\:ss");
 					}
 				}
-				int height = lstGCode.Height;
+				int intListHeight = lstGCode.Height;
 				checked
 				{
-					int num2 = height / lstGCode.ItemHeight;
-					if (lstGCode.SelectedIndex > num2 - 7)
+					int intVisibleLines = intListHeight / lstGCode.ItemHeight;
+					if (lstGCode.SelectedIndex > intVisibleLines - 7)
 					{
-						lstGCode.TopIndex = lstGCode.SelectedIndex - (num2 - 7);
+						lstGCode.TopIndex = lstGCode.SelectedIndex - (intVisibleLines - 7);
 					}
 				}
 			}
@@ -316,63 +316,63 @@ namespace IxneRio
 
 		private string GetNextLineOfGCodeG00ToG03Only(int intGCodeRunLineIndex, ref int intSuccess, ref int intLastIndexRead, double dblLastX, double dblLastY)
 		{
-			int num = checked(intGCodeRunLineIndex - 1);
-			string text;
+			int intLineIndex = checked(intGCodeRunLineIndex - 1);
+			string strLine;
 			while (true)
 			{
-				text = "";
+				strLine = "";
 				checked
 				{
-					num++;
-					if (num > lstGCode.Items.Count - 1 || mintCancel == 1)
+					intLineIndex++;
+					if (intLineIndex > lstGCode.Items.Count - 1 || mintCancel == 1)
 					{
 						intSuccess = 0;
-						return text;
+						return strLine;
 					}
-					text = lstGCode.Items[num].ToString();
-					text = text.Trim();
-					if (IsAG00ToG03(text) == 0)
+					strLine = lstGCode.Items[intLineIndex].ToString();
+					strLine = strLine.Trim();
+					if (IsAG00ToG03(strLine) == 0)
 					{
 						continue;
 					}
-					if (text == "" | text == "\r")
+					if (strLine == "" | strLine == "\r")
 					{
 						continue;
 					}
-					if (text.Length >= 2 && text.Substring(0, 2) == "//")
+					if (strLine.Length >= 2 && strLine.Substring(0, 2) == "//")
 					{
 						continue;
 					}
-					int num2 = -1;
-					num2 = text.IndexOf(mstrCommentChar, 0);
-					if (num2 == 0)
+					int intCommentIndex = -1;
+					intCommentIndex = strLine.IndexOf(mstrCommentChar, 0);
+					if (intCommentIndex == 0)
 					{
 						continue;
 					}
-					if (num2 > 0)
+					if (intCommentIndex > 0)
 					{
-						text = text.Substring(0, num2);
-						text = text.Trim();
+						strLine = strLine.Substring(0, intCommentIndex);
+						strLine = strLine.Trim();
 					}
-					GetXYZFromGCode(text, out var x, out var y, out var _);
-					if (x != dblLastX || y != dblLastY)
+					GetXYZFromGCode(strLine, out var dblPointX, out var dblPointY, out var _);
+					if (dblPointX != dblLastX || dblPointY != dblLastY)
 					{
 						break;
 					}
 				}
 			}
 			intSuccess = 1;
-			intLastIndexRead = num;
-			return text;
+			intLastIndexRead = intLineIndex;
+			return strLine;
 		}
 
 		private string GetNextLineOfGCodeOrMCode(ref int intReturn)
 		{
-			string text = "";
+			string strLine = "";
 			int intGoToNextLine;
 			while (true)
 			{
-				text = "";
+				strLine = "";
 				checked
 				{
 					if (mintUseMCode == 0)
@@ -389,38 +389,38 @@ namespace IxneRio
 							{
 								mintRunNextBatchPart = 1;
 							}
-							return text;
+							return strLine;
 						}
 						if (mintGCodeRunLineIndex == -1)
 						{
 							mintGCodeRunLineIndex = 0;
 						}
-						text = lstGCode.Items[mintGCodeRunLineIndex].ToString();
-						if (mintFirmware == 1 && mintBatchMode == 1 && text.Contains("G01 E-") && mintGCodeRunLineIndex == lstGCode.Items.Count - 1)
+						strLine = lstGCode.Items[mintGCodeRunLineIndex].ToString();
+						if (mintFirmware == 1 && mintBatchMode == 1 && strLine.Contains("G01 E-") && mintGCodeRunLineIndex == lstGCode.Items.Count - 1)
 						{
-							text = "G90";
+							strLine = "G90";
 							mintRunNextBatchPart = 1;
 						}
-						text = text.Trim();
-						if (text == "" || text == "\r" || (text.Length >= 2 && text.Substring(0, 2) == "//"))
+						strLine = strLine.Trim();
+						if (strLine == "" || strLine == "\r" || (strLine.Length >= 2 && strLine.Substring(0, 2) == "//"))
 						{
 							continue;
 						}
 						intGoToNextLine = 0;
-						if (text.Substring(0, 1) == "T" && IsNumeric(text.Substring(1, 1)))
+						if (strLine.Substring(0, 1) == "T" && IsNumeric(strLine.Substring(1, 1)))
 						{
-							_ = MessageBox.Show("Change Tool");
+							MessageBox.Show("Change Tool");
 							StopRunningGCodeAndResetVars();
 							mintGCodeRunLineIndex++;
 							lstGCode.SelectedIndex = lstGCode.SelectedIndex + 1;
 							intGoToNextLine = 0;
 							return "";
 						}
-						if (text == "M6" || text == "M06")
+						if (strLine == "M6" || strLine == "M06")
 						{
-							if (IsNumeric(text.Substring(1, 1)))
+							if (IsNumeric(strLine.Substring(1, 1)))
 							{
-								_ = MessageBox.Show("Change Tool");
+								MessageBox.Show("Change Tool");
 								StopRunningGCodeAndResetVars();
 								mintGCodeRunLineIndex++;
 								lstGCode.SelectedIndex = lstGCode.SelectedIndex + 1;
@@ -429,7 +429,7 @@ namespace IxneRio
 							}
 						}
 						intReturn = 0;
-						ProcessCustomCommands(ref text, ref intGoToNextLine, ref intReturn);
+						ProcessCustomCommands(ref strLine, ref intGoToNextLine, ref intReturn);
 						if (mintStopped == 1)
 						{
 							return "";
@@ -438,16 +438,16 @@ namespace IxneRio
 						{
 							continue;
 						}
-						int num = -1;
-						num = text.IndexOf(mstrCommentChar, 0);
-						if (num == 0)
+						int intCommentIndex = -1;
+						intCommentIndex = strLine.IndexOf(mstrCommentChar, 0);
+						if (intCommentIndex == 0)
 						{
 							continue;
 						}
-						if (num > 0)
+						if (intCommentIndex > 0)
 						{
-							text = text.Substring(0, num);
-							text = text.Trim();
+							strLine = strLine.Substring(0, intCommentIndex);
+							strLine = strLine.Trim();
 						}
 						break;
 					}
@@ -456,29 +456,29 @@ namespace IxneRio
 					{
 						StopRunningGCodeAndResetVars();
 						intReturn = 1;
-						return text;
+						return strLine;
 					}
 					lstMCode.SelectedIndex = mintMCodeRunLineIndex;
-					text = lstMCode.Items[mintMCodeRunLineIndex].ToString();
-					text = text.Trim();
-					if (text == "" || text == "\r" || (text.Length >= 2 && text.Substring(0, 2) == "//"))
+					strLine = lstMCode.Items[mintMCodeRunLineIndex].ToString();
+					strLine = strLine.Trim();
+					if (strLine == "" || strLine == "\r" || (strLine.Length >= 2 && strLine.Substring(0, 2) == "//"))
 					{
 						continue;
 					}
-					int num2 = -1;
-					num2 = text.IndexOf(mstrCommentChar, 0);
-					if (num2 != 0)
+					int intMCodeCommentIndex = -1;
+					intMCodeCommentIndex = strLine.IndexOf(mstrCommentChar, 0);
+					if (intMCodeCommentIndex != 0)
 					{
-						if (num2 > 0)
+						if (intMCodeCommentIndex > 0)
 						{
-							text = text.Substring(0, num2);
-							text = text.Trim();
+							strLine = strLine.Substring(0, intMCodeCommentIndex);
+							strLine = strLine.Trim();
 						}
 						break;
 					}
 				}
 			}
-			return text;
+			return strLine;
 		}
 
 		private void ProcessCustomCommands(ref string strLine, ref int intGoToNextLine, ref int intReturn)
@@ -499,17 +499,17 @@ namespace IxneRio
 			}
 			if (strLine.IndexOf("Pause ", 0) == 0)
 			{
-				int millisecondsTimeout = Convert.ToInt32(strLine.Substring(6, strLine.Length - 6));
-				txtControllerState.Text = "Pausing for " + millisecondsTimeout.ToString() + " milliseconds";
-				Thread.Sleep(millisecondsTimeout);
+				int intPauseMilliseconds = Convert.ToInt32(strLine.Substring(6, strLine.Length - 6));
+				txtControllerState.Text = "Pausing for " + intPauseMilliseconds.ToString() + " milliseconds";
+				Thread.Sleep(intPauseMilliseconds);
 				intGoToNextLine = 1;
 			}
 			if (strLine.Contains("(MessageBoxAndStop "))
 			{
-				string text = strLine.Substring(19, strLine.Length - 19);
-				int num = checked(text.Length - 1);
-				text = text.Substring(0, num + 1);
-				_ = MessageBox.Show(text);
+				string strStopMessage = strLine.Substring(19, strLine.Length - 19);
+				int intStopMessageLastIndex = checked(strStopMessage.Length - 1);
+				strStopMessage = strStopMessage.Substring(0, intStopMessageLastIndex + 1);
+				MessageBox.Show(strStopMessage);
 				StopRunningGCodeAndResetVars();
 				checked
 				{
@@ -524,29 +524,29 @@ namespace IxneRio
 			{
 				checked
 				{
-					string text2 = strLine.Substring(12, strLine.Length - 12);
-					int num2 = text2.Length - 1;
-					text2 = text2.Substring(0, num2 + 1);
+					string strMessage = strLine.Substring(12, strLine.Length - 12);
+					int intMessageLastIndex = strMessage.Length - 1;
+					strMessage = strMessage.Substring(0, intMessageLastIndex + 1);
 					intGoToNextLine = 1;
-					_ = MessageBox.Show(text2);
+					MessageBox.Show(strMessage);
 				}
 				wait(500);
 			}
 			if (strLine.IndexOf("Audio ", 0) > -1)
 			{
-				string text3 = strLine.Substring(6, strLine.Length - 6);
-				if (text3 != "")
+				string strMediaFile = strLine.Substring(6, strLine.Length - 6);
+				if (strMediaFile != "")
 				{
-					PlayMediaFile(text3);
+					PlayMediaFile(strMediaFile);
 					intGoToNextLine = 1;
 				}
 			}
 			if (strLine.IndexOf("ProcessStart ", 0) > -1)
 			{
-				string text4 = strLine.Substring(13, strLine.Length - 13);
-				if (text4 != "")
+				string strShellCommand = strLine.Substring(13, strLine.Length - 13);
+				if (strShellCommand != "")
 				{
-					ProcessStartInfo processStartInfo = new ProcessStartInfo("cmd", "/c " + text4);
+					ProcessStartInfo processStartInfo = new ProcessStartInfo("cmd", "/c " + strShellCommand);
 					processStartInfo.UseShellExecute = false;
 					processStartInfo.CreateNoWindow = true;
 					Process process = new Process
@@ -562,28 +562,28 @@ namespace IxneRio
 
 		private void UpdateFeedRateInGUI(ref string strCommand)
 		{
-			int num = strCommand.IndexOf("F", 0);
+			int intFIndex = strCommand.IndexOf("F", 0);
 			checked
 			{
-				if (num > -1)
+				if (intFIndex > -1)
 				{
-					int num2 = checked(num + 1);
-					int num3 = strCommand.IndexOf("/", num2);
-					int num4 = strCommand.IndexOf(" ", num2);
-					if (num3 > -1)
+					int intFeedStart = checked(intFIndex + 1);
+					int intSlashIndex = strCommand.IndexOf("/", intFeedStart);
+					int intSpaceIndex = strCommand.IndexOf(" ", intFeedStart);
+					if (intSlashIndex > -1)
 					{
-						mdblCurrentFeedRateInGCode = Convert.ToDouble(strCommand.Substring(num2, num3 - num2));
+						mdblCurrentFeedRateInGCode = Convert.ToDouble(strCommand.Substring(intFeedStart, intSlashIndex - intFeedStart));
 					}
-					else if (num4 > -1)
+					else if (intSpaceIndex > -1)
 					{
-						mdblCurrentFeedRateInGCode = Convert.ToDouble(strCommand.Substring(num2, num4 - num2));
+						mdblCurrentFeedRateInGCode = Convert.ToDouble(strCommand.Substring(intFeedStart, intSpaceIndex - intFeedStart));
 					}
 					else
 					{
-						num3 = strCommand.Length;
-						if (num3 - num2 < 12)
+						intSlashIndex = strCommand.Length;
+						if (intSlashIndex - intFeedStart < 12)
 						{
-							mdblCurrentFeedRateInGCode = Convert.ToDouble(strCommand.Substring(num2, num3 - num2));
+							mdblCurrentFeedRateInGCode = Convert.ToDouble(strCommand.Substring(intFeedStart, intSlashIndex - intFeedStart));
 						}
 					}
 				}
@@ -593,8 +593,8 @@ namespace IxneRio
 				mintAdjustedFeedRate = Convert.ToInt32(Math.Round(mdblCurrentFeedRateInGCode * mdblFeedRateAdjustmentRate));
 				txtAdjustedFeedRate.Text = mintAdjustedFeedRate.ToString();
 				txtAdjustedFeedRate.Refresh();
-				int num5 = strCommand.IndexOf("F", 0);
-				if (num5 == -1)
+				int intFIndexInCommand = strCommand.IndexOf("F", 0);
+				if (intFIndexInCommand == -1)
 				{
 					if (strCommand.Contains(" X") || strCommand.Contains(" Y"))
 					{
@@ -604,102 +604,102 @@ namespace IxneRio
 				}
 				else if (strCommand.Contains(" X") || strCommand.Contains(" Y"))
 				{
-					int num6 = strCommand.IndexOf(" ", num5);
-					strCommand = strCommand.Substring(0, num5 + 1) + mintAdjustedFeedRate.ToString() + ((num6 > -1) ? strCommand.Substring(num6) : "");
+					int intSpaceAfterF = strCommand.IndexOf(" ", intFIndexInCommand);
+					strCommand = strCommand.Substring(0, intFIndexInCommand + 1) + mintAdjustedFeedRate.ToString() + ((intSpaceAfterF > -1) ? strCommand.Substring(intSpaceAfterF) : "");
 				}
 			}
 		}
 
 		private double GetDistanceToCurrentPoint(ref string strLine)
 		{
-			double x = 0.0;
-			double y = 0.0;
-			double z = 0.0;
-			GetXYZFromGCode(strLine, out x, out y, out z);
-			double num = 0.0;
-			if (x != 0.0 || y != 0.0)
+			double dblPointX = 0.0;
+			double dblPointY = 0.0;
+			double dblPointZ = 0.0;
+			GetXYZFromGCode(strLine, out dblPointX, out dblPointY, out dblPointZ);
+			double dblDistance = 0.0;
+			if (dblPointX != 0.0 || dblPointY != 0.0)
 			{
-				if (x == 0.0 && y != 0.0)
+				if (dblPointX == 0.0 && dblPointY != 0.0)
 				{
-					x = mdblLastX1;
+					dblPointX = mdblLastX1;
 				}
-				if (y == 0.0 && x != 0.0)
+				if (dblPointY == 0.0 && dblPointX != 0.0)
 				{
-					y = mdblLastY1;
+					dblPointY = mdblLastY1;
 				}
-				num = Math.Round(GetDistance(mdblLastX1, mdblLastY1, x, y), 3);
-				num = ((mintUseInches != 0) ? Math.Round(num, 4) : Math.Round(num, 3));
-				mdblLastX1 = x;
-				mdblLastY1 = y;
+				dblDistance = Math.Round(GetDistance(mdblLastX1, mdblLastY1, dblPointX, dblPointY), 3);
+				dblDistance = ((mintUseInches != 0) ? Math.Round(dblDistance, 4) : Math.Round(dblDistance, 3));
+				mdblLastX1 = dblPointX;
+				mdblLastY1 = dblPointY;
 			}
-			return num;
+			return dblDistance;
 		}
 
 		private void GetMaxAngleWithinADistance(int intStartingIndex, double dblLookAheadDistance, string strPreviousLine, out double dblMaxAngleDegrees, out double dblAdjustedFeedRateForAngle, out double dblAdjustedFeedRateForAngleForDisplay)
 		{
-			double x = 0.0;
-			double y = 0.0;
-			double x2 = 0.0;
-			double y2 = 0.0;
-			double z = 0.0;
-			double num = 0.0;
+			double dblPointX = 0.0;
+			double dblPointY = 0.0;
+			double dblNextX = 0.0;
+			double dblNextY = 0.0;
+			double dblPointZ = 0.0;
+			double dblSegmentDistance = 0.0;
 			int intSuccess = 0;
 			dblAdjustedFeedRateForAngle = 0.0;
-			string text = "";
-			string text2 = "";
-			double num2 = 0.0;
-			double num3 = 0.0;
+			string strLine = "";
+			string strNextLine = "";
+			double dblAngleRadians = 0.0;
+			double dblAngleDegrees = 0.0;
 			checked
 			{
 				int intLastIndexRead = -1;
-				double num4 = 0.0;
+				double dblTotalDistance = 0.0;
 				dblMaxAngleDegrees = 0.0;
 				dblAdjustedFeedRateForAngleForDisplay = 1.0;
-				int num5 = intStartingIndex;
+				int intNextIndex = intStartingIndex;
 				do
 				{
-					GetXYZFromGCode(strPreviousLine, out var x4, out var y4, out var _);
-					text = GetNextLineOfGCodeG00ToG03Only(num5, ref intSuccess, ref intLastIndexRead, x4, y4);
+					GetXYZFromGCode(strPreviousLine, out var dblPrevX, out var dblPrevY, out var _);
+					strLine = GetNextLineOfGCodeG00ToG03Only(intNextIndex, ref intSuccess, ref intLastIndexRead, dblPrevX, dblPrevY);
 					if (intSuccess != 1)
 					{
 						break;
 					}
-					GetXYZFromGCode(text, out x, out y, out z);
-					num = GetDistance(x4, y4, x, y);
-					num4 += num;
-					num5 = intLastIndexRead + 1;
-					text2 = GetNextLineOfGCodeG00ToG03Only(num5, ref intSuccess, ref intLastIndexRead, x, y);
+					GetXYZFromGCode(strLine, out dblPointX, out dblPointY, out dblPointZ);
+					dblSegmentDistance = GetDistance(dblPrevX, dblPrevY, dblPointX, dblPointY);
+					dblTotalDistance += dblSegmentDistance;
+					intNextIndex = intLastIndexRead + 1;
+					strNextLine = GetNextLineOfGCodeG00ToG03Only(intNextIndex, ref intSuccess, ref intLastIndexRead, dblPointX, dblPointY);
 					if (intSuccess != 1)
 					{
 						dblMaxAngleDegrees = 160.0;
 						break;
 					}
-					GetXYZFromGCode(text2, out x2, out y2, out z);
-					num = GetDistance(x, y, x2, y2);
-					num4 += num;
-					num2 = GetAngleBetween2Lines(x4, y4, x, y, x, y, x2, y2);
-					if (num2 < 0.0)
+					GetXYZFromGCode(strNextLine, out dblNextX, out dblNextY, out dblPointZ);
+					dblSegmentDistance = GetDistance(dblPointX, dblPointY, dblNextX, dblNextY);
+					dblTotalDistance += dblSegmentDistance;
+					dblAngleRadians = GetAngleBetween2Lines(dblPrevX, dblPrevY, dblPointX, dblPointY, dblPointX, dblPointY, dblNextX, dblNextY);
+					if (dblAngleRadians < 0.0)
 					{
-						num3 = RadianToDegree(num2) + 360.0;
+						dblAngleDegrees = RadianToDegree(dblAngleRadians) + 360.0;
 					}
 					else
 					{
-						num3 = RadianToDegree(num2);
+						dblAngleDegrees = RadianToDegree(dblAngleRadians);
 					}
-					double num6 = Math.Abs(num3);
-					if (num6 > 180.0)
+					double dblAbsAngleDegrees = Math.Abs(dblAngleDegrees);
+					if (dblAbsAngleDegrees > 180.0)
 					{
-						num6 = 360.0 - num6;
+						dblAbsAngleDegrees = 360.0 - dblAbsAngleDegrees;
 					}
-					num6 = Math.Round(num6, 6);
-					if (num6 > dblMaxAngleDegrees)
+					dblAbsAngleDegrees = Math.Round(dblAbsAngleDegrees, 6);
+					if (dblAbsAngleDegrees > dblMaxAngleDegrees)
 					{
-						dblMaxAngleDegrees = Math.Round(num6, 1);
+						dblMaxAngleDegrees = Math.Round(dblAbsAngleDegrees, 1);
 					}
-					num5 = intLastIndexRead + 1;
-					strPreviousLine = text;
+					intNextIndex = intLastIndexRead + 1;
+					strPreviousLine = strLine;
 				}
-				while (!(num4 >= dblLookAheadDistance));
+				while (!(dblTotalDistance >= dblLookAheadDistance));
 				if (dblMaxAngleDegrees < 0.5)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.95;
@@ -804,97 +804,97 @@ namespace IxneRio
 
 		private void GetAngleOfNextLine(ref string strPreviousLine, ref string strLine, ref string strNextLine, ref double dblAngleOfNextLine, ref double dblAdjustedFeedRateForAngle)
 		{
-			double x = 0.0;
-			double y = 0.0;
-			double x2 = 0.0;
-			double y2 = 0.0;
-			double z = 0.0;
+			double dblPointX = 0.0;
+			double dblPointY = 0.0;
+			double dblNextX = 0.0;
+			double dblNextY = 0.0;
+			double dblPointZ = 0.0;
 			dblAdjustedFeedRateForAngle = 0.0;
-			double x4 = 0.0;
-			double y4 = 0.0;
-			double z2 = 0.0;
+			double dblPrevX = 0.0;
+			double dblPrevY = 0.0;
+			double dblPrevZ = 0.0;
 			checked
 			{
-				GetXYZFromGCode(strPreviousLine, out x4, out y4, out z2);
-				GetXYZFromGCode(strLine, out x, out y, out z);
-				GetXYZFromGCode(strNextLine, out x2, out y2, out z);
-				double angleBetween2Lines = GetAngleBetween2Lines(x4, y4, x, y, x, y, x2, y2);
-				double num;
-				if (angleBetween2Lines < 0.0)
+				GetXYZFromGCode(strPreviousLine, out dblPrevX, out dblPrevY, out dblPrevZ);
+				GetXYZFromGCode(strLine, out dblPointX, out dblPointY, out dblPointZ);
+				GetXYZFromGCode(strNextLine, out dblNextX, out dblNextY, out dblPointZ);
+				double dblAngleRadians = GetAngleBetween2Lines(dblPrevX, dblPrevY, dblPointX, dblPointY, dblPointX, dblPointY, dblNextX, dblNextY);
+				double dblAngleDegrees;
+				if (dblAngleRadians < 0.0)
 				{
-					num = RadianToDegree(angleBetween2Lines) + 360.0;
+					dblAngleDegrees = RadianToDegree(dblAngleRadians) + 360.0;
 				}
 				else
 				{
-					num = RadianToDegree(angleBetween2Lines);
+					dblAngleDegrees = RadianToDegree(dblAngleRadians);
 				}
-				double num2 = Math.Abs(num);
-				if (num2 > 180.0)
+				double dblAbsAngleDegrees = Math.Abs(dblAngleDegrees);
+				if (dblAbsAngleDegrees > 180.0)
 				{
-					num2 = 360.0 - num2;
+					dblAbsAngleDegrees = 360.0 - dblAbsAngleDegrees;
 				}
-				dblAngleOfNextLine = Math.Round(num2, 1);
-				if (num2 < 1.0)
+				dblAngleOfNextLine = Math.Round(dblAbsAngleDegrees, 1);
+				if (dblAbsAngleDegrees < 1.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.975;
 				}
-				else if (num2 < 2.0)
+				else if (dblAbsAngleDegrees < 2.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.95;
 				}
-				else if (num2 < 3.0)
+				else if (dblAbsAngleDegrees < 3.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.925;
 				}
-				else if (num2 < 5.0)
+				else if (dblAbsAngleDegrees < 5.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.9;
 				}
-				else if (num2 < 7.0)
+				else if (dblAbsAngleDegrees < 7.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.875;
 				}
-				else if (num2 < 10.0)
+				else if (dblAbsAngleDegrees < 10.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.8;
 				}
-				else if (num2 < 15.0)
+				else if (dblAbsAngleDegrees < 15.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.7;
 				}
-				else if (num2 < 20.0)
+				else if (dblAbsAngleDegrees < 20.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.6;
 				}
-				else if (num2 < 30.0)
+				else if (dblAbsAngleDegrees < 30.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.45;
 				}
-				else if (num2 < 45.0)
+				else if (dblAbsAngleDegrees < 45.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.32;
 				}
-				else if (num2 < 60.0)
+				else if (dblAbsAngleDegrees < 60.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.22;
 				}
-				else if (num2 < 75.0)
+				else if (dblAbsAngleDegrees < 75.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.15;
 				}
-				else if (num2 < 90.0)
+				else if (dblAbsAngleDegrees < 90.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.08;
 				}
-				else if (num2 < 110.0)
+				else if (dblAbsAngleDegrees < 110.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.04;
 				}
-				else if (num2 < 135.0)
+				else if (dblAbsAngleDegrees < 135.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.032;
 				}
-				else if (num2 >= 135.0)
+				else if (dblAbsAngleDegrees >= 135.0)
 				{
 					dblAdjustedFeedRateForAngle = (double)mintAdjustedFeedRate * 0.027;
 				}
@@ -905,76 +905,76 @@ namespace IxneRio
 
 		private double GetDiagonalFeedRateMultiplyer(ref string strPreviousLine, ref string strLine)
 		{
-			GetXYZFromGCode(strPreviousLine, out var x, out var y, out var _);
-			GetXYZFromGCode(strLine, out var x2, out var y2, out var _);
-			double result = 1.0;
-			double num = 0.0;
-			if (y2 - y != 0.0 && x2 - x != 0.0)
+			GetXYZFromGCode(strPreviousLine, out var dblPrevX, out var dblPrevY, out var _);
+			GetXYZFromGCode(strLine, out var dblPointX, out var dblPointY, out var _);
+			double dblMultiplier = 1.0;
+			double dblSlopeRatio = 0.0;
+			if (dblPointY - dblPrevY != 0.0 && dblPointX - dblPrevX != 0.0)
 			{
-				num = ((!(Math.Abs(y2 - y) > Math.Abs(x2 - x))) ? Math.Abs((x2 - x) / (y2 - y)) : Math.Abs((y2 - y) / Math.Abs(x2 - x)));
-				if (num < 6.0)
+				dblSlopeRatio = ((!(Math.Abs(dblPointY - dblPrevY) > Math.Abs(dblPointX - dblPrevX))) ? Math.Abs((dblPointX - dblPrevX) / (dblPointY - dblPrevY)) : Math.Abs((dblPointY - dblPrevY) / Math.Abs(dblPointX - dblPrevX)));
+				if (dblSlopeRatio < 6.0)
 				{
-					if (num < 1.5)
+					if (dblSlopeRatio < 1.5)
 					{
-						result = 0.6;
+						dblMultiplier = 0.6;
 					}
-					else if (num < 3.0)
+					else if (dblSlopeRatio < 3.0)
 					{
-						result = 0.7;
+						dblMultiplier = 0.7;
 					}
-					else if (num < 5.0)
+					else if (dblSlopeRatio < 5.0)
 					{
-						result = 0.8;
+						dblMultiplier = 0.8;
 					}
 				}
 			}
-			return result;
+			return dblMultiplier;
 		}
 
 		private double GetDistanceFeedRateMultiplyer(ref double dblDistanceToCurrentPoint)
 		{
-			double result = 1.0;
+			double dblMultiplier = 1.0;
 			if (dblDistanceToCurrentPoint > mdblLengthOf170mm)
 			{
-				result = 0.4;
+				dblMultiplier = 0.4;
 			}
 			else if (dblDistanceToCurrentPoint > mdblLengthOf145mm)
 			{
-				result = 0.45;
+				dblMultiplier = 0.45;
 			}
 			else if (dblDistanceToCurrentPoint > mdblLengthOf120mm)
 			{
-				result = 0.5;
+				dblMultiplier = 0.5;
 			}
 			else if (dblDistanceToCurrentPoint > mdblLengthOf100mm)
 			{
-				result = 0.6;
+				dblMultiplier = 0.6;
 			}
 			else if (dblDistanceToCurrentPoint > mdblLengthOf80mm)
 			{
-				result = 0.65;
+				dblMultiplier = 0.65;
 			}
 			else if (dblDistanceToCurrentPoint > mdblLengthOf60mm)
 			{
-				result = 0.7;
+				dblMultiplier = 0.7;
 			}
 			else if (dblDistanceToCurrentPoint > mdblLengthOf40mm)
 			{
-				result = 0.75;
+				dblMultiplier = 0.75;
 			}
 			else if (dblDistanceToCurrentPoint > mdblLengthOf30mm)
 			{
-				result = 0.8;
+				dblMultiplier = 0.8;
 			}
 			else if (dblDistanceToCurrentPoint > mdblLengthOf15mm)
 			{
-				result = 0.9;
+				dblMultiplier = 0.9;
 			}
 			else if (dblDistanceToCurrentPoint > mdblLengthOf10mm)
 			{
-				result = 0.95;
+				dblMultiplier = 0.95;
 			}
-			return result;
+			return dblMultiplier;
 		}
 	}
 }
