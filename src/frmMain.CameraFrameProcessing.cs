@@ -358,11 +358,6 @@ namespace IxneRio
 					return;
                 }
 
-				lock (Locker2)
-				{
-                    mintInCVUse = 1;
-                }
-
 				this.ProcessFrameWithCV(ref image, intCameraViewerBeingDrawn, intCameraViewerBeingDrawn);
 
 				lock (Locker2)
@@ -455,11 +450,6 @@ namespace IxneRio
                     }
 					mintInLocalUse[intCameraViewerBeingDrawn] = 0;
 					return;
-                }
-
-				lock (Locker2)
-				{
-                    mintInCVUse = 1;
                 }
 
 				this.ProcessFrameWithCV(ref image, intCameraViewerBeingDrawn, intCameraViewerBeingDrawn);
@@ -555,11 +545,6 @@ namespace IxneRio
                     }
 					mintInLocalUse[intCameraViewerBeingDrawn] = 0;
 					return;
-                }
-
-				lock (Locker2)
-                {
-                    mintInCVUse = 1;
                 }
 
 				this.ProcessFrameWithCV(ref image, intCameraViewerBeingDrawn, intCameraViewerBeingDrawn);
