@@ -546,7 +546,17 @@ namespace IxneRio
 				string strShellCommand = strLine.Substring(13, strLine.Length - 13);
 				if (strShellCommand != "")
 				{
-					ProcessStartInfo processStartInfo = new ProcessStartInfo("cmd", "/c " + strShellCommand);
+					// The first word (or a quoted path) is the program, and the rest goes to it as its
+					// arguments, with no command shell between.
+					string strProgram = strShellCommand;
+					string strArguments = "";
+					int intArgumentsIndex = strShellCommand.StartsWith("\"") ? strShellCommand.IndexOf("\"", 1) + 1 : strShellCommand.IndexOf(" ", 0);
+					if (intArgumentsIndex > 0)
+					{
+						strProgram = strShellCommand.Substring(0, intArgumentsIndex).Trim('"');
+						strArguments = strShellCommand.Substring(intArgumentsIndex).Trim();
+					}
+					ProcessStartInfo processStartInfo = new ProcessStartInfo(strProgram, strArguments);
 					processStartInfo.UseShellExecute = false;
 					processStartInfo.CreateNoWindow = true;
 					Process process = new Process
