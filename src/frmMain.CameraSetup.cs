@@ -104,7 +104,7 @@ namespace IxneRio
         /// Reads the saved cameras (a count line, then name, device name and moniker lines per
         /// camera), then matches each one to an attached device. The first pass needs an exact
         /// moniker and name match. The second pass accepts the first unassigned device with the
-        /// same name.
+        /// same name whose moniker no later camera holds.
         /// </summary>
         public void LoadCameras()
         {
@@ -157,7 +157,8 @@ namespace IxneRio
                     for (int intJ = 0; intJ < mintDeviceCameraCount; intJ++)
                     {
                         if (mstrCameraDeviceNameSelected[intK] == mstrDeviceCameraName[intJ] &&
-                            mintDeviceAssignedToCamera[intJ] == 0)
+                            mintDeviceAssignedToCamera[intJ] == 0 &&
+                            Array.IndexOf(mstrCameraMoniker, mstrDeviceCameraMoniker[intJ], intK + 1, mintCameraCount - intK - 1) == -1)
                         {
                             intFound = 1;
                             mintDeviceAssignedToCamera[intJ] = 1;
@@ -234,8 +235,6 @@ namespace IxneRio
                     }
                 }
             }
-            else
-                return;
             
             cboCameraScene.Items.Clear();
             for ( int intI = 0; intI < mintCameraSceneCount; intI++)
@@ -297,6 +296,8 @@ namespace IxneRio
                     return;
                 for ( int intJ = 0; intJ < mintCameraCount; intJ++)
                 {
+                    if (intI >= strarrCameraCVSettings.Length)
+                        break;
                     mstrCVCameraName[intJ] = strarrCameraCVSettings[intI];
                     intI++;
                     for (int intK = 0; intK < mintCVSettingsCount; intK++)
@@ -369,7 +370,7 @@ namespace IxneRio
                 strOut = strOut + mint1stCameraFullHeight[intI].ToString() + "\r\n";
                 for (int intK = 0; intK < mintCameraViewersCountMax; intK++)
                 {
-                    strOut = strOut + mstrCameraNameInScene[intI, intK].ToString() + "\r\n";
+                    strOut = strOut + mstrCameraNameInScene[intI, intK] + "\r\n";
                     strOut = strOut + mintWithCVInScene[intI, intK].ToString() + "\r\n";
                 }
             }
@@ -621,7 +622,7 @@ namespace IxneRio
             dblX = Math.Round(dblX, 3);
             // G91 makes the move relative to the current position, so sending the same command
             // twice moves the machine twice as far.
-            string strCommand = "G91 G00 X" + dblX.ToString();
+            string strCommand = "G91 G00 X" + dblX.ToString(System.Globalization.CultureInfo.InvariantCulture);
             txtCommand.Text = strCommand;
             return dblX;
         }
@@ -647,7 +648,7 @@ namespace IxneRio
                 return 0;
             double dblX = intX / dblCalibrationRatio;
             dblX = Math.Round(dblX, 3);
-            string strCommand = "G91 G00 Y" + dblX.ToString();
+            string strCommand = "G91 G00 Y" + dblX.ToString(System.Globalization.CultureInfo.InvariantCulture);
             txtCommand.Text = strCommand;
             return dblX;
         }

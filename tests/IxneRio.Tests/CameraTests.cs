@@ -1,8 +1,10 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using AForge.Controls;
 using AForge.Imaging;
@@ -142,7 +144,9 @@ namespace IxneRio.Tests
                 Assert.Equal(intRadius.ToString(), App.Do(() => App.Get<TextBox>("txtLevel6").Text));
                 App.Call("btnSaveCVAdjustments_Click", null, EventArgs.Empty);
                 Assert.Equal(new[] { "Stand-in Camera 1", intRadius.ToString() }, File.ReadAllLines(SettingsDir + "ComputerVisionSettings.txt").Where((s, i) => i == 0 || i == 6));
-                // Read back as the start reads it.
+                // Read back as the start reads it, from a file that holds only the first camera (as
+                // after a camera is added).
+                File.WriteAllLines(SettingsDir + "ComputerVisionSettings.txt", File.ReadAllLines(SettingsDir + "ComputerVisionSettings.txt").Take(7));
                 App.Do(() => App.Get<int[,]>("mintCVSettings")[0, 5] = 0);
                 App.Call("LoadCameraCVSettingsPanel");
                 Assert.Equal(intRadius, App.Get<int[,]>("mintCVSettings")[0, 5]);
@@ -242,6 +246,76 @@ namespace IxneRio.Tests
         }
 
         [Fact]
+        public void CentreGapMovesAreWrittenWithAPointInACommaLocale()
+        {
+            Run(() =>
+            {
+                Strip("picCameras", 7, 3);
+                App.Do(() =>
+                {
+                    App.Get<int[]>("mintCameraDrillCenterX")[0] = 330;
+                    App.Get<int[]>("mintCameraHoleCenterX")[0] = 300;
+                    App.Get<int[]>("mintCameraDrillCenterX")[1] = 325;
+                    App.Get<int[]>("mintCameraHoleCenterX")[1] = 300;
+                    App.Get<double[,]>("mdblCalibrationRatioPermmX")[0, 0] = 12.5;
+                    App.Get<double[,]>("mdblCalibrationRatioPermmX")[1, 1] = 10;
+                    CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                    int intCamera = App.Get<int>("mintSelectedCameraIndex");
+                    int intAxis = App.Get<int>("mintCalibrateAxis");
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    try
+                    {
+                        App.Set("mintSelectedCameraIndex", 0);
+                        App.Set("mintCalibrateAxis", 0);
+                        App.Call("GetX");
+                        Assert.Equal("G91 G00 X2.4", App.Get<TextBox>("txtCommand").Text);
+                        App.Set("mintSelectedCameraIndex", 1);
+                        App.Set("mintCalibrateAxis", 1);
+                        App.Call("GetY");
+                        Assert.Equal("G91 G00 Y2.5", App.Get<TextBox>("txtCommand").Text);
+                    }
+                    finally
+                    {
+                        Thread.CurrentThread.CurrentCulture = culture;
+                        App.Set("mintSelectedCameraIndex", intCamera);
+                        App.Set("mintCalibrateAxis", intAxis);
+                    }
+                });
+            });
+        }
+
+        /// <summary>
+        /// Two attached devices of one name: the first camera's saved moniker has changed, and the
+        /// second camera's still names the first device. The exact match keeps its device, and the
+        /// first camera takes the other.
+        /// </summary>
+        [Fact]
+        public void ASharedDeviceNameLeavesEachCameraItsOwnDevice()
+        {
+            string strFileSpec = App.Get<string>("mstrCameraSettingsFileSpec");
+            string[] strarrDevices = App.Get<string[]>("mstrDeviceCameraName");
+            string strDevice2 = strarrDevices[1];
+            int[] intarrAssigned = App.Get<int[]>("mintDeviceAssignedToCamera");
+            int[] intarrAssignedBefore = (int[])intarrAssigned.Clone();
+            try
+            {
+                using (new SetupProfileTests.KeptFiles(strFileSpec))
+                {
+                    App.Do(() => { strarrDevices[1] = strarrDevices[0]; Array.Clear(intarrAssigned, 0, intarrAssigned.Length); });
+                    File.WriteAllText(strFileSpec, "2\r\nFirst\r\nStand-in Camera 1\r\n@device:moved\r\nSecond\r\nStand-in Camera 1\r\n@device:standin:camera1\r\n");
+                    App.Call("LoadCameras");
+                    Assert.Equal(new[] { 1, 0 }, App.Get<int[]>("mintCameraDeviceIndex").Take(2));
+                    Assert.Equal("@device:standin:camera2", App.Get<string[]>("mstrCameraMoniker")[0]);
+                }
+            }
+            finally
+            {
+                App.Do(() => { strarrDevices[1] = strDevice2; Array.Copy(intarrAssignedBefore, intarrAssigned, intarrAssigned.Length); });
+                App.Call("LoadCameras");
+            }
+        }
+
+        [Fact]
         public void CameraSceneSetupSavesASceneThatThenStarts()
         {
             Run(() =>
@@ -260,6 +334,16 @@ namespace IxneRio.Tests
                 Assert.Equal(new[] { "1", "0", "Stand-in Camera 1", "1" }, File.ReadAllLines(SettingsDir + "CameraSceneSettings.txt").Skip(32).Take(4));
                 App.Call("btnCancelCameraSceneSetup_Click", null, EventArgs.Empty);
                 Assert.False(App.Do(() => App.Get<Panel>("pnlCameraSceneSetup").Visible));
+
+                // As at a first start, with no scene file and no scene names yet: the panel is
+                // still filled, and saving writes all five scenes.
+                File.Delete(SettingsDir + "CameraSceneSettings.txt");
+                App.Set("mstrCameraNameInScene", new string[5, 3]);
+                App.Do(() => App.Get<ComboBox>("cboCameraScene").Items.Clear());
+                Modal.Menu("Camera Scene Setup");
+                App.Call("btnSaveCameraScene_Click", null, EventArgs.Empty);
+                Assert.Equal(40, File.ReadAllLines(SettingsDir + "CameraSceneSettings.txt").Length);
+                App.Call("btnCancelCameraSceneSetup_Click", null, EventArgs.Empty);
 
                 Bitmap bmpBefore = App.Get<Bitmap[]>("mbmpVideo1")[0];
                 Strip("picCameras", 7, 4);
