@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace IxneRio
@@ -304,11 +305,11 @@ namespace IxneRio
             double dblX = Math.Round((e.X - picX.Width / 2) * mdblT1Amt[mintUseInches, 3], 4);
             if (mintXYPlaneRelative1Absolute2 == 2)
             {
-                txtCommand.Text = "G90 G00 X" + dblX.ToString();
+                txtCommand.Text = "G90 G00 X" + dblX.ToString(CultureInfo.InvariantCulture);
             }
             else
             {
-                txtCommand.Text = "G91 G00 X" + dblX.ToString();
+                txtCommand.Text = "G91 G00 X" + dblX.ToString(CultureInfo.InvariantCulture);
             }
             ProcessGCodeCommandThenSend(txtCommand.Text);
         }
@@ -330,11 +331,11 @@ namespace IxneRio
             double dblY = Math.Round((picY.Height / 2 - e.Y) * mdblT1Amt[mintUseInches, 3], 4);
             if (mintXYPlaneRelative1Absolute2 == 2)
             {
-                txtCommand.Text = "G90 G00 Y" + dblY.ToString();
+                txtCommand.Text = "G90 G00 Y" + dblY.ToString(CultureInfo.InvariantCulture);
             }
             else
             {
-                txtCommand.Text = "G91 G00 Y" + dblY.ToString();
+                txtCommand.Text = "G91 G00 Y" + dblY.ToString(CultureInfo.InvariantCulture);
             }
             ProcessGCodeCommandThenSend(txtCommand.Text);
         }
@@ -356,11 +357,11 @@ namespace IxneRio
             double dblZ = Math.Round((picZ.Height / 2 - e.Y) * mdblT1Amt[mintUseInches, 3], 4);
             if (mintXYPlaneRelative1Absolute2 == 2)
             {
-                txtCommand.Text = "G90 G00 Z" + dblZ.ToString();
+                txtCommand.Text = "G90 G00 Z" + dblZ.ToString(CultureInfo.InvariantCulture);
             }
             else
             {
-                txtCommand.Text = "G91 G00 Z" + dblZ.ToString();
+                txtCommand.Text = "G91 G00 Z" + dblZ.ToString(CultureInfo.InvariantCulture);
             }
             ProcessGCodeCommandThenSend(txtCommand.Text);
         }
@@ -385,11 +386,11 @@ namespace IxneRio
             double dblY = Math.Round((picXYPlane.Height / 2 - e.Y) * mdblT1Amt[mintUseInches, 3], 4);
             if (mintXYPlaneRelative1Absolute2 == 2)
             {
-                txtCommand.Text = "G90 G00 X" + dblX.ToString() + " Y" + dblY.ToString();
+                txtCommand.Text = "G90 G00 X" + dblX.ToString(CultureInfo.InvariantCulture) + " Y" + dblY.ToString(CultureInfo.InvariantCulture);
             }
             else
             {
-                txtCommand.Text = "G91 G00 X" + dblX.ToString() + " Y" + dblY.ToString();
+                txtCommand.Text = "G91 G00 X" + dblX.ToString(CultureInfo.InvariantCulture) + " Y" + dblY.ToString(CultureInfo.InvariantCulture);
             }
             ProcessGCodeCommandThenSend(txtCommand.Text);
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO.Ports;
@@ -110,122 +111,122 @@ namespace IxneRio
                     {
                         // The command is placed in txtCommand before sending, so the user can see
                         // the last jog sent.
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.Down:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.Left:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.Right:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F12:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F11:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F9:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F10:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.PageUp:
                     {
-                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.PageDown:
                     {
-                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 // Shift Keys = 65536
                 case Keys.Up | Keys.Shift:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.Down | Keys.Shift:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.Left | Keys.Shift:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.Right | Keys.Shift:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F12 | Keys.Shift:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F11 | Keys.Shift:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F9 | Keys.Shift:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F10 | Keys.Shift:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.PageUp | Keys.Shift:
                     {
-                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.PageDown | Keys.Shift:
                     {
-                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
@@ -233,61 +234,61 @@ namespace IxneRio
                 // Control Keys = 131072
                 case Keys.Up | Keys.Control:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.Down | Keys.Control:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.Left | Keys.Control:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.Right | Keys.Control:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F12 | Keys.Control:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F11 | Keys.Control:
                     {
-                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 Y" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F9 | Keys.Control:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.F10 | Keys.Control:
                     {
-                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 X" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.PageUp | Keys.Control:
                     {
-                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal);
+                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }
                 case Keys.PageDown | Keys.Control:
                     {
-                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal * -1);
+                        txtCommand.Text = "G91 G00 Z" + System.Convert.ToString(dblVal * -1, CultureInfo.InvariantCulture);
                         ProcessGCodeCommandThenSend(txtCommand.Text);
                         break;
                     }

@@ -5,6 +5,7 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Management;
@@ -941,7 +942,7 @@ namespace IxneRio
                     // Each point follows the same sequence: lift to the safe Z, travel in XY,
                     // descend quickly to the slow-down height, probe down with G38.2 toward Z -0.7
                     // at the probe feed, then dwell for 0.4 s.
-                    strGCode = strGCode + "G01 Z" + dblSafeZUp.ToString() + " F" + dblMotorSpeedForZ.ToString() + "\r\n";
+                    strGCode = strGCode + "G01 Z" + dblSafeZUp.ToString(CultureInfo.InvariantCulture) + " F" + dblMotorSpeedForZ.ToString(CultureInfo.InvariantCulture) + "\r\n";
 
                     // The first point of each row comes from the far end of the row before it, so
                     // the move is diagonal. It uses 70% of the XY speed, capped at
@@ -963,11 +964,11 @@ namespace IxneRio
                         intFeedRate = intXYMotorSpeed;
                     }
 
-                    strGCode = strGCode + "G01 X" + dblX.ToString() + " Y" + dblY.ToString() + " F" + intFeedRate.ToString() + "   (Probe Point: " + intIndex.ToString() + ")\r\n";
+                    strGCode = strGCode + "G01 X" + dblX.ToString(CultureInfo.InvariantCulture) + " Y" + dblY.ToString(CultureInfo.InvariantCulture) + " F" + intFeedRate.ToString() + "   (Probe Point: " + intIndex.ToString() + ")\r\n";
 
-                    strGCode = strGCode + "G01 Z" + dblStartSlowingDownAtProbeZHeight.ToString() + " F" + dblMotorSpeedForZStart.ToString() + "\r\n";
+                    strGCode = strGCode + "G01 Z" + dblStartSlowingDownAtProbeZHeight.ToString(CultureInfo.InvariantCulture) + " F" + dblMotorSpeedForZStart.ToString(CultureInfo.InvariantCulture) + "\r\n";
 
-                    strGCode = strGCode + "G38.2 Z" + dblZHeightAtTimeZero.ToString() + " F" + intZDownProbeFeedRate.ToString() + "\r\n";
+                    strGCode = strGCode + "G38.2 Z" + dblZHeightAtTimeZero.ToString(CultureInfo.InvariantCulture) + " F" + intZDownProbeFeedRate.ToString() + "\r\n";
 
                     strGCode = strGCode + "G04 P." + "4" + "\r\n";
 
@@ -977,7 +978,7 @@ namespace IxneRio
 
             // After the last point, the spindle lifts to Z 5 and returns to X0 Y0 at the capped
             // diagonal feed.
-            strGCode = strGCode + "G01 Z" + 5.ToString() + " F" + dblMotorSpeedForZ.ToString() + "\r\n";
+            strGCode = strGCode + "G01 Z" + 5.ToString() + " F" + dblMotorSpeedForZ.ToString(CultureInfo.InvariantCulture) + "\r\n";
 
             if (intXYMotorSpeedAngle > mintMaxDiagonalFeedRate)
             {

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 
 using System.Drawing.Drawing2D;
+using System.Globalization;
 
 namespace IxneRio
 {
@@ -436,13 +437,13 @@ namespace IxneRio
                 {
                     // Firmware 0 sends the relative flag and a rapid move on one line, for example
                     // "G91 G00 X-10" when the step is 10 mm.
-                    strCommand = "G91 G00 " + strAxis + strDir + dblValue.ToString();
+                    strCommand = "G91 G00 " + strAxis + strDir + dblValue.ToString(CultureInfo.InvariantCulture);
                 }
                 else if (mintFirmware == 1)
                 {
                     // Firmware 1 sends a feed move, for example "G01 E5 F300", preceded by a
                     // separate G91 and followed by the status query.
-                    strCommand = "G01 " + strAxis + strDir + dblValue.ToString() + " F" + strFeedRate;
+                    strCommand = "G01 " + strAxis + strDir + dblValue.ToString(CultureInfo.InvariantCulture) + " F" + strFeedRate;
                 }
 
                 mintG91RelativeMode = 1;

@@ -157,7 +157,14 @@ namespace IxneRio.Tests
             Assert.Equal(new[] { 1.0, 0, 0, 0 }, Moved(() => Key(Keys.Right)));
             App.Call("frmMain_KeyDown", null, new KeyEventArgs(Keys.ShiftKey | Keys.Shift));
             Assert.True(App.Do(() => App.Get<Label>("lblShift").Visible));
-            Assert.Equal(new[] { 0, -0.1, 0, 0 }, Moved(() => Key(Keys.Down | Keys.Shift)));
+            // Under a locale with a decimal comma the step still goes out with a point.
+            Assert.Equal(new[] { 0, -0.1, 0, 0 }, Moved(() => App.Do(() =>
+            {
+                CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try { Key(Keys.Down | Keys.Shift); }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+            })));
             App.Call("frmMain_KeyUp", null, new KeyEventArgs(Keys.ShiftKey));
             App.Call("frmMain_KeyDown", null, new KeyEventArgs(Keys.ControlKey | Keys.Control));
             Assert.Equal(new[] { 0, 0, 5.0, 0 }, Moved(() => Key(Keys.PageUp | Keys.Control)));
