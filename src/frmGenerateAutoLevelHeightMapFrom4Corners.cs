@@ -30,10 +30,15 @@ namespace IxneRio
         {
 
 
-double dblLowerLeftZ = Convert.ToDouble(GetVar(txt4CornerZHeights.Text, "LowerLeftZ = ", "\r\n"));
-double dblLowerRightZ = Convert.ToDouble(GetVar(txt4CornerZHeights.Text, "LowerRightZ = ", "\r\n"));
-double dblUpperLeftZ = Convert.ToDouble(GetVar(txt4CornerZHeights.Text, "UpperLeftZ = ", "\r\n"));
-double dblUpperRightZ = Convert.ToDouble(GetVar(txt4CornerZHeights.Text, "UpperRightZ = ", "\r\n"));
+double dblLowerLeftZ, dblLowerRightZ, dblUpperLeftZ, dblUpperRightZ;
+if (!double.TryParse(GetVar(txt4CornerZHeights.Text, "LowerLeftZ = ", "\r\n"), out dblLowerLeftZ) ||
+    !double.TryParse(GetVar(txt4CornerZHeights.Text, "LowerRightZ = ", "\r\n"), out dblLowerRightZ) ||
+    !double.TryParse(GetVar(txt4CornerZHeights.Text, "UpperLeftZ = ", "\r\n"), out dblUpperLeftZ) ||
+    !double.TryParse(GetVar(txt4CornerZHeights.Text, "UpperRightZ = ", "\r\n"), out dblUpperRightZ))
+{
+    MessageBox.Show("Each corner needs a line such as LowerLeftZ = 0.1 (LowerLeftZ, LowerRightZ, UpperLeftZ, UpperRightZ)");
+    return;
+}
 
    double dblMapWidthX = frmMain.mintAutoLevelMapWidthInGCode;
    double dblMapHeightY = frmMain.mintAutoLevelMapHeightInGCode;

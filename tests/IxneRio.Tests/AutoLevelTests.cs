@@ -236,6 +236,7 @@ namespace IxneRio.Tests
         {
             using (new AutoLevelState())
             {
+                int intMessages = 0;
                 App.Do(() =>
                 {
                     int intControls = App.Main.Controls.Count;
@@ -249,6 +250,20 @@ namespace IxneRio.Tests
                         Form frmFourCorners = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmGenerateAutoLevelHeightMapFrom4Corners);
                         if (frmFourCorners == null) { return; }
                         tmrUser.Stop();
+                        // A corner line written without its spaces is named in a message.
+                        frmFourCorners.Controls.Find("txt4CornerZHeights", false)[0].Text = "LowerLeftZ=0\r\nLowerRightZ = .3\r\nUpperLeftZ = .6\r\nUpperRightZ = .9\r\n";
+                        Timer tmrMessage = new Timer { Interval = 50 };
+                        tmrMessage.Tick += (s2, e2) =>
+                        {
+                            Form frmMessage = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                            if (frmMessage == null) { return; }
+                            tmrMessage.Stop();
+                            intMessages++;
+                            frmMessage.Close();
+                        };
+                        tmrMessage.Start();
+                        ((Button)frmFourCorners.Controls.Find("btnGenerate4CornerAutoLevelHeightMap", false)[0]).PerformClick();
+                        tmrMessage.Dispose();
                         frmFourCorners.Controls.Find("txt4CornerZHeights", false)[0].Text = "LowerLeftZ = 0\r\nLowerRightZ = .3\r\nUpperLeftZ = .6\r\nUpperRightZ = .9\r\n";
                         ((Button)frmFourCorners.Controls.Find("btnGenerate4CornerAutoLevelHeightMap", false)[0]).PerformClick();
                         frmFourCorners.Close();
@@ -260,6 +275,7 @@ namespace IxneRio.Tests
                     App.Main.Controls.Remove(tlsMenu);
                     tlsMenu.Dispose();
                 });
+                Assert.Equal(1, intMessages);
 
                 // The map has the grid of the saved settings; it is the corners' plane, from the
                 // lower left corner's height to the upper right's, and the heights are the ones in use.
