@@ -380,6 +380,10 @@ namespace IxneRio
             {
                 s = Path.GetFileName(filesChar[j]);
                 s1 = Path.GetFileNameWithoutExtension(filesChar[j]);
+                // A file of a family that is already in the collection (its bold, for example)
+                // adds no family, so it gets no entry.
+                mAppFonts.AddFontFile(filesChar[j]);
+                if (mAppFonts.Families.Length == mintNumberOfAppFonts) continue;
                 cboFont.Items.Add(s1);
                 cboFont1.Items.Add(s1);
                 cboFont2.Items.Add(s1);
@@ -389,12 +393,10 @@ namespace IxneRio
                 // The cboFontN handlers treat any index below it as an index into
                 // mAppFonts.Families, so these entries must stay first in each list.
                 mintNumberOfAppFonts = mintNumberOfAppFonts + 1;
-                mAppFonts.AddFontFile(filesChar[j]);
             }
-            // Families[j] is copied to slot j for j < file count. This assumes the collection
-            // holds one family per file. If two files share a family, Families is shorter and the
-            // index goes out of range.
-            for (j = 0; j < n1; j++)
+            // Families[j] is copied to slot j for each entry, the family that the entry's file
+            // added.
+            for (j = 0; j < mintNumberOfAppFonts; j++)
             {
                 mFontFamilyAll[j] = mAppFonts.Families[j];
                 String s2 = mAppFonts.Families[j].Name;
