@@ -233,11 +233,12 @@ namespace IxneRio
             {
                 if (intSwapXY == 0)
                 {
-                    // When the user gives no size, the scale is the design width divided by the
-                    // canvas width. It is then reduced if needed so the design fits the bed.
+                    // When the user gives no size, the scale is the bed width (the Draw Panel Size
+                    // width) divided by the canvas width, so the canvas maps onto the bed. It is
+                    // then reduced if needed so the design fits the bed.
                     if (txtXsize.Text == "" & txtYsize.Text == "")
                     {
-                        Xscale = Math.Round((double)(boundsAllObjects.Width / picDraw.Width), 5);
+                        Xscale = Math.Round((double)(mdblBedSizeWidth / picDraw.Width), 5);
                         if (boundsAllObjects.Width * Xscale > mdblBedSizeWidth)
                         {
                             Xscale = Math.Round(mdblBedSizeWidth / boundsAllObjects.Width, 5);
@@ -344,7 +345,7 @@ namespace IxneRio
                 {
                     if (txtXsize.Text == "" & txtYsize.Text == "")
                     {
-                        Xscale = Math.Round((double)(boundsAllObjects.Width / picDraw.Width), 5);
+                        Xscale = Math.Round((double)(mdblBedSizeWidth / picDraw.Width), 5);
                         Yscale = Xscale;
                         txtXscale.Text = Xscale.ToString();
                         txtYscale.Text = Yscale.ToString();
