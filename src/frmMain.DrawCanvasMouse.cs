@@ -407,6 +407,8 @@ namespace IxneRio
 			Pen blkpen = new Pen(System.Drawing.Color.Black, 1);
 			Pen redpen = new Pen(System.Drawing.Color.Red, 1);
 			SolidBrush shred = new SolidBrush(System.Drawing.Color.Red);
+			// A refused gear's release can go to its message box, so each press starts clear.
+			mintDoNothingOnMouseUpOrMouseMove = 0;
 
 			// While setting a rotate point, a click only fills the X and Y boxes; mouse up then
 			// leaves this mode.
@@ -522,6 +524,14 @@ namespace IxneRio
 				//Shift or Alt on an existing bezier curve or gear changes its parameters instead of drawing a new object
 				if ((mintShiftKeyDown != 1 && mintAltKeyDown != 1) || ((mintDrawMode != 9 && mintDrawMode != 10) || mintObjectIndex <= -1))
 				{
+				// A new gear takes its ratios from the gear boxes, so each must hold a number. If one
+				// does not, nothing is drawn, and the move and release of this press are skipped.
+				if (mintDrawMode == 10 && TextBoxesHoldNumbers(new TextBox[] { txtGearRadius, txtGearTeeth, txtGearToothLength, txtGearAxleRadius },
+					new string[] { "Gear Radius", "Gear Teeth", "Gear Tooth Length", "Gear Axle Radius" }) == false)
+				{
+					mintDoNothingOnMouseUpOrMouseMove = 1;
+					return;
+				}
                 mintDrawOn = 1;
 
 				mintObjectIndex = mintObjectCount;
@@ -991,8 +1001,8 @@ namespace IxneRio
 		private void SetGearRatios()
 		{
 			// Stores gear proportions, e.g. radius 10 and 20 teeth give circumference 62.83 and
-			// 3.14 per tooth; tooth length 2 gives ratio 0.2. A non-numeric box throws, and a zero
-			// radius or teeth count gives infinity or NaN.
+			// 3.14 per tooth; tooth length 2 gives ratio 0.2. The mouse-down checks that each box
+			// holds a number first; a zero radius or teeth count gives infinity or NaN.
 			double dblGearCircumference = Convert.ToDouble((float.Parse(txtGearRadius.Text) * Math.PI) * 2);
 			mdblOriginalGearTeethToCircumferenceRatio = Convert.ToDouble (dblGearCircumference / Convert.ToDouble(txtGearTeeth.Text));
 			mdblOriginalGearToothLengthToRadiusRatio = float.Parse(txtGearToothLength.Text) / float.Parse(txtGearRadius.Text);

@@ -28,6 +28,14 @@ namespace IxneRio.Tests
             App.Do(() => App.Get<TextBox>("txtOvalText4").Text = "");
             try
             {
+                // A gear with an empty Teeth box is refused with a message that names the box (the
+                // release goes to the message box), and the next press draws as usual.
+                Tool(10);
+                string strTeeth = App.Do(() => App.Get<TextBox>("txtGearTeeth").Text);
+                App.Do(() => App.Get<TextBox>("txtGearTeeth").Text = "");
+                Assert.Equal(new[] { "Gear Teeth is invalid" }, Modal(() => App.Call("picDraw_MouseDown", null, App.Click(Cell(0).X, Cell(0).Y))));
+                App.Do(() => App.Get<TextBox>("txtGearTeeth").Text = strTeeth);
+                Assert.Equal(0, App.Get<int>("mintObjectCount"));
                 for (int i = 0; i < intarrTools.Length; i++)
                 {
                     Tool(intarrTools[i]);
