@@ -208,17 +208,8 @@ namespace IxneRio.Tests
             Run(() =>
             {
                 Strip("picCameras", 7, 3);
-                // Camera 1 sees the hole 30 px off the drill at 12.5 px per mm (X 2.4 mm), camera
-                // 2 sees it 20 px off at 10 px per mm (Y 2 mm).
-                App.Do(() =>
-                {
-                    App.Get<int[]>("mintCameraDrillCenterX")[0] = 330;
-                    App.Get<int[]>("mintCameraHoleCenterX")[0] = 300;
-                    App.Get<int[]>("mintCameraDrillCenterX")[1] = 320;
-                    App.Get<int[]>("mintCameraHoleCenterX")[1] = 300;
-                    App.Get<double[,]>("mdblCalibrationRatioPermmX")[0, 0] = 12.5;
-                    App.Get<double[,]>("mdblCalibrationRatioPermmX")[1, 1] = 10;
-                });
+                // X 2.4 mm, Y 2 mm.
+                HoleOffDrill(30, 20);
                 double dblX0 = Idle();
                 double dblY0 = App.Get<double>("mdblY");
                 try
@@ -251,14 +242,9 @@ namespace IxneRio.Tests
             Run(() =>
             {
                 Strip("picCameras", 7, 3);
+                HoleOffDrill(30, 25);
                 App.Do(() =>
                 {
-                    App.Get<int[]>("mintCameraDrillCenterX")[0] = 330;
-                    App.Get<int[]>("mintCameraHoleCenterX")[0] = 300;
-                    App.Get<int[]>("mintCameraDrillCenterX")[1] = 325;
-                    App.Get<int[]>("mintCameraHoleCenterX")[1] = 300;
-                    App.Get<double[,]>("mdblCalibrationRatioPermmX")[0, 0] = 12.5;
-                    App.Get<double[,]>("mdblCalibrationRatioPermmX")[1, 1] = 10;
                     CultureInfo culture = Thread.CurrentThread.CurrentCulture;
                     int intCamera = App.Get<int>("mintSelectedCameraIndex");
                     int intAxis = App.Get<int>("mintCalibrateAxis");
@@ -446,6 +432,23 @@ namespace IxneRio.Tests
         {
             int intWidth = App.Do(() => App.Get<PictureBox>(strStrip).Width) / intColumns;
             App.Call(strStrip + "_MouseDown", null, App.Click(intWidth * intColumn + intWidth / 2, 10));
+        }
+
+        /// <summary>
+        /// Camera 1 sees the hole intPixelsX px off the drill at 12.5 px per mm, camera 2 sees it
+        /// intPixelsY px off at 10 px per mm.
+        /// </summary>
+        static void HoleOffDrill(int intPixelsX, int intPixelsY)
+        {
+            App.Do(() =>
+            {
+                App.Get<int[]>("mintCameraDrillCenterX")[0] = 300 + intPixelsX;
+                App.Get<int[]>("mintCameraHoleCenterX")[0] = 300;
+                App.Get<int[]>("mintCameraDrillCenterX")[1] = 300 + intPixelsY;
+                App.Get<int[]>("mintCameraHoleCenterX")[1] = 300;
+                App.Get<double[,]>("mdblCalibrationRatioPermmX")[0, 0] = 12.5;
+                App.Get<double[,]>("mdblCalibrationRatioPermmX")[1, 1] = 10;
+            });
         }
 
         static VideoSourcePlayer Viewer(int intViewer)
