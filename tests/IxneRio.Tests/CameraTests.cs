@@ -87,9 +87,8 @@ namespace IxneRio.Tests
                 Assert.True(App.WaitFor(() => App.Get<int[]>("mintCameraHoleCenterX")[0] == 480 && App.Get<int[]>("mintCameraHoleCenterY")[0] == 360));
 
                 // Drill pairs of every camera, then hole pairs.
-                string[] strarrLines = File.ReadAllLines(SettingsDir + "CameraDrillCenters.txt");
-                Assert.Equal(new[] { "160", "120" }, strarrLines.Take(2));
-                Assert.Equal(new[] { "480", "360" }, strarrLines.Skip(4).Take(2));
+                Assert.True(App.WaitFor(() => SavedCentres().Skip(4).Take(2).SequenceEqual(new[] { "480", "360" })));
+                Assert.Equal(new[] { "160", "120" }, SavedCentres().Take(2));
             }, "CameraDrillCenters.txt");
         }
 
@@ -118,7 +117,7 @@ namespace IxneRio.Tests
                 Strip("picCameraControl", 8, 0);
                 App.Call("videoSourcePlayer_MouseDown", Viewer(1), App.Click(240, 130));
                 Assert.True(App.WaitFor(() => App.Get<int[]>("mintCameraDrillCenterX")[1] == 160 && App.Get<int[]>("mintCameraDrillCenterY")[1] == 120));
-                Assert.Equal(new[] { "160", "120" }, File.ReadAllLines(SettingsDir + "CameraDrillCenters.txt").Skip(2).Take(2));
+                Assert.True(App.WaitFor(() => SavedCentres().Skip(2).Take(2).SequenceEqual(new[] { "160", "120" })));
             }, "CameraDrillCenters.txt");
         }
 
@@ -449,6 +448,16 @@ namespace IxneRio.Tests
                 App.Get<double[,]>("mdblCalibrationRatioPermmX")[0, 0] = 12.5;
                 App.Get<double[,]>("mdblCalibrationRatioPermmX")[1, 1] = 10;
             });
+        }
+
+        /// <summary>
+        /// The centre file's lines. The frame thread writes it just after it sets the centres, so
+        /// a read in between finds it empty or still open (no lines).
+        /// </summary>
+        static string[] SavedCentres()
+        {
+            try { return File.ReadAllLines(SettingsDir + "CameraDrillCenters.txt"); }
+            catch (IOException) { return new string[0]; }
         }
 
         static VideoSourcePlayer Viewer(int intViewer)
